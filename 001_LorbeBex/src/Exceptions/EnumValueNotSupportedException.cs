@@ -13,6 +13,11 @@ namespace LorbeBex.Exceptions
 	#endregion
 	public class EnumValueNotSupportedException : NotSupportedException
 	{
+		public EnumValueNotSupportedException(IComparable clrEnum, string memberName, string message, Exception innerException)
+			: base(message ?? GetMessage(clrEnum, memberName), innerException)
+		{
+		}
+
 		#region Documentation Tags
 		/// <summary>
 		/// Constructs a message to use for this exception.

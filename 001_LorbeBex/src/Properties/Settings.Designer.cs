@@ -59,6 +59,18 @@ namespace LorbeBex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("3005")]
+        public int CatUnitPort {
+            get {
+                return ((int)(this["CatUnitPort"]));
+            }
+            set {
+                this["CatUnitPort"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("CatUsbInterfaceDll.dll")]
         public string CatUsbInterfaceDllFileName {
             get {

@@ -639,7 +639,7 @@ namespace CatManager
                 // "X4" pads to four upper-case digits, so 0x0A3F becomes "0A3F".
                 s1 = u16FileCRC.ToString("X4");
                 string szDataFolder = String.Empty;
-                string szHardware = CalibrationSession.ActiveConfigHolder.ConfigurationSnapshot.CurrentConfiguration.Hardware.ToString();
+                string szHardware = CalibrationSession.Instance.UnitHeader.CurrentConfiguration.Hardware.ToString();
                 CatRegistry.Instance.GetDataFolder(ref szDataFolder);
                 // The reference CRC is read from "<data folder>\<hardware>.txt". Apart from letter
                 // case, the text must equal the four hex digits exactly, so a trailing newline or

@@ -51,7 +51,7 @@ namespace CatManager.CommonMessage
                 // discarded.
                 retVal = ConfigMsg.ReadSector(
                     ConfigurationMessage.ConfigurationMessage.ConfigurationBlock.FactoryConfiguration,
-                        out factoryConfiguration, out uui);
+                        ref factoryConfiguration, ref uui);
                 if(retVal != Constants.CATDLL_OK)
                 {
                     return retVal;
@@ -85,8 +85,8 @@ namespace CatManager.CommonMessage
 
                 retVal = ConfigMsg.ReadSector(
                     ConfigurationMessage.ConfigurationMessage.ConfigurationBlock.UpdatedConfiguration,
-						out config,
-						out uui);
+						ref config,
+						ref uui);
                 bool valid = config.IsValid();
                 // If the updated block is invalid, the factory block is copied into it. This way,
                 // later reads find valid data there.
@@ -94,7 +94,7 @@ namespace CatManager.CommonMessage
                 {
                     retVal = ConfigMsg.ReadSector(
                         ConfigurationMessage.ConfigurationMessage.ConfigurationBlock.FactoryConfiguration,
-                            out config, out uui);
+                            ref config, ref uui);
                     if(retVal != Constants.CATDLL_OK)
                     {
                         return retVal;
@@ -111,12 +111,12 @@ namespace CatManager.CommonMessage
                 // been restored from the factory block.
                 currentConfiguration = config;
 
-                // The out argument rebinds config, so currentConfiguration keeps the value
+                // The ref argument rebinds config, so currentConfiguration keeps the value
                 // assigned above.
                 retVal = ConfigMsg.ReadSector(
                     ConfigurationMessage.ConfigurationMessage.ConfigurationBlock.UserSettings,
-						out config,
-						out uui);
+						ref config,
+						ref uui);
                 if (retVal != Constants.CATDLL_OK)
                 {
                     return retVal;
@@ -262,8 +262,8 @@ namespace CatManager.CommonMessage
                 bool isSectorInitialized = false;
                 EcertMsg.ReadSector(
                     EcertMessage.EcertMessage.EcertBlock.Ecert,
-                        out eCertDataBlock,
-                        out isSectorInitialized);
+                        ref eCertDataBlock,
+                        ref isSectorInitialized);
                 // An uninitialized Ecert block is filled from the Service block and the
                 // calibration file.
                 if(isSectorInitialized == false)
@@ -274,8 +274,8 @@ namespace CatManager.CommonMessage
                     EcertData.EcertData eCertDataBlockService = new EcertData.EcertData();
                     EcertMsg.ReadSector(
                         EcertMessage.EcertMessage.EcertBlock.Service,
-                            out eCertDataBlockService,
-                            out isSectorInitialized);
+                            ref eCertDataBlockService,
+                            ref isSectorInitialized);
 
                     // get Cal file date
                     DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
@@ -283,7 +283,7 @@ namespace CatManager.CommonMessage
                     CalibrationMessage.CalibrationMessage calMsg = new CalibrationMessage.CalibrationMessage();
                     uint[] buffer = new uint[2048];
 
-                    retVal = calMsg.ReadFlashCSVFile(out buffer);
+                    retVal = calMsg.ReadFlashCSVFile(ref buffer);
                     // If the calibration file can't be read or parsed, nothing is written.
                     // eCertDataBlock then keeps the uninitialized sector contents, and retVal
                     // holds the file read status.
@@ -331,8 +331,8 @@ namespace CatManager.CommonMessage
                             // read back the written data
                             EcertMsg.ReadSector(
                                 EcertMessage.EcertMessage.EcertBlock.Ecert,
-                                    out eCertDataBlock,
-                                    out isSectorInitialized);
+                                    ref eCertDataBlock,
+                                    ref isSectorInitialized);
                         }
                     }
 

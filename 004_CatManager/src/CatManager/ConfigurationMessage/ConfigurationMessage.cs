@@ -11,6 +11,11 @@ namespace CatManager.ConfigurationMessage
     public class ConfigurationMessage
     {
         /// <summary>
+        /// The result code of a configuration command; 0 is success.
+        /// </summary>
+        public enum Error { NoError = 0 }
+
+        /// <summary>
         /// Number of bytes provided by the squirrel to identify this particlar flash part.
         /// </summary>
         private const int cu32NoCfiBytes = 8;

@@ -487,7 +487,7 @@ namespace CatManager.DataLogForm
 
                 // The user record is only fetched from the web service in the Network state. In
                 // any other state clearing stays disabled.
-                if (CalibrationSession.Instance.SwitchState == CalibrationSession.ProgramState.Network)
+                if (CalibrationSession.Instance.SwitchState == CalibrationSession.OnOff.Off)
                 {    
                     User user = new User();
                     bool bReadFromRegistry = user.ReadFromRegistry();

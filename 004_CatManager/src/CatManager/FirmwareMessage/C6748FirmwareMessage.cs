@@ -1,7 +1,7 @@
 namespace CatManager.FirmwareMessage {
     using App;
     using LorbeBex.CatRegistry;
-    using LorbeBex.ConfigurationData.ConfigurationData;
+    using static LorbeBex.ConfigurationData.ConfigurationData;
     using LorbeBex.ExceptionLog;
     using LorbeBex.UsbInterface;
     using CatManager.CommonMessage;

@@ -13,7 +13,7 @@ using LorbeBex.LanguageData;
 using LorbeBex.CatRegistry;
 using LorbeBex.ExceptionLog;
 using CatManager.FlashCalibrationData;
-using LorbeBex.ConfigurationData.ConfigurationData;
+using static LorbeBex.ConfigurationData.ConfigurationData;
 
 
 namespace CatManager.ValidationForm.ValidationData

@@ -1,0 +1,11 @@
+namespace LorbeBex.OperatingSystem
+{
+    public enum FriendlyOperatingSystemName
+    {
+        Windows7,
+        Windows8,
+        Windows10,
+        Unsupported,
+        Unrecognized
+    }
+}
