@@ -19,6 +19,7 @@ namespace CatDataCollector
         {
             this.toolStrip = new System.Windows.Forms.ToolStrip();
             this.toolStripButtonFilter = new System.Windows.Forms.ToolStripButton();
+            this.panelReference = new System.Windows.Forms.Panel();
             this.referenceControl = new CatDataCollector.ReferenceControl.ReferenceControl();
             this.dataGridView = new System.Windows.Forms.DataGridView();
             this.toolStrip.SuspendLayout();
@@ -44,11 +45,19 @@ namespace CatDataCollector
             // 
             // referenceControl
             // 
-            this.referenceControl.Dock = System.Windows.Forms.DockStyle.Top;
-            this.referenceControl.Location = new System.Drawing.Point(0, 25);
+            this.referenceControl.Location = new System.Drawing.Point(0, 0);
             this.referenceControl.Name = "referenceControl";
-            this.referenceControl.Size = new System.Drawing.Size(784, 142);
+            this.referenceControl.Size = new System.Drawing.Size(292, 142);
             this.referenceControl.TabIndex = 1;
+            // 
+            // panelReference
+            // 
+            this.panelReference.Controls.Add(this.referenceControl);
+            this.panelReference.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelReference.Location = new System.Drawing.Point(0, 25);
+            this.panelReference.Name = "panelReference";
+            this.panelReference.Size = new System.Drawing.Size(784, 142);
+            this.panelReference.TabIndex = 1;
             // 
             // dataGridView
             // 
@@ -77,7 +86,7 @@ namespace CatDataCollector
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(784, 561);
             this.Controls.Add(this.dataGridView);
-            this.Controls.Add(this.referenceControl);
+            this.Controls.Add(this.panelReference);
             this.Controls.Add(this.toolStrip);
             this.Name = "CatDataForm";
             this.Text = "Cat Data Collector";
@@ -94,6 +103,7 @@ namespace CatDataCollector
 
         private System.Windows.Forms.ToolStrip toolStrip;
         private System.Windows.Forms.ToolStripButton toolStripButtonFilter;
+        private System.Windows.Forms.Panel panelReference;
         private CatDataCollector.ReferenceControl.ReferenceControl referenceControl;
         private System.Windows.Forms.DataGridView dataGridView;
     }

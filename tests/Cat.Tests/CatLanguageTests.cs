@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using LorbeBex.LanguageData;
 using Xunit;
@@ -37,8 +38,17 @@ namespace Cat.Tests
                     int column = grid.Columns[data.CurrentLanguage].Index;
                     Assert.Equal("Alpha", grid[column, 0].Value);
 
-                    grid[column, 0].Value = "Alpha, edited";
+                    // Level1 to "all" and back: the wait box is shown again for the Level2 list.
                     ToolStrip toolStrip = (ToolStrip)form.Controls.Find("toolStrip1", true)[0];
+                    ToolStripComboBox level1 = (ToolStripComboBox)toolStrip.Items["toolStripComboBoxLevel1Filter"];
+                    ToolStripComboBox level2 = (ToolStripComboBox)toolStrip.Items["toolStripComboBoxLevel2Filter"];
+                    int index = level1.SelectedIndex;
+                    level1.SelectedIndex = 0;
+                    Assert.Equal(1, level2.Items.Count);
+                    level1.SelectedIndex = index;
+                    Assert.Equal(new object[] { level2.Items[0], "A", "B" }, level2.Items.Cast<object>());
+
+                    grid[column, 0].Value = "Alpha, edited";
                     ToolStripDropDownButton file = (ToolStripDropDownButton)toolStrip.Items["toolStripDropDownButtonFile"];
                     file.DropDownItems["toolStripMenuItemSave"].PerformClick();
                 }

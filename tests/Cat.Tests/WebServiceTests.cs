@@ -20,12 +20,13 @@ namespace Cat.Tests
 
         readonly string dataFile = Path.GetTempFileName();
         readonly AccountServer server;
+        readonly object savedService = Settings.Default[ServiceUrl], savedTime = Settings.Default[TimeUrl];
 
         public WebServiceTests()
         {
             File.Delete(dataFile);
             server = new AccountServer(dataFile);
-            int port = FreePort();
+            int port = StandIns.FreePort();
             server.Start(port);
             Settings.Default[ServiceUrl] = "http://localhost:" + port + "/QuasabexService.asmx";
             Settings.Default[TimeUrl] = "http://localhost:" + port + "/TimeService/TimeService.asmx";
@@ -35,15 +36,8 @@ namespace Cat.Tests
         {
             server.Stop();
             File.Delete(dataFile);
-        }
-
-        static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            Settings.Default[ServiceUrl] = savedService;
+            Settings.Default[TimeUrl] = savedTime;
         }
 
         static int GetRecord(string name, string password, ref string ecertCount, ref string advanced, ref string message)

@@ -454,7 +454,7 @@ namespace LorbeBex.ConfigurationData
 
             public string WriteXML()
             {
-                return string.Format("<Schema><Major>{0}</Major><Minor>{1}</Minor></Schema>", Major, Minor);
+                return string.Format("<Major>{0}</Major><Minor>{1}</Minor>", Major, Minor);
             }
 
             public static bool operator >(Schema a, Schema b)

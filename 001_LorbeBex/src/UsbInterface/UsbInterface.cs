@@ -30,11 +30,11 @@ namespace LorbeBex.UsbInterface
         private const uint KindPresence = 4;
 
         /// <summary>No unit answers on the port.</summary>
-        public const int ErrorNotConnected = -1;
+        private const int ErrorNotConnected = -1;
         /// <summary>The link broke during an exchange.</summary>
-        public const int ErrorTransfer = -2;
+        private const int ErrorTransfer = -2;
         /// <summary>The unit did not answer in time.</summary>
-        public const int ErrorTimeout = -3;
+        private const int ErrorTimeout = -3;
         #endregion
 
         #region Fields

@@ -122,7 +122,7 @@ namespace CatManager.DataImportForm
             this.importButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.importButton.Name = "CollapseButton";
             this.importButton.Size = new System.Drawing.Size(47, 22);
-            this.importButton.Text = "Collapse";
+            this.importButton.Text = "Import";
             this.importButton.Click += new System.EventHandler(this.ImportButton_Click);
             this.dataTree.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)

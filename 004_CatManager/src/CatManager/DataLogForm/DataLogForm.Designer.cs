@@ -337,7 +337,7 @@ namespace CatManager.DataLogForm
             this.clearSelectedDatesToolStripButton.Size = new System.Drawing.Size(52, 22);
             this.clearSelectedDatesToolStripButton.Text = "Clear";
             this.clearSelectedDatesToolStripButton.ToolTipText = "Delete the selected log files from the database.";
-            this.clearSelectedDatesToolStripButton.Click += new System.EventHandler(this.ViewLogDatesOnButtonClick);
+            this.clearSelectedDatesToolStripButton.Click += new System.EventHandler(this.DeleteSelectedDatesOnButtonClick);
             // 
             // clearAllDatesToolStripButton
             // 

@@ -590,7 +590,7 @@ namespace CatManager.DataLogForm
                 }
                 else
                 { 
-                    if (CalibrationSession.Instance.ConfirmResponse == CalibrationSession.Response.Yes)
+                    if (CalibrationSession.Instance.ConfirmResponse == CalibrationSession.Response.No)
                     {
                         // The unit's serial number is held as raw bytes. It is decoded as ASCII
                         // and stripped of NUL padding at both ends so that it compares equal to

@@ -214,6 +214,10 @@ namespace CatManager.EcertMessage
 					return retVal;
 				}
 				
+				// The block holds 24 words (checksum in word 23); the additional information
+				// beyond them is not written.
+				System.Array.Resize (ref u32Data, CatManager.EcertData.EcertData.ECERT_CFG_SIZE_U32);
+				
 				// Calculate checksums
 				// Data checksum
 				uint u32Checksum = 0;

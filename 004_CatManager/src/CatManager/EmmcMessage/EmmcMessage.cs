@@ -73,9 +73,10 @@ namespace CatManager.EmmcMessage {
                         Thread.Sleep(millisecondsTimeout);
                         result = UsbInterface.SendCommand();
                         if (DataLogFormData.Instance.Cancel) {
-                            // The cancel status replaces the poll status, so the loop ends unless
-                            // it returns 1.
-                            result = new CancelMessage().Send();
+                            // A cancel stops the erase on the unit and ends the poll as a failed
+                            // erase, whatever the cancel message returns.
+                            new CancelMessage().Send();
+                            result = -1;
                         }
                         // Prints a progress mark every 10 polls and a new line every 600 polls,
                         // about one second and one minute at 100 ms.

@@ -421,11 +421,10 @@ namespace CatManager.FlashCalibrationData
                             curState = ParseState.StartingPoint;
                             break;
                         case ParseState.CalibrationDate:
-                            // Keeps only the first eight characters and inserts a dot before the
-                            // last two, so "12345678xyz" becomes "123456.78". A value shorter than
-                            // eight characters throws, and the catch turns that into a false
-                            // result.
-                            this._CalibrationDate = tmpString.Substring(0, 8).Insert(6, ".");
+                            // Keeps the first ten characters, the date "dd/MM/yyyy". A value
+                            // shorter than ten characters throws, and the catch turns that into a
+                            // false result.
+                            this._CalibrationDate = tmpString.Substring(0, 10);
                             curState = ParseState.StartingPoint;
                             break;
                         case ParseState.Product:

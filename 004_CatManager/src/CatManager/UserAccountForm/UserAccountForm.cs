@@ -338,7 +338,7 @@ namespace CatManager.UserAccountForm
             this.systemDataLinkLabel.TabStop = true;
             this.systemDataLinkLabel.Text = "system data";
             this.systemDataLinkLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.systemDataLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.ConfirmDeleteAccount_LinkClicked);
+            this.systemDataLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.ShowSystemData_LinkClicked);
             // 
             // deleteAccountLinkLabel
             // 
@@ -353,7 +353,7 @@ namespace CatManager.UserAccountForm
             this.deleteAccountLinkLabel.TabIndex = 61;
             this.deleteAccountLinkLabel.TabStop = true;
             this.deleteAccountLinkLabel.Text = "Delete account";
-            this.deleteAccountLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.ShowSystemData_LinkClicked);
+            this.deleteAccountLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.ConfirmDeleteAccount_LinkClicked);
             // 
             // userAccountLinkLabel
             // 

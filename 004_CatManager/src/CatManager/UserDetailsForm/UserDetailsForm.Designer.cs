@@ -580,6 +580,7 @@ namespace CatManager.UserDetailsForm
       private event CatEvent.UpdateUserEventHandler UpdateUserEventHandler;
       private bool bUpdateUserEvent;
       private bool mbNewUser;
+      private CommonData.User mUserOld = new CommonData.User();
 
       #region Form Event Handling
 
@@ -707,6 +708,7 @@ namespace CatManager.UserDetailsForm
       public void SetUser(ref CommonData.User user)
       {
          try{
+             mUserOld = user;
              mszCurrentUsername = user.UserName;
              mszCurrentPassword = user.Password;
              mszAccess          = user.Access;
@@ -868,7 +870,10 @@ namespace CatManager.UserDetailsForm
              user.PostCode    = richTextBoxPostCode.Text;
              user.County      = richTextBoxCounty.Text;
              user.Country     = richTextBoxCountry.Text;
-             user.SmtpMailServer  = String.Empty;
+             user.mszRealName     = mUserOld.RealName;
+             user.mszTelephone    = mUserOld.Telephone;
+             user.mszMobile       = mUserOld.Mobile;
+             user.SmtpMailServer  = mUserOld.SmtpMailServer;
              user.EcertCount = mszEcertCount;
              user.Advanced = mszAdvanced;
 

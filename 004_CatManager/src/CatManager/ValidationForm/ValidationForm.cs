@@ -645,7 +645,7 @@ namespace CatManager.ValidationForm
                 // DateTime subtraction ignores Kind, so this counts local clock seconds since the
                 // epoch. Views opened within the same second share one HTML file name.
                 ulong seconds = (ulong)(DateTime.Now - start).TotalSeconds;
-                string szHtmlPath = szLogFile + @"\" + seconds.ToString() + ".html";
+                string szHtmlPath = Path.Combine(szLogFile, seconds.ToString() + ".html");
                 validationData.SaveHtml(szHtmlPath, szSerialNumber);
 
                 Process process = new Process();
@@ -684,7 +684,7 @@ namespace CatManager.ValidationForm
 
                 DateTime start = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
                 ulong seconds = (ulong)(DateTime.Now - start).TotalSeconds;
-                string szHtmlPath = szLogFile + @"\" + seconds.ToString() + ".html";
+                string szHtmlPath = Path.Combine(szLogFile, seconds.ToString() + ".html");
                 calibrationData.SaveHtml(szHtmlPath, szSerialNumber);
 
                 Process process = new Process();
@@ -732,8 +732,13 @@ namespace CatManager.ValidationForm
                 // running in either case.
                 ExceptionLog.Instance.Write("Form closed ", ex);
 
-                this.mCancelCalibrationForm = new CancelThreadForm.CancelThreadForm();
-                DialogResult result = mCancelCalibrationForm.ShowDialog();
+                // A worker that has already finished closed the form before it was shown; a
+                // replacement is shown only while the worker still runs, for its finish to close.
+                if (!mCalibrationThread.Join(100))
+                {
+                    this.mCancelCalibrationForm = new CancelThreadForm.CancelThreadForm();
+                    DialogResult result = mCancelCalibrationForm.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -817,8 +822,11 @@ namespace CatManager.ValidationForm
             {
                 ExceptionLog.Instance.Write("Form closed ", ex);
 
-                this.mCancelValidationForm = new CancelThreadForm.CancelThreadForm();
-                DialogResult result = mCancelValidationForm.ShowDialog();
+                if (!mValidationThread.Join(100))
+                {
+                    this.mCancelValidationForm = new CancelThreadForm.CancelThreadForm();
+                    DialogResult result = mCancelValidationForm.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -971,7 +979,7 @@ namespace CatManager.ValidationForm
 
                 //---------------------------------------------------------------------
 
-                string timeStamp = string.Copy(ValidationFormData.ValidationFormData.Instance.ValidationData.IssueDate);
+                string timeStamp = ValidationFormData.ValidationFormData.Instance.ValidationData.IssueDate.Substring(0, 10);
                 // ViewValidationData below builds the _Val_ file name from this value.
                 ValidationFormData.ValidationFormData.Instance.LastFileTimeStamp = timeStamp;
 

@@ -62,10 +62,10 @@ namespace CatManager.ValidationForm.CalibrationData
                 sCalibrationDate = sCalibrationDate.Replace('/', '-');
                 // The file name drops the character at index 2 of the serial number and uses the
                 // calibration date with '/' turned into '-', because '/' cannot appear in a file
-                // name. For example, serial "AB-123" and date "a/b/c" give "AB123_a-b-c_C.xml". A
+                // name. For example, serial "AB-123" and date "a/b/c" give "AB123_Cal_a-b-c.xml". A
                 // serial shorter than 3 characters makes Remove throw, so the exception is logged
                 // and nothing is written.
-                string szNameFile = string.Format("{0}_{1}_C.xml", szSerialNumber.Remove(2, 1), sCalibrationDate);
+                string szNameFile = string.Format("{0}_Cal_{1}.xml", szSerialNumber.Remove(2, 1), sCalibrationDate);
 
                 // In a custom format string, '/' is replaced by the current culture's date
                 // separator. The stored text therefore depends on the machine's culture, not only

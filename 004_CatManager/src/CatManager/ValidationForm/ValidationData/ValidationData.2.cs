@@ -170,27 +170,25 @@ namespace CatManager.ValidationForm.ValidationData
                 string szDataFolder = string.Empty;
                 bool bOk = CatRegistry.Instance.GetLogFolder(ref szDataFolder);
 
-                string szValidationDate = IssueDate;
-                // '/' would act as a path separator once the name is combined into a path, so it
-                // is replaced with '-'.
+                // The file is named after the issue day, the 10 characters that the record list
+                // reads back; '/' would act as a path separator, so it is replaced with '-'.
+                string szValidationDate = IssueDate.Substring(0, 10);
                 szValidationDate = szValidationDate.Replace('/', '-');
 
                 // Remove(2, 1) drops the third character of the serial number, so "AB-1234" gives
                 // "AB1234" in both the file and folder names. A serial shorter than three
                 // characters throws here; the exception is logged and no file is written.
-                string szFile = string.Format("{0}_Validation_{1}.xml", szSerialNumber.Remove(2, 1), szValidationDate);
+                string szFile = string.Format("{0}_Val_{1}.xml", szSerialNumber.Remove(2, 1), szValidationDate);
 
-                if (!Directory.Exists(Path.Combine(szDataFolder, "Validation", szSerialNumber.Remove(2, 1))))
+                if (!Directory.Exists(Path.Combine(szDataFolder, szSerialNumber.Remove(2, 1))))
                 {
-                    DirectoryInfo objDirectoryInfo = Directory.CreateDirectory(Path.Combine(szDataFolder, "Validation", szSerialNumber.Remove(2, 1)));
+                    DirectoryInfo objDirectoryInfo = Directory.CreateDirectory(Path.Combine(szDataFolder, szSerialNumber.Remove(2, 1)));
                 }
 
-                // The file goes to <log folder>\Validation\<serial without its third
-                // character>\Validation\<name>.
+                // The file goes to <log folder>\<serial without its third character>\<name>,
+                // where the record list and the viewer look for it.
                 szFile = Path.Combine(szDataFolder,
-                                                "Validation",
                                                 szSerialNumber.Remove(2, 1),
-                                                "Validation",
                                                 szFile);
 
                 //------------------------------ Job ---------------------------
@@ -218,32 +216,30 @@ namespace CatManager.ValidationForm.ValidationData
 
                 szSection += m_objPowerSystemTest.WriteXML();
 
+                // GpsTest, the software versions and the bands write only their child elements;
+                // the wrappers below are the element paths that ReadXML looks up.
+                szSection += "\t\t<GpsTest>\r\n";
                 szSection += m_objGpsTest.WriteXML();
+                szSection += "\t\t</GpsTest>\r\n";
 
-                // These line breaks are only whitespace between elements and do not change what
-                // ReadXML reads.
-                szSection += "\r\n";
-
-                szSection += "\r\n";
-
+                szSection += "\t\t<InstalledSoftware>";
                 szSection += m_objInstalledSoftware.WriteXML();
-                szSection += "\r\n";
-                szSection += "\r\n";
+                szSection += "</InstalledSoftware>\r\n";
 
+                szSection += "\t\t<AvailableSoftware>";
                 szSection += m_objAvailableSoftware.WriteXML();
-                szSection += "\r\n";
-                szSection += "\r\n";
+                szSection += "</AvailableSoftware>\r\n";
 
-                szSection += "\r\n";
-                szSection += "\r\n";
-
+                // Each band carries its Band value, "00" for high and "01" for low.
+                szSection += "\t\t<ValidationData>\r\n";
+                szSection += "\t\t<HighFrequencyData>\r\n" + FormatProperty("Band", "00");
                 szSection += m_objHighFrequencyData.WriteXML();
-                szSection += "\r\n";
-                szSection += "\r\n";
+                szSection += "\t\t</HighFrequencyData>\r\n";
 
+                szSection += "\t\t<LowFrequencyData>\r\n" + FormatProperty("Band", "01");
                 szSection += m_objLowFrequencyData.WriteXML();
-                szSection += "\r\n";
-                szSection += "\r\n";
+                szSection += "\t\t</LowFrequencyData>\r\n";
+                szSection += "\t\t</ValidationData>\r\n";
 
                 szSection += "</Job>\r\n";
 
@@ -438,36 +434,35 @@ namespace CatManager.ValidationForm.ValidationData
 
                 while (objXPathNodeIterator.MoveNext())
                 {
-                    // The Band text is used as the element name in every path below. Each band's
-                    // values are therefore looked up by that text, not under the node where this
-                    // Band was found.
+                    // Each band's values are looked up under the element whose Band holds this
+                    // text.
                     XPathNavigator objBandNode = objXPathNodeIterator.Current.Clone();
                     ValidationFrequencyData objTempValidationFrequencyData = new ValidationFrequencyData();
 
-                    szValue = string.Format(@"/Job/ValidationData/{0}/Divisor", objBandNode.Value);
+                    szValue = string.Format(@"/Job/ValidationData/*[Band='{0}']/Divisor", objBandNode.Value);
 
                     // Divisor is unsigned, so a negative value in the file throws. PreScalar below
                     // is signed and accepts one.
                     objTempValidationFrequencyData.Divisor = Convert.ToUInt32(objXPathNavigator.SelectSingleNode(szValue).Value);
 
-                    szValue = string.Format(@"/Job/ValidationData/{0}/PreScalar", objBandNode.Value);
+                    szValue = string.Format(@"/Job/ValidationData/*[Band='{0}']/PreScalar", objBandNode.Value);
                     objTempValidationFrequencyData.PreScalar = Convert.ToInt32(objXPathNavigator.SelectSingleNode(szValue).Value);
 
-                    szValue = string.Format(@"/Job/ValidationData/{0}/OldTopResult", objBandNode.Value);
+                    szValue = string.Format(@"/Job/ValidationData/*[Band='{0}']/OldTopResult", objBandNode.Value);
                     // Convert.ToSingle parses with the current culture, so the decimal separator
                     // in the file must match the machine's locale.
                     objTempValidationFrequencyData.OldTopResult = Convert.ToSingle(objXPathNavigator.SelectSingleNode(szValue).Value);
 
-                    szValue = string.Format(@"/Job/ValidationData/{0}/OldBottomResult", objBandNode.Value);
+                    szValue = string.Format(@"/Job/ValidationData/*[Band='{0}']/OldBottomResult", objBandNode.Value);
                     objTempValidationFrequencyData.OldBottomResult = Convert.ToSingle(objXPathNavigator.SelectSingleNode(szValue).Value);
 
-                    szValue = string.Format(@"/Job/ValidationData/{0}/NewTopResult", objBandNode.Value);
+                    szValue = string.Format(@"/Job/ValidationData/*[Band='{0}']/NewTopResult", objBandNode.Value);
                     objTempValidationFrequencyData.NewTopResult = Convert.ToSingle(objXPathNavigator.SelectSingleNode(szValue).Value);
 
-                    szValue = string.Format(@"/Job/ValidationData/{0}/NewBottomResult", objBandNode.Value);
+                    szValue = string.Format(@"/Job/ValidationData/*[Band='{0}']/NewBottomResult", objBandNode.Value);
                     objTempValidationFrequencyData.NewBottomResult = Convert.ToSingle(objXPathNavigator.SelectSingleNode(szValue).Value);
 
-                    szValue = string.Format(@"/Job/ValidationData/{0}/Status", objBandNode.Value);
+                    szValue = string.Format(@"/Job/ValidationData/*[Band='{0}']/Status", objBandNode.Value);
                     objTempValidationFrequencyData.Status = Convert.ToBoolean(objXPathNavigator.SelectSingleNode(szValue).Value);
 
                     // Only the band value "00" fills the high band. Every other value overwrites

@@ -41,13 +41,13 @@ namespace CatManager.ValidationForm.ValidationFormData
         /// </summary>
         public void Clear()
         {
-            // ErrorMessage is not reset here, so a message from an earlier run survives Clear.
             // valData and calData are cleared in place, so references already taken from the
             // ValidationData and CalibrationData properties see the cleared state. An object
             // assigned through those setters is the one that gets cleared.
             Status = false;
             Cancel = false;
             LastFileTimeStamp = string.Empty;
+            ErrorMessage = "";
             valData.Clear();
             calData.Clear();
         }

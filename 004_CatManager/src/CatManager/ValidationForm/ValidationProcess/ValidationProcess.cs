@@ -152,6 +152,12 @@ namespace CatManager.ValidationForm.ValidationProcess
                     SytemMessageData.Instance.Text(message, SytemMessageData.Message.Warning);
 
                     PerformSoftwareUpdate();
+
+                    if (!ValidationFormData.ValidationFormData.Instance.Status)
+                    {
+                        ValidationFormData.ValidationFormData.Instance.ErrorMessage = "Software update";
+                        return;
+                    }
                 }
 
                 if (ProcessCancelled())
@@ -343,7 +349,7 @@ namespace CatManager.ValidationForm.ValidationProcess
                 // form has no window handle.
                 if (mForm != null && mForm.IsHandleCreated)
                 {
-                    mForm.Invoke(mForm.mValidationThreadFinished, new object[] { EventArgs.Empty });
+                    mForm.Invoke(mForm.mValidationThreadFinished, new object[0]);
                 }
             }
         }
