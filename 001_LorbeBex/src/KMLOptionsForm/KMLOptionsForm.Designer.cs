@@ -6,14 +6,8 @@ using System.Drawing;
 using System.Xml.Serialization;
 
 using LorbeBex.Utilities;
-using LorbeBex.SensorData;
-using LorbeBex.AProcessMessage;
-using LorbeBex.MapControl;
-using LorbeBex.ParseMessage;
-using LorbeBex.Settings;
 using LorbeBex.ExceptionLog;
 using LorbeBex.LanguageData;
-using Helpers;
 
 namespace LorbeBex.KMLOptionsForm {
     public partial class KMLOptionsForm {

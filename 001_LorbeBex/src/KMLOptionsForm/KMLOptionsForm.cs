@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using LorbeBex;
 using LorbeBex.CatRegistry;
-using LorbeBex.CatGeneral;
 using LorbeBex.ExceptionLog;
 using LorbeBex.LanguageData;
 

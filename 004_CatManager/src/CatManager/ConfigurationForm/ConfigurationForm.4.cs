@@ -6,22 +6,14 @@ namespace CatManager.ConfigurationForm
     using System.Timers;
     using System.Windows.Forms;
     using App;
-    using LorbeBex.AccessLog;
-    using LorbeBex.CatPacketBuilder;
     using LorbeBex.CatRegistry;
     using LorbeBex.CommonData;
-    using LorbeBex.DeviceData;
     using LorbeBex.ExceptionLog;
     using LorbeBex.LanguageData;
-    using LorbeBex.SystemSettingsData;
-    using LorbeBex.WindowsData;
     using CatManager;
     using CatManager.CatEvent;
     using CatManager.ConnectionManager;
-    using CatManager.RecordManager;
     using CatManager.SystemMessageData;
-    using CatManager.DownloadForm.DownloadFormData;
-    using CatManager.UpgradeForm.UpgradeFormData;
 
     public partial class ConfigurationForm : UserControl
     {

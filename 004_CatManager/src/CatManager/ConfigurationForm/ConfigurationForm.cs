@@ -10,8 +10,6 @@ namespace CatManager.ConfigurationForm
     using LorbeBex.ExceptionLog;
     using LorbeBex.LanguageData;
     using CatManager.CatEvent;
-    using CatManager.CatformMain;
-    using CatManager.PackedData;
 
     /// <summary>
     /// User control holding the configuration settings

@@ -16,7 +16,6 @@ using LorbeBex.AssemblyManager;
 using CatManager.SystemMessageData;
 using CatManager.EcertData;
 using CatManager.PsuMessage;
-using CatManager.UnitMessage;
 using CatManager.CommonMessage;
 using CatManager.DataLogForm.DataLogFormData;
 using CatManager.GpsMessage;

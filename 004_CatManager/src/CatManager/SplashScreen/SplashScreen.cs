@@ -9,7 +9,6 @@ using System.Security.Principal;
 using System.Threading;
 
 using LorbeBex.LanguageData;
-using LorbeBex.CatSecureFile;
 
 namespace CatManager.SplashScreen
 {

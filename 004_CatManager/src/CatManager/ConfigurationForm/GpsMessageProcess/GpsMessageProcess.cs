@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using LorbeBex.Serialize;
 using LorbeBex.LanguageData;
 using CatManager.SystemMessageData;
 

@@ -5,9 +5,6 @@ namespace CatManager.DataLogForm.DataLogFormData
     using LorbeBex.CatLoggingData;
     using LorbeBex.ExceptionLog;
     using CatManager.ConnectionManager;
-    using CatManager.DownloadForm.DownloadFormData;
-    using CatManager.GpsMessageForm.GpsMessageFormData;
-    using CatManager.UpgradeForm.UpgradeFormData;
 
     /// <summary>
     /// A single shared holder for the data-log transfer state, created on first access and then

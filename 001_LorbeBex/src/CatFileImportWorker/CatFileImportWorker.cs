@@ -1,7 +1,0 @@
-namespace LorbeBex.CatFileImportWorker
-{
-    // The namespace is imported by CatManager and holds no public type; this type makes it exist in the assembly.
-    internal static class CatFileImportWorker
-    {
-    }
-}

@@ -1,7 +1,0 @@
-namespace LorbeBex.SystemSettingsData
-{
-    // The namespace is imported by CatManager and holds no public type; this type makes it exist in the assembly.
-    internal static class SystemSettingsData
-    {
-    }
-}
