@@ -47,12 +47,12 @@ namespace CatDataCollector
             // 
             this.referenceControl.Location = new System.Drawing.Point(0, 0);
             this.referenceControl.Name = "referenceControl";
-            this.referenceControl.Size = new System.Drawing.Size(292, 142);
             this.referenceControl.TabIndex = 1;
             // 
             // panelReference
             // 
             this.panelReference.Controls.Add(this.referenceControl);
+            this.panelReference.AutoSize = true;
             this.panelReference.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelReference.Location = new System.Drawing.Point(0, 25);
             this.panelReference.Name = "panelReference";

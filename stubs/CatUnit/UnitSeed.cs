@@ -32,7 +32,9 @@ namespace CatUnit
             unit.StrikeAlert = Config.StrikeAlert.Available;
             unit.CalSafe = Config.CalSafe.Available;
             unit.SwingWarning = Config.SwingWarning.Enabled;
-            unit.RtcShutdown = Config.RtcShutdown.Available;
+            // An older configuration without the RTC shutdown option: the Configuration tab offers
+            // its upgrade, and a software download switches the option on.
+            unit.RtcShutdown = Config.RtcShutdown.Disabled;
             unit.Bluetooth = Config.Bluetooth.Yes;
             unit.GPS = Config.GPS.Available;
             unit.BluetoothType = Config.BluetoothType.None;
@@ -168,7 +170,7 @@ namespace CatUnit
 
             // Calibration text: 4096 ASCII bytes, NUL-padded, as 1024 little-endian words.
             string calibration =
-                "FF,SerialNumber," + SerialNumber + ",FF,CalibrationDate,2401151030,FF,Product,CAT3111," +
+                "FF,SerialNumber," + SerialNumber + ",FF,CalibrationDate,15/01/2024,FF,Product,CAT3111," +
                 "FF,TechnicianID,T01,FF,Location1,Bench 1,FF,Temperature,21.5,FF,RelativeHumidity,45," +
                 "FF,RigID,RIG-7,FF,RigDescription,Signal rig," +
                 "Frequency,Instruments,Description,Serial,CalDate,CalDue," +

@@ -44,7 +44,7 @@ namespace Cat.Tests
                     ToolStripComboBox level2 = (ToolStripComboBox)toolStrip.Items["toolStripComboBoxLevel2Filter"];
                     int index = level1.SelectedIndex;
                     level1.SelectedIndex = 0;
-                    Assert.Equal(1, level2.Items.Count);
+                    Assert.Single(level2.Items.Cast<object>());
                     level1.SelectedIndex = index;
                     Assert.Equal(new object[] { level2.Items[0], "A", "B" }, level2.Items.Cast<object>());
 

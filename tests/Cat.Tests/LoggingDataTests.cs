@@ -61,7 +61,7 @@ namespace Cat.Tests
                 Assert.Contains(logFile, CatData.Instance.LoggingData.SerialNumberFiles());
                 string baseName = Path.GetFileNameWithoutExtension(logFile);
                 Assert.Equal("ZQ:9871", baseName.Substring(3, 2) + ":" + baseName.Substring(5));
-                Assert.Contains(CatLoggingIndexData.FileName("ZQ9871"), CatData.Instance.LoggingIndexData.SerialNumberFiles());
+                Assert.Contains(CatLoggingIndexData.FileName("ZQ:9871"), CatData.Instance.LoggingIndexData.SerialNumberFiles());
 
                 CatData.Instance.ReadLoggingFile(logFile);
                 List<UnitLoggingData> records = CatData.Instance.LoggingData.Records;
@@ -131,15 +131,18 @@ namespace Cat.Tests
                 Selection selection = new Selection();
                 selection.SerialNumber = "ZQ-9874";
                 selection.Dates.Add(cmdv6);
-                SelectionData.Write(new List<Selection> { selection, new Selection() });
+                SelectionData.Write(new List<Selection> { selection });
 
                 List<Selection> read = null;
                 SelectionData.Read(ref read);
-                Assert.Equal(2, read.Count);
+                Assert.Single(read);
                 Assert.Equal("ZQ:9874", read[0].SerialNumber);
                 Assert.Equal(new[] { new Date(7, 8, 2024).ConvertDateToString(DateFormat.yy_M_d) }, read[0].Dates);
-                Assert.Empty(read[1].Dates);
 
+                // The collector may save an empty selection; a missing store reads as empty too.
+                SelectionData.Write(new List<Selection>());
+                SelectionData.Read(ref read);
+                Assert.Empty(read);
                 File.Delete(path);
                 SelectionData.Read(ref read);
                 Assert.Empty(read);

@@ -7,7 +7,7 @@ namespace LorbeBex.CatLoggingData
 {
     /// <summary>
     /// The logged days of one unit, kept in the data folder as "Idx" + serial + ".idx" beside the
-    /// unit's log file, one "year month day" line per day; each day is held once.
+    /// unit's log file, one "year month day" line per day; each day is held once, in date order.
     /// </summary>
     public class CatLoggingIndexData
     {
@@ -42,7 +42,10 @@ namespace LorbeBex.CatLoggingData
             {
                 if (!Date.Exists(d => d.Day == date.Day && d.Month == date.Month && d.Year == date.Year))
                 {
-                    Date.Add(new Date(date.Day, date.Month, date.Year));
+                    // Kept in date order, so the lists show the days in order.
+                    int key = (date.Year * 100 + date.Month) * 100 + date.Day;
+                    int index = Date.FindIndex(d => (d.Year * 100 + d.Month) * 100 + d.Day > key);
+                    Date.Insert(index < 0 ? Date.Count : index, new Date(date.Day, date.Month, date.Year));
                 }
             }
         }

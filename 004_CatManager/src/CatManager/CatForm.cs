@@ -991,7 +991,7 @@ namespace CatManager
                 System.Diagnostics.Process theProcess = new System.Diagnostics.Process();
 
                 // Start the process ...
-                theProcess.StartInfo.UseShellExecute = false;
+                theProcess.StartInfo.UseShellExecute = true;
                 theProcess.StartInfo.FileName = strFilePath;
                 bool bStarted = theProcess.Start();
             }
@@ -1313,10 +1313,10 @@ namespace CatManager
                 // Build the path of the manual ...
                 string strDataFolder = String.Empty;
                 bool bDataFolder = LorbeBex.CatRegistry.CatRegistry.Instance.GetDataFolder(ref strDataFolder);
-                // The manual is chosen by language: the data folder from the registry, a
-                // backslash, the language name and ".pdf". For English that gives "English.pdf"
+                // The manual is chosen by language: the data folder from the registry, the
+                // language name and ".pdf". For English that gives "English.pdf"
                 // inside the data folder.
-                string strFilePath = String.Concat(strDataFolder, "\\", LorbeBex.LanguageData.LanguageData.Instance.CurrentLanguage, ".pdf");
+                string strFilePath = Path.Combine(strDataFolder, String.Concat(LorbeBex.LanguageData.LanguageData.Instance.CurrentLanguage, ".pdf"));
 
                 // Open the manual ...
                 System.Diagnostics.Process theProcess = new System.Diagnostics.Process();
@@ -2182,6 +2182,9 @@ namespace CatManager
                 // The task name is read once, in the language current at load, so a later language
                 // change does not update it.
                 this.mCancelThreadForm.SetTaskName(strTaskName);
+
+                // Cancel asks the identify worker to stop at its next check
+                this.mCancelThreadForm.SetCancelThreadEvent(delegate (object sender, EventArgs e) { mStopIdentifyThread.Set(); });
             }
             catch (Exception theException)
             {

@@ -368,10 +368,14 @@ namespace CatManager
                 catch (System.ObjectDisposedException ex)
                 {
                     ExceptionLog.Instance.Write(MethodInfo.GetCurrentMethod(), ex);
-                    // The worker is already running at this point. A fresh cancel form replaces
-                    // the disposed one so there is still a dialog for the finish step to close.
+                    // The finish step may already have closed (and so disposed) the form. A fresh
+                    // cancel form replaces it, shown only while the worker still runs, so there is
+                    // still a dialog for the finish step to close.
                     configurationCancelForm = new CancelThreadForm.CancelThreadForm();
-                    System.Windows.Forms.DialogResult cancelformdialogresult = configurationCancelForm.ShowDialog();
+                    if (!configurationThread.Join(100))
+                    {
+                        System.Windows.Forms.DialogResult cancelformdialogresult = configurationCancelForm.ShowDialog();
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -444,10 +448,14 @@ namespace CatManager
                 catch (System.ObjectDisposedException ex)
                 {
                     ExceptionLog.Instance.Write(MethodInfo.GetCurrentMethod(), ex);
-                    // The GPS reset is already under way. A new cancel form is shown so
-                    // CloseGpsCancelForm has a live dialog to close.
+                    // The GPS reset may already have finished and disposed the form. A new cancel
+                    // form is shown only while the worker still runs, so CloseGpsCancelForm has a
+                    // live dialog to close.
                     gpsCancelForm = new CancelThreadForm.CancelThreadForm();
-                    System.Windows.Forms.DialogResult cancelformdialogresult = gpsCancelForm.ShowDialog();
+                    if (!gpsMessageThread.Join(100))
+                    {
+                        System.Windows.Forms.DialogResult cancelformdialogresult = gpsCancelForm.ShowDialog();
+                    }
                 }
                 catch (Exception ex)
                 {

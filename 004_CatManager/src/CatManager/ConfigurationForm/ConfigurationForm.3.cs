@@ -448,10 +448,13 @@ namespace CatManager.ConfigurationForm
             catch (ObjectDisposedException oDE)
             {
                 // If any step above meets a disposed object, a fresh cancel form replaces the old
-                // one. The worker thread runs only if Start was reached before the exception.
+                // one. It is shown only while the worker thread still runs.
                 ExceptionLog.Instance.Write("catmanager : spawnCancelButton : Exception : {0}", oDE);
                 downloadCancelForm = new CancelThreadForm.CancelThreadForm();
-                DialogResult status = downloadCancelForm.ShowDialog();
+                if (downloadThread.IsAlive && !downloadThread.Join(100))
+                {
+                    DialogResult status = downloadCancelForm.ShowDialog();
+                }
             }
             catch (Exception ex)
             {

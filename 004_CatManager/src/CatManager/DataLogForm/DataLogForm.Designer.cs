@@ -351,7 +351,6 @@ namespace CatManager.DataLogForm
             // 
             // catToolTip
             // 
-            this.catToolTip.BackColor = System.Drawing.Color.Transparent;
             this.catToolTip.ForeColor = System.Drawing.SystemColors.ControlText;
             this.catToolTip.UseAnimation = false;
             // 

@@ -93,11 +93,9 @@ namespace CatManager.FirmwareMessage
             string stringFolder = string.Empty;
             bool b = CatRegistry.Instance.GetDataFolder(ref stringFolder);
 
-            // The verbatim "" pairs put literal double quotes around the path. The folder is
-            // joined without a separator, so it must end with one: folder C:\Data\ and product X
-            // give "C:\Data\X_USB1.zip", quotes included.
-            string stringUSB1File = string.Format(@"""{0}{1}_USB1.zip""", stringFolder, szProductType);
-            string stringUSB2File = string.Format(@"""{0}{1}_USB2.zip""", stringFolder, szProductType);
+            // Folder C:\Data and product X give C:\Data\X_USB1.zip.
+            string stringUSB1File = System.IO.Path.Combine(stringFolder, string.Format("{0}_USB1.zip", szProductType));
+            string stringUSB2File = System.IO.Path.Combine(stringFolder, string.Format("{0}_USB2.zip", szProductType));
 
             // USB1 Firmware
             result = FlashWriteFile(stringUSB1File, OverallVersionAddress, ref USB1Size, ref USB1CRC);
@@ -248,8 +246,8 @@ namespace CatManager.FirmwareMessage
             string szPath = string.Empty;
             bool b = CatRegistry.Instance.GetDataFolder(ref szPath);
 
-            string stringUSB1File = string.Format(@"""{0}{1}_USB1.zip""", szPath, szProductType);
-            string stringUSB2File = string.Format(@"""{0}{1}_USB2.zip""", szPath, szProductType);
+            string stringUSB1File = System.IO.Path.Combine(szPath, string.Format("{0}_USB1.zip", szProductType));
+            string stringUSB2File = System.IO.Path.Combine(szPath, string.Format("{0}_USB2.zip", szProductType));
 
             // Sizes and CRCs are recomputed from the zip files, replacing the values read from the
             // sector. The USB2 file is skipped if the USB1 step returned nonzero.

@@ -100,8 +100,9 @@ namespace CatManager.FirmwareMessage {
                         result = WriteAppFirmwareVersionSector(firmwareVersion, szProductType, FirmwareTarget.Usb1Image);
                     }
                 }
-                // Runs whatever the earlier steps returned, and replaces their status.
-                result = FlashWriteFile(ini_Filename_Rcvr, 0x30000, ref rcvrCrc, ref rcvrWords);
+                if (result == 0) {
+                    result = FlashWriteFile(ini_Filename_Rcvr, 0x30000, ref rcvrCrc, ref rcvrWords);
+                }
                 if (result == 0) {
                     UnitConfiguration unitConfiguration = new UnitConfiguration();
                     result = CommonMessage.ReadUnitFactoryInformation(ref unitConfiguration);
@@ -137,9 +138,9 @@ namespace CatManager.FirmwareMessage {
                     }
                 }
             } catch (Exception exception) {
-                // Logged, not rethrown; the caller gets whatever status was assigned before the
-                // throw.
+                // Logged, not rethrown; the caller gets a failure status.
                 ExceptionLog.Instance.Write(StringTable.Get(126080), exception);
+                result = -1;
             }
             return result;
         }

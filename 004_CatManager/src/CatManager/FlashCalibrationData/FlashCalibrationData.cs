@@ -688,69 +688,49 @@ namespace CatManager.FlashCalibrationData
         {
             try
             {
-                // Every path is absolute, so the navigator's current position does not matter.
+                // Every path starts at the record's root element, whatever its name (Job for a
+                // validation record, CalibrationData for a calibration record), so the
+                // navigator's current position does not matter.
                 // SelectSingleNode returns null for a missing element, and reading Value on it
                 // then throws. The catch logs this and returns, so fields assigned before the
                 // missing one are set and the rest keep their earlier values.
-                this.SerialNumber = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Part_A").Value;
-                this.CalibrationDate = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Part_AA").Value;
-                this.Product = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Part_B").Value;
-                this.TechnicianID = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Part_C").Value;
-                this.Location1 = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Location_1").Value;
-                this.Location2 = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Location_2").Value;
-                this.Location3 = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Location_3").Value;
-                this.Location4 = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Location_4").Value;
-                this.Location5 = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Location_5").Value;
-                this.Temperature = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Temperature").Value;
-                this.RelativeHumidity = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Relative_Humidity").Value;
-                this.SequenceFile = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_ITCC_Sequence_File_Name").Value;
-                this.ITCCVersion = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_ITCC_Version").Value;
-                this.RigID = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Rig_ID").Value;
-                this.RigDescription = xmlNavigator.SelectSingleNode("/DUT_To_SM_Record/DUT_To_SM_Rig_Description").Value;
+                this.SerialNumber = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Part_A").Value;
+                this.CalibrationDate = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Part_AA").Value;
+                this.Product = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Part_B").Value;
+                this.TechnicianID = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Part_C").Value;
+                this.Location1 = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Location_1").Value;
+                this.Location2 = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Location_2").Value;
+                this.Location3 = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Location_3").Value;
+                this.Location4 = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Location_4").Value;
+                this.Location5 = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Location_5").Value;
+                this.Temperature = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Temperature").Value;
+                this.RelativeHumidity = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Val_Record_Relative_Humidity").Value;
+                this.SequenceFile = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_ITCC_Sequence_File_Name").Value;
+                this.ITCCVersion = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_ITCC_Version").Value;
+                this.RigID = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Rig_ID").Value;
+                this.RigDescription = xmlNavigator.SelectSingleNode("/*/DUT_To_SM_Rig_Description").Value;
 
                 // This method never calls Clear. Instruments and frequencies read here are
                 // appended to any the object already holds.
-                XPathExpression xmlExpression = xmlNavigator.Compile("/DUT_To_SM_Record/DUT_To_SM_Val_Record_Instruments");
+                XPathExpression xmlExpression = xmlNavigator.Compile("/*/DUT_To_SM_Instruments/Instrument");
 
                 XPathNodeIterator xmlNodeIterator = xmlNavigator.Select(xmlExpression);
 
                 while (xmlNodeIterator.MoveNext())
                 {
                     // The iterator's Current moves on with MoveNext, so a clone is taken to keep
-                    // hold of this node.
+                    // hold of this node. Each value is read from the child that
+                    // Instrument.WriteXML writes.
                     XPathNavigator pathNavigator = xmlNodeIterator.Current.Clone();
                     Instrument instrument = new Instrument();
 
-                    // The string value of each matched node becomes the instrument's model, and it
-                    // is also used as the "{model}_Record" element name in the paths below. For
-                    // example, model "M1" looks up
-                    // /DUT_To_SM_Record/DUT_To_SM_Instruments/M1_Record/DUT_To_SM_Instrument_Desc.
-                    // A model that is not a valid XML name makes the path invalid, and the XPath
-                    // call throws.
-                    instrument.Model = pathNavigator.Value;
+                    instrument.Model = pathNavigator.SelectSingleNode("Model").Value;
+                    instrument.Description = pathNavigator.SelectSingleNode("Description").Value;
+                    instrument.Serial = pathNavigator.SelectSingleNode("Serial").Value;
+                    instrument.CalDate = pathNavigator.SelectSingleNode("CalDate").Value;
+                    instrument.CalDue = pathNavigator.SelectSingleNode("CalDue").Value;
 
-                    String path = String.Empty;
-
-                    // Build our Xpath string
-                    path = String.Format("/DUT_To_SM_Record/DUT_To_SM_Instruments/{0}_Record/DUT_To_SM_Instrument_Desc", instrument.Model);
-                    instrument.Description = xmlNavigator.SelectSingleNode(path).Value;
-
-
-                    // Build our Xpath string
-                    path = String.Format("/DUT_To_SM_Record/DUT_To_SM_Instruments/{0}_Record/DUT_To_SM_Instrument_Serial", instrument.Model);
-                    instrument.Serial = xmlNavigator.SelectSingleNode(path).Value;
-
-
-                    // Build our Xpath string
-                    path = String.Format("/DUT_To_SM_Record/DUT_To_SM_Instruments/{0}_Record/DUT_To_SM_Instrument_Date", instrument.Model);
-                    instrument.CalDate = xmlNavigator.SelectSingleNode(path).Value;
-
-
-                    // Build our Xpath string
-                    path = String.Format("/DUT_To_SM_Record/DUT_To_SM_Instruments/{0}_Record/DUT_To_SM_Instrument_Due", instrument.Model);
-                    instrument.CalDue = xmlNavigator.SelectSingleNode(path).Value;
-
-                    // The instrument is added only after all four lookups succeed. If a
+                    // The instrument is added only after all five lookups succeed. If a
                     // sub-element is missing, this instrument is skipped and reading stops at that
                     // point.
                     _InstrumentList.Add(new Instrument(instrument));
@@ -760,50 +740,24 @@ namespace CatManager.FlashCalibrationData
                 // Read Frequencys from xml...
                 //*********************************************************
 
-                XPathExpression xmlExpressionFrequency = xmlNavigator.Compile("/DUT_To_SM_Record/DUT_To_SM_Frequencys");
+                XPathExpression xmlExpressionFrequency = xmlNavigator.Compile("/*/DUT_To_SM_Frequencys/Frequency");
 
                 XPathNodeIterator xmlNodeIteratorFrequency = xmlNavigator.Select(xmlExpressionFrequency);
 
                 while (xmlNodeIteratorFrequency.MoveNext())
                 {
+                    // In the same way, each value is the child that Frequency.WriteXML writes.
                     XPathNavigator pathNavigator = xmlNodeIteratorFrequency.Current.Clone();
                     Frequency freq = new Frequency();
 
-                    // In the same way, the string value of each matched node is the frequency key,
-                    // and it names the "{key}_Record" element for the five lookups below.
-                    freq.Freq = pathNavigator.Value;
+                    freq.Freq = pathNavigator.SelectSingleNode("Freq").Value;
+                    freq.Value = pathNavigator.SelectSingleNode("Value").Value;
+                    freq.Uncertainty = pathNavigator.SelectSingleNode("Uncertainty").Value;
+                    freq.HighLimit = pathNavigator.SelectSingleNode("HighLimit").Value;
+                    freq.LowLimit = pathNavigator.SelectSingleNode("LowLimit").Value;
+                    freq.Status = pathNavigator.SelectSingleNode("Status").Value;
 
-                    String path = String.Empty;
-
-                    // Build our Xpath string
-                    path = String.Format("/DUT_To_SM_Record/DUT_To_SM_Frequencys/{0}_Record/DUT_To_SM_Frequency_Value", freq.Freq);
-                    freq.Value = xmlNavigator.SelectSingleNode(path).Value;
-
-
-                    // Build our Xpath string
-                    path = String.Format("/DUT_To_SM_Record/DUT_To_SM_Frequencys/{0}_Record/DUT_To_SM_Frequency_Uncertainty",
-                            freq.Freq);
-                    freq.Uncertainty = xmlNavigator.SelectSingleNode(path).Value;
-
-
-                    // Build our Xpath string
-                    path = String.Format("/DUT_To_SM_Record/DUT_To_SM_Frequencys/{0}_Record/DUT_To_SM_Frequency_Upper_Limit",
-                        freq.Freq);
-                    freq.HighLimit = xmlNavigator.SelectSingleNode(path).Value;
-
-
-                    // Build our Xpath string
-                    path = String.Format("/DUT_To_SM_Record/DUT_To_SM_Frequencys/{0}_Record/DUT_To_SM_Frequency_Lower_Limit",
-                        freq.Freq);
-                    freq.LowLimit = xmlNavigator.SelectSingleNode(path).Value;
-
-
-                    // Build our Xpath string
-                    path = String.Format("/DUT_To_SM_Record/DUT_To_SM_Frequencys/{0}_Record/DUT_To_SM_Frequency_Status",
-                        freq.Freq);
-                    freq.Status = xmlNavigator.SelectSingleNode(path).Value;
-
-                    // The frequency is added only after all five lookups succeed. A missing
+                    // The frequency is added only after all six lookups succeed. A missing
                     // sub-element stops reading before this line is reached.
                     _FrequencyList.Add(new Frequency(freq));
                 }
@@ -827,7 +781,8 @@ namespace CatManager.FlashCalibrationData
                 // must be wrapped in a root element before it forms a well-formed document. Each
                 // element is indented two spaces and ends with Environment.NewLine. On any
                 // exception the result is an empty string rather than a partial fragment.
-                szContent = this.WriteLine("DUT_To_SM_Val_Record_Part_A",         CalibrationDate);
+                szContent = this.WriteLine("DUT_To_SM_Val_Record_Part_A",         SerialNumber);
+                szContent += this.WriteLine("DUT_To_SM_Val_Record_Part_AA",        CalibrationDate);
                 szContent += this.WriteLine("DUT_To_SM_Val_Record_Part_B",         Product);
                 szContent += this.WriteLine("DUT_To_SM_Val_Record_Part_C",         TechnicianID);
                 szContent += this.WriteLine("DUT_To_SM_Val_Record_Location_1",     Location1);

@@ -106,6 +106,16 @@ namespace CatManager.SplashScreen
             _SplashScreenThread.Start();
         }
 
+        /// <summary>
+        /// Blocks until the splash has closed. Under Mono, libgdiplus cannot measure text on two
+        /// threads at once, so the main window is built after the splash.
+        /// </summary>
+        public static void WaitForSplashScreen()
+        {
+            if (_SplashScreenThread != null)
+                _SplashScreenThread.Join();
+        }
+
         static void ShowForm()
         {
             _CurrentSplashScreen = new SplashScreen();

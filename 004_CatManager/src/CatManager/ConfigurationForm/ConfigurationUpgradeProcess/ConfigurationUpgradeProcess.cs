@@ -193,6 +193,15 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 					return;
 				}
 
+				// Register unit in database
+				lMessage = LanguageData.Instance.GetTagFromName("Registering unit in database...", "ConfigurationForm_Status_RegisteringUnitInDatabase");
+				SytemMessageData.Instance.Text(lMessage, SytemMessageData.Message.Information);
+
+				// VerifyRegistration changes the session configuration in memory; the write below
+				// takes these values to the unit.
+				string lProductTypeString = ConfigurationData.ToProductTypeString(lForm.UnitHeader.CurrentConfiguration.ProductType);
+				bool lisWritten = VerifyRegistration(lProductTypeString, lForm.UnitHeader.CurrentConfiguration.ConfigurationID);
+
 				// Write configuration to unit
 				lMessage = LanguageData.Instance.GetTagFromName("Writing Oem String to unit...", "ConfigurationForm_Status_WritingOemStringToUnit");
 				SytemMessageData.Instance.Text(lMessage, SytemMessageData.Message.Information);
@@ -237,15 +246,6 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 					}
 				}
 
-				// Register unit in database
-				lMessage = LanguageData.Instance.GetTagFromName("Registering unit in database...", "ConfigurationForm_Status_RegisteringUnitInDatabase");
-				SytemMessageData.Instance.Text(lMessage, SytemMessageData.Message.Information);
-
-				// VerifyRegistration changes the session configuration in memory only; these
-				// values are not written to the unit within Run.
-				string lProductTypeString = ConfigurationData.ToProductTypeString(lForm.UnitHeader.CurrentConfiguration.ProductType);
-				bool lisWritten = VerifyRegistration(lProductTypeString, lForm.UnitHeader.CurrentConfiguration.ConfigurationID);
-
 				// checking if thread should stop
 				if (ShouldStop())
 				{
@@ -272,6 +272,7 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 					lMessage = LanguageData.Instance.GetTagFromName("Reverting to previous configuration...", "ConfigurationForm_Status_RevertingToPreviousConfiguration");
 					SytemMessageData.Instance.Text(lMessage, SytemMessageData.Message.Warning);
 
+					ConfigurationFormData.ConfigurationFormData.Instance.Status = false;
 					return;
 				}
 

@@ -78,7 +78,7 @@ namespace CatManager.ConfigurationForm.GpsMessageProcess
 						break;
 					}
 				// An unsupported type logs a warning and calls nothing, so bError stays false and
-				// the closing entries are Information.
+				// the closing entries are Error.
 				default:
 					{
 						szSuccess = LanguageData.Instance.GetTagFromName( "ERR_ERR_ERR.STR_WRN_01", "ã‚µãƒãƒ¼ãƒˆã—ã¦ã„ãªã„GPSæ‰‹é †ã§ã™ã€‚" );
@@ -86,10 +86,10 @@ namespace CatManager.ConfigurationForm.GpsMessageProcess
 						break;
 					}
 				}
-				// The collected error text and the divider share one level: Error when any call
-				// set bError, otherwise Information.
-				SytemMessageData.Instance.Text( szError, bError ? SytemMessageData.Message.Error : SytemMessageData.Message.Information );
-				SytemMessageData.Instance.Divider( bError ? SytemMessageData.Message.Error : SytemMessageData.Message.Information );
+				// The collected result text and the divider share one level: Information when the
+				// unit reported completion (bError true), otherwise Error.
+				SytemMessageData.Instance.Text( szError, bError ? SytemMessageData.Message.Information : SytemMessageData.Message.Error );
+				SytemMessageData.Instance.Divider( bError ? SytemMessageData.Message.Information : SytemMessageData.Message.Error );
 			}
 			catch (Exception ee)
 			{

@@ -675,6 +675,7 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 										ConfigurationData.UnitConfiguration unitConfigurationMatch = new ConfigurationData.UnitConfiguration();
 
 										ConfigurationMessage.ConfigurationMessage configurationMessage = new ConfigurationMessage.ConfigurationMessage();
+										resultUpdate = configurationMessage.ReadCFI();
 
 										resultUpdate = configurationMessage.ReadSector(ConfigurationMessage.ConfigurationMessage.ConfigurationBlock.FactoryConfiguration, ref unitConfigurationMatch, ref userInformationMatch);
 

@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CatManager;
+using CatManager.ConnectionManager;
+using CatManager.SystemMessageData;
+using LorbeBex.CatRegistry;
+using Xunit;
+using Config = LorbeBex.ConfigurationData.ConfigurationData;
+
+namespace Cat.Tests
+{
+    /// <summary>
+    /// The Configuration and Software tabs as CatForm creates them, each on a shown form, against
+    /// the unit and account service stand-ins: the session is filled by the identify thread, the
+    /// jobs run from the tabs' own buttons.
+    /// </summary>
+    public class ConfigurationSoftwareTests : IDisposable
+    {
+        static readonly Type SessionType = typeof(CatForm).Assembly.GetType("App.CalibrationSession");
+        static readonly string Hardware = Config.Hardware.Cat640.ToString();
+
+        readonly List<KeyValuePair<string, Color>> pad = new List<KeyValuePair<string, Color>>();
+        readonly List<string> files = new List<string>();
+        readonly Form host = new Form();
+        readonly string data;
+
+        public ConfigurationSoftwareTests()
+        {
+            StandIns.Start();
+            CatRegistry.Instance.GetDataFolder(ref data);
+            WriteVersion(613);
+            SytemMessageData.Instance.SetMessageEvent((s, e) => { lock (pad) pad.Add(new KeyValuePair<string, Color>(e.mszText, e.mColor)); });
+        }
+
+        public void Dispose()
+        {
+            host.Dispose();
+            files.ForEach(File.Delete);
+        }
+
+        static object Session(string name)
+        {
+            return SessionType.GetProperty(name).GetValue(SessionType.GetProperty("Instance").GetValue(null));
+        }
+
+        static Config.UnitHeader Header { get { return (Config.UnitHeader)Session("UnitHeader"); } }
+        static CalSafeData CalSafe { get { return (CalSafeData)Session("CalSafe"); } }
+        static uint Firmware { get { Config.Schema s = (Config.Schema)Session("ConfigSchema"); return (uint)(s.Major * 100 + s.Minor); } }
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Signed in (as sign-in leaves the session), then the identify thread reads the unit.
+        /// </summary>
+        static void Identify()
+        {
+            CatRegistry.Instance.SetUsername("surveyor");
+            CatRegistry.Instance.SetPassword("cat2024");
+            object session = SessionType.GetProperty("Instance").GetValue(null);
+            SessionType.GetProperty("SwitchState").SetValue(session, Enum.Parse(SessionType.GetNestedType("OnOff"), "Off"));
+            SessionType.GetProperty("ConfirmResponse").SetValue(session, Enum.Parse(SessionType.GetNestedType("Response"), "No"));
+            new IdentifyThread(new ManualResetEvent(false), new ManualResetEvent(false), null).Run();
+            Assert.Equal("Internal", Session("ValueOrigin").ToString());
+        }
+
+        string Write(string path, string text)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+            File.WriteAllText(path, text);
+            files.Add(path);
+            return path;
+        }
+
+        /// <summary>
+        /// The version file identify matches the unit's hardware with, naming the release on disk.
+        /// </summary>
+        void WriteVersion(uint overall)
+        {
+            Write(Path.Combine(data, Hardware, Hardware + "Version.xml"), string.Format(
+                "<SoftwareVersion><Product>{0}</Product><Major>{1}</Major><Minor>{2}</Minor></SoftwareVersion>", Hardware, overall / 100, overall % 100));
+        }
+
+        /// <summary>
+        /// A firmware release for the unit's hardware, as the README's try lays it out: the version
+        /// file identify reads, the firmware version file (and the same as a .car for the
+        /// configuration upgrade) in the data folder, and the three images under the names the
+        /// string-table stand-in yields, in the working folder.
+        /// </summary>
+        void WriteRelease(uint overall)
+        {
+            WriteVersion(overall);
+            string firmware = string.Format(
+                "<Firmware><Product>{0}</Product><OverallVersion>{1}</OverallVersion><CatVersion>{1}</CatVersion><USB1Version>102</USB1Version>" +
+                "<BootloaderVersion>102</BootloaderVersion><USB2Version>101</USB2Version><ReservedVersion>7</ReservedVersion><BleVersion>100</BleVersion></Firmware>", Hardware, overall);
+            Write(Path.Combine(data, "Firmware", Hardware + "Version.xml"), firmware);
+            Write(Path.Combine(data, "Firmware", Hardware + ".car"), firmware);
+            foreach (string image in new[] { "125911", "125944", "125977" })
+            {
+                Write(image, new string((char)('A' + image[5] - '0'), 700));
+            }
+        }
+
+        CatManager.ConfigurationForm.ConfigurationForm ConfigurationPage()
+        {
+            CatManager.ConfigurationForm.ConfigurationForm page = new CatManager.ConfigurationForm.ConfigurationForm();
+            page.Dock = DockStyle.Fill;
+            host.Controls.Add(page);
+            host.Show();
+            page.PopulateScreen();
+            return page;
+        }
+
+        /// <summary>
+        /// Whether the pad got a line holding the text in the information colour.
+        /// </summary>
+        bool Informed(string text)
+        {
+            string r = null, g = null, b = null;
+            CatRegistry.Instance.GetMessagePadInformationColourRed(ref r);
+            CatRegistry.Instance.GetMessagePadInformationColourGreen(ref g);
+            CatRegistry.Instance.GetMessagePadInformationColourBlue(ref b);
+            Color color = Color.FromArgb(int.Parse(r), int.Parse(g), int.Parse(b));
+            lock (pad) return pad.Any(p => p.Key.Contains(text) && p.Value.ToArgb() == color.ToArgb());
+        }
+
+        [Fact]
+        public void ConfigurationTabShowsTheUnitsOptions()
+        {
+            Identify();
+            var page = ConfigurationPage();
+            Config.UnitConfiguration settings = Header.CurrentConfigurationSettings.Configuration;
+
+            Assert.True(page.DownloadToolStripButton.Enabled);
+            Assert.Equal(settings.Bluetooth == Config.Bluetooth.Enabled, Field<RadioButton>(page, "downloadOptionTwoRadio").Checked);
+            Assert.Equal(settings.GPS == Config.GPS.Enabled, Field<RadioButton>(page, "errorOptionTwoRadio").Checked);
+            Assert.Equal(settings.SwingWarning == Config.SwingWarning.Enabled, Field<RadioButton>(page, "optionRadio6").Checked);
+            Assert.Equal((int)settings.GPSLockSeekPeriod, Field<TrackBar>(page, "gpsLockSeekTrackBar").Value);
+            Assert.Equal((CalSafe.CalibrationValidToDate.Date - CalSafe.DespatchDate.Date).Days, Field<TrackBar>(page, "calSafeTrackBar").Maximum);
+            Assert.Equal("PLANT-01", Field<RichTextBox>(page, "logTextBox").Text);
+        }
+
+        [Fact]
+        public void ConfigurationEditsAndTheCalSafeStepsChangeTheSessionAndTheDaysLeft()
+        {
+            Identify();
+            var page = ConfigurationPage();
+            Label days = Field<Label>(page, "daysValueLabel");
+            TrackBar slider = Field<TrackBar>(page, "calSafeTrackBar");
+            int before = slider.Value;
+
+            Field<RadioButton>(page, "downloadOptionTwoRadio").Checked = true;
+            Field<RadioButton>(page, "downloadOptionOneRadio").Checked = true;
+            Assert.Equal(Config.Bluetooth.Disabled, Header.CurrentConfigurationSettings.Configuration.Bluetooth);
+
+            Field<Button>(page, "calSafeDecreaseButton").PerformClick();
+            Assert.Equal(before - 1, slider.Value);
+            Assert.Equal(CalSafe.DespatchDate.AddDays(before - 1).Date, CalSafe.CalSafeDate.Date);
+            Assert.Equal((CalSafe.CalSafeDate.Date - DateTime.Now.Date).Days.ToString(), days.Text);
+            Field<Button>(page, "calSafeIncreaseButton").PerformClick();
+            Assert.Equal(before, slider.Value);
+        }
+
+        [Fact]
+        public void ConfigurationDownloadWritesTheEditedSettingsAndCalSafeDate()
+        {
+            Identify();
+            var page = ConfigurationPage();
+            bool bluetooth = Field<RadioButton>(page, "downloadOptionTwoRadio").Checked;
+            Field<RadioButton>(page, bluetooth ? "downloadOptionOneRadio" : "downloadOptionTwoRadio").Checked = true;
+            TrackBar slider = Field<TrackBar>(page, "calSafeTrackBar");
+            slider.Value = slider.Value > 10 ? slider.Value - 10 : slider.Maximum;
+            DateTime calSafe = CalSafe.CalSafeDate.Date;
+
+            page.DownloadToolStripButton.PerformClick();
+
+            Assert.True(Informed("Changes downloaded"));
+            Identify();
+            Assert.Equal(bluetooth ? Config.Bluetooth.Disabled : Config.Bluetooth.Enabled, Header.CurrentConfigurationSettings.Configuration.Bluetooth);
+            Assert.Equal(calSafe, CalSafe.CalSafeDate.Date);
+        }
+
+        [Fact]
+        public void ConfigurationUpgradeFlashesTheReleaseRewritesTheConfigurationAndRefillsThePage()
+        {
+            Identify();
+            uint release = Firmware + 1;
+            WriteRelease(release);
+            // A unit without the RTC shutdown option, which is what the upgrade button is shown for.
+            Header.CurrentConfiguration.RtcShutdown = Config.RtcShutdown.Disabled;
+            var page = ConfigurationPage();
+            bool redrawn = false;
+            page.SetDisplayEvent((s, e) => redrawn = true);
+
+            Field<Button>(page, "confirmButton").PerformClick();
+
+            Assert.True(redrawn);
+            Assert.Equal(Config.RtcShutdown.Disabled, Header.CurrentConfiguration.RtcShutdown);
+            Assert.True(Field<RadioButton>(page, "optionRadio9").Checked);
+            Identify();
+            Assert.Equal(release, Firmware);
+            Assert.Equal(Config.RtcShutdown.Disabled, Header.CurrentConfiguration.RtcShutdown);
+        }
+
+        [Fact]
+        public void GpsResetPostsItsResultAsInformation()
+        {
+            Identify();
+            var page = ConfigurationPage();
+            Assert.True(page.GpsResetToolStripButton.Enabled);
+
+            page.GpsResetToolStripButton.PerformClick();
+
+            Assert.True(Informed("GPS Success"));
+        }
+
+        [Fact]
+        public void SoftwareDownloadInstallsTheAvailableReleaseAndIdentifyShowsIt()
+        {
+            Identify();
+            uint release = Firmware + 1;
+            WriteRelease(release);
+            Identify();
+            CatManager.SoftwareForm.SoftwareForm page = new CatManager.SoftwareForm.SoftwareForm();
+            host.Controls.Add(page);
+            host.Show();
+            page.PopulateScreen();
+            string available = string.Format("{0}.{1:00}", release / 100, release % 100);
+            Assert.Equal(Hardware, Field<Label>(page, "hardwareValueLabel").Text);
+            Assert.Equal(available, Field<Label>(page, "availableValueLabel").Text);
+            Assert.True(page.DownloadToolStripButton.Enabled);
+
+            page.DownloadToolStripButton.PerformClick();
+
+            Assert.True(Informed("Finished"));
+            Assert.Equal(available, Field<Label>(page, "firmwareValueLabel").Text);
+            Identify();
+            Assert.Equal(release, Firmware);
+            Assert.Equal(Config.RtcShutdown.Enabled, Header.CurrentConfiguration.RtcShutdown);
+        }
+    }
+}
