@@ -38,19 +38,13 @@ namespace CatUnit
         public uint Sbas = 1;
         public uint Dgps = 1;
         public string GpsFirmware = "ROM CORE 3.01 (107888)";
-        public uint OdometerMode;
-        public uint CodecControl;
         public string SerialNumber = "";
 
         private uint gpsComplete = 1;
         private uint gpsResult;
-        private bool gpsOn;
         private bool eraseDone = true;
-        private bool emmcInitialised;
         private uint frequencyDivisor;
-        private uint frequencyPage;
         private uint selectedPage;
-        private float feedbackLevel;
         private readonly List<byte> peripheral = new List<byte>();
         private uint peripheralSize;
         private readonly Queue<byte> rawStream = new Queue<byte>();
@@ -94,15 +88,13 @@ namespace CatUnit
             switch (id)
             {
                 case 0x12D: // eMMC initialise
-                    emmcInitialised = true;
+                case 0x132: // eMMC erase poll: the erase is done at once
                     return 0;
                 case 0x131: // eMMC erase
                     for (uint s = Word(c, 3); s < Word(c, 3) + Word(c, 4); s++)
                     {
                         Emmc.Remove(s);
                     }
-                    return 0;
-                case 0x132: // eMMC erase poll: the erase is done at once
                     return 0;
                 case 403: // read one memory word
                     r[3] = ReadFlash(Word(c, 3));
@@ -150,12 +142,10 @@ namespace CatUnit
                         r[3] = accum;
                         return 0;
                     }
-                case 501: // feedback level
-                    feedbackLevel = UsbMessage.ConvertToSingle(Word(c, 3));
-                    return 0;
                 case 502: // conversion
                     r[3] = frequencyDivisor;
                     return 0;
+                case 501: // feedback level
                 case 504: // calc frequency
                 case 507: // reset
                 case 508: // bypass / gain
@@ -176,7 +166,6 @@ namespace CatUnit
                     }
                 case 511: // set frequency
                     frequencyDivisor = Word(c, 3);
-                    frequencyPage = Word(c, 4);
                     return 0;
                 case 512: // select page
                     selectedPage = Word(c, 3);
@@ -221,20 +210,14 @@ namespace CatUnit
                         return 0;
                     }
                 case 608: // odometer cycle mode
-                    OdometerMode = Word(c, 3);
+                case 1001: // codec control
                     return 0;
                 case 701: // power-supply readings
                     Array.Copy(Power, 0, r, 3, Power.Length);
                     return 0;
-                case 1001: // codec control
-                    CodecControl = Word(c, 3);
-                    return 0;
                 case 1120: // battery status: 1 = low (below 2.0 V)
                     r[3] = Power[5] < 512 ? 1u : 0u;
                     return 0;
-                case 1200: // GPS power: 0 on, 2 off
-                    gpsOn = Word(c, 3) == 0;
-                    return GpsDone();
                 case 1201: // GPS module
                     r[3] = GpsModule;
                     return 0;
@@ -257,6 +240,7 @@ namespace CatUnit
                 case 1205: // write SBAS: 1 and 2 both switch it on
                     Sbas = Word(c, 3) != 0 ? 1u : 0u;
                     return GpsDone();
+                case 1200: // GPS power: 0 on, 2 off
                 case 1207: // NMEA on
                 case 1208: // GPS RTC
                     return GpsDone();

@@ -1,5 +1,5 @@
-// Stand-in for the missing decryptor of CatLanguage's hidden string table (see shared/DESIGN.md,
-// "Hidden strings"). It decodes nothing: it returns a zeroed table, long enough for every offset
+// Stand-in for the missing decryptor of CatLanguage's hidden string table. It decodes
+// nothing: it returns a zeroed table, long enough for every offset
 // StringDecoder reads, so every StringDecoder.DecodeString(n) gives the empty string.
 namespace EmbeddedResources {
     internal static class ResourceDecoder {

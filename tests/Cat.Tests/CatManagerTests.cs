@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using CatManager;
 using LorbeBex.LanguageData;
@@ -32,42 +31,38 @@ namespace Cat.Tests
             LanguageData.Instance.CreateDataTable(string.Empty, string.Empty);
             Registry.Instance.SetPassword(string.Empty);
             Registry.Instance.SetSignInOnStartup("False");
-
-            form = new CatForm();
-            form.Show();
-            // The USB watcher finds the unit and identifies it.
-            Assert.True(Pump(() => Serial.Visible && Serial.Text == "AB-1234"), "unit identified");
+            try
+            {
+                // The USB watcher finds the unit and identifies it.
+                form = Manager.Open();
+            }
+            catch
+            {
+                RestoreStore();
+                throw;
+            }
         }
 
         public void Dispose()
         {
-            Get<ManualResetEvent>("mStopUSBConnectionThread").Set();
-            Get<ManualResetEvent>("mStopInternetConnectionThread").Set();
-            form.Close();
-            form.Dispose();
+            Manager.Close(form);
+            RestoreStore();
+        }
+
+        void RestoreStore()
+        {
             File.WriteAllBytes(storePath, storeBytes);
             LanguageData.Instance.CreateDataTable(string.Empty, string.Empty);
         }
 
         T Get<T>(string field)
         {
-            return (T)typeof(CatForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+            return Manager.Field<T>(form, field);
         }
 
         ToolStripStatusLabel Serial { get { return Get<ToolStripStatusLabel>("mSerialNumberToolStripStatusLabel"); } }
         TabControl Tabs { get { return Get<TabControl>("mCatTabControl"); } }
         RichTextBox Pad { get { return Get<CatManager.MessageControl.MessageControl>("mMessageControl").MessageTextBox; } }
-
-        static bool Pump(Func<bool> done, int milliseconds = 30000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return done();
-        }
 
         [Fact]
         public void StartUp_ShowsTheSoftwareAndDataLogPages_AndLogsTheDiagnostics()
@@ -82,7 +77,7 @@ namespace Cat.Tests
         [Fact]
         public void Watchers_FollowTheServiceAndTheUnit_AndIdentifyFillsThePages()
         {
-            Assert.True(Pump(() => Get<ToolStripLabel>("mWebToolStripLabel").Enabled), "web label on");
+            Assert.True(Manager.Pump(() => Get<ToolStripLabel>("mWebToolStripLabel").Enabled), "web label on");
             Assert.True(Get<ToolStripLabel>("mUSBToolStripLabel").Enabled);
             Assert.Contains("Serial number: AB-1234", Pad.Text);
             Assert.True(Get<CatManager.SoftwareForm.SoftwareForm>("mSoftwareForm").DownloadToolStripButton.Enabled);
@@ -91,14 +86,14 @@ namespace Cat.Tests
             StandIns.Unit.Stop();
             try
             {
-                Assert.True(Pump(() => !Get<ToolStripLabel>("mUSBToolStripLabel").Enabled && !Serial.Visible), "unplugged");
+                Assert.True(Manager.Pump(() => !Get<ToolStripLabel>("mUSBToolStripLabel").Enabled && !Serial.Visible), "unplugged");
                 Assert.False(Get<CatManager.SoftwareForm.SoftwareForm>("mSoftwareForm").DownloadToolStripButton.Enabled);
             }
             finally
             {
                 StandIns.Unit.Start(port);
             }
-            Assert.True(Pump(() => Serial.Visible), "plugged in again");
+            Assert.True(Manager.Pump(() => Serial.Visible), "plugged in again");
         }
 
         [Fact]
@@ -106,7 +101,7 @@ namespace Cat.Tests
         {
             Pad.Clear();
             Serial.PerformClick();
-            Assert.True(Pump(() => Pad.Text.Contains("Serial number: AB-1234")));
+            Assert.True(Manager.Pump(() => Pad.Text.Contains("Serial number: AB-1234")));
         }
 
         [Fact]
@@ -116,24 +111,22 @@ namespace Cat.Tests
             Registry.Instance.SetPassword("cat2024");
             ToolStripButton signIn = Get<ToolStripButton>("mSignInToolStripButton");
             signIn.PerformClick();
-            Assert.True(Pump(() => Tabs.TabPages.Contains(Get<TabPage>("mUserAccountTabPage"))), "signed in");
+            Assert.True(Manager.Pump(() => Tabs.TabPages.Contains(Get<TabPage>("mUserAccountTabPage"))), "signed in");
             Assert.True(Tabs.TabPages.Contains(Get<TabPage>("mValidationTabPage")));
             Assert.True(Tabs.TabPages.Contains(Get<TabPage>("mConfigurationTabPage")));
             Assert.Equal("Sign Out", signIn.Text);
 
-            // App.CalibrationSession is internal: its time stamp is read through reflection.
-            Type session = typeof(CatForm).Assembly.GetType("App.CalibrationSession");
-            object instance = session.GetProperty("Instance").GetValue(null);
-            Func<DateTime> timeStamp = () => (DateTime)session.GetProperty("TimeStamp").GetValue(instance);
+            Func<DateTime> timeStamp = () => (DateTime)Manager.Session("TimeStamp");
             DateTime start = timeStamp();
-            Assert.True(Pump(() => timeStamp() >= start.AddSeconds(2), 5000), "clock runs");
+            Assert.True(Manager.Pump(() => timeStamp() >= start.AddSeconds(2), 5000), "clock runs");
 
+            Assert.True(Manager.Pump(() => signIn.Enabled));
             Get<ToolStripLabel>("mUsernameToolStripLabel").PerformClick();
-            Assert.True(Pump(() => Pad.Text.Contains("refreshed user's profile")), "refreshed");
+            Assert.True(Manager.Pump(() => Pad.Text.Contains("refreshed user's profile")), "refreshed");
 
-            Assert.True(Pump(() => signIn.Enabled));
+            Assert.True(Manager.Pump(() => signIn.Enabled));
             signIn.PerformClick();
-            Assert.True(Pump(() => Tabs.TabPages.Count == 2), "signed out");
+            Assert.True(Manager.Pump(() => Tabs.TabPages.Count == 2), "signed out");
             string password = "x";
             Registry.Instance.GetPassword(ref password);
             Assert.Equal(string.Empty, password);

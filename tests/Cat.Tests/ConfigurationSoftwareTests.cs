@@ -33,6 +33,9 @@ namespace Cat.Tests
         public ConfigurationSoftwareTests()
         {
             StandIns.Start();
+            // Other tests point the link at units of their own.
+            LorbeBex.Properties.Settings.Default.CatUnitPort = StandIns.Unit.Port;
+            LorbeBex.UsbInterface.UsbInterface.New();
             CatRegistry.Instance.GetDataFolder(ref data);
             WriteVersion(613);
             SytemMessageData.Instance.SetMessageEvent((s, e) => { lock (pad) pad.Add(new KeyValuePair<string, Color>(e.mszText, e.mColor)); });
@@ -176,8 +179,7 @@ namespace Cat.Tests
             var page = ConfigurationPage();
             bool bluetooth = Field<RadioButton>(page, "downloadOptionTwoRadio").Checked;
             Field<RadioButton>(page, bluetooth ? "downloadOptionOneRadio" : "downloadOptionTwoRadio").Checked = true;
-            TrackBar slider = Field<TrackBar>(page, "calSafeTrackBar");
-            slider.Value = slider.Value > 10 ? slider.Value - 10 : slider.Maximum;
+            Field<Button>(page, "calSafeDecreaseButton").PerformClick();
             DateTime calSafe = CalSafe.CalSafeDate.Date;
 
             page.DownloadToolStripButton.PerformClick();
@@ -199,10 +201,14 @@ namespace Cat.Tests
             var page = ConfigurationPage();
             bool redrawn = false;
             page.SetDisplayEvent((s, e) => redrawn = true);
+            uint lockSeek = Header.CurrentConfigurationSettings.Configuration.GPSLockSeekPeriod;
+            DateTime calSafe = CalSafe.CalSafeDate;
 
             Field<Button>(page, "confirmButton").PerformClick();
 
             Assert.True(redrawn);
+            Assert.Equal((int)lockSeek, Field<TrackBar>(page, "gpsLockSeekTrackBar").Value);
+            Assert.Equal(calSafe, CalSafe.CalSafeDate);
             Assert.Equal(Config.RtcShutdown.Disabled, Header.CurrentConfiguration.RtcShutdown);
             Assert.True(Field<RadioButton>(page, "optionRadio9").Checked);
             Identify();

@@ -24,17 +24,6 @@ namespace Cat.Tests
     {
         private const string Serial = "AB-1234";
 
-        private static void PumpUntil(Func<bool> done, int seconds = 30)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            Assert.True(done());
-        }
-
         private static T Find<T>(Control root) where T : Control
         {
             foreach (Control child in root.Controls)
@@ -107,19 +96,19 @@ namespace Cat.Tests
             return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
         }
 
-        /// <summary>Starts CatManager's main window and waits until it has identified the stand-in unit.</summary>
+        /// <summary>Starts CatManager's main window and waits until it has listed the stand-in unit's logs.</summary>
         private static CatForm StartManager(out DataLogForm page)
         {
-            StandIns.Start();
-            // The unit counts as just plugged in, so the new window's USB watcher identifies it.
-            Type session = typeof(CatForm).Assembly.GetType("App.CalibrationSession");
-            session.GetProperty("ConfirmResponse").SetValue(session.GetProperty("Instance").GetValue(null), Enum.Parse(session.GetNestedType("Response"), "Yes"));
-            CatForm form = new CatForm();
-            form.Show();
+            CatForm form = Manager.Open();
             page = Find<DataLogForm>(form);
             DataLogForm logs = page;
             PumpUntil(() => logs.CatListView.Items.Count == 2);
             return form;
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            Assert.True(Manager.Pump(done));
         }
 
         private static void Select(ListView list, params int[] rows)
@@ -137,9 +126,10 @@ namespace Cat.Tests
             LoggingDataTests.RemoveUnit(Serial);
             LoggingDataTests.WriteUnit(Serial, LoggingDataTests.Record(earlier, 9, 5, "earlier"));
             LoggingDataTests.WriteUnit("ZQ-9881", LoggingDataTests.Record(earlier, 9, 5, "other"));
-            CatForm form = StartManager(out DataLogForm page);
+            CatForm form = null;
             try
             {
+                form = StartManager(out DataLogForm page);
                 // The unit's logs are listed after identify; the Data Logs tab lists the stored units.
                 Assert.Equal(unitDays, Texts(page.CatListView));
                 TabControl tabs = Find<TabControl>(form);
@@ -198,7 +188,7 @@ namespace Cat.Tests
             }
             finally
             {
-                form.Dispose();
+                Manager.Close(form);
                 LoggingDataTests.RemoveUnit(Serial);
                 LoggingDataTests.RemoveUnit("ZQ-9881");
             }
@@ -212,9 +202,10 @@ namespace Cat.Tests
             Dictionary<uint, byte[]> directory = unit.Emmc.Where(e => e.Key >= CatUnit.UnitState.DirectorySector).ToDictionary(e => e.Key, e => e.Value);
             Registry.Instance.SetUsername("surveyor");
             Registry.Instance.SetPassword("cat2024");
-            CatForm form = StartManager(out DataLogForm page);
+            CatForm form = null;
             try
             {
+                form = StartManager(out DataLogForm page);
                 TabControl tabs = Find<TabControl>(form);
                 tabs.SelectedTab = tabs.TabPages["mDataLogTabPage"];
                 Assert.False(page.ClearToolStripButton.Enabled);
@@ -229,7 +220,7 @@ namespace Cat.Tests
             }
             finally
             {
-                form.Dispose();
+                Manager.Close(form);
                 foreach (KeyValuePair<uint, byte[]> sector in directory) unit.Emmc[sector.Key] = sector.Value;
                 Registry.Instance.SetPassword(string.Empty);
             }
@@ -248,9 +239,10 @@ namespace Cat.Tests
             File.WriteAllLines(Path.Combine(unitFolder, "ZQ9891_11-01-2024_09-30-00.csv"), new[] { header, row });
             DateFormat format = Registry.Instance.GetDateFormat();
             string[] days = { new Date(10, 1, 2024).ConvertDateToString(format), new Date(11, 1, 2024).ConvertDateToString(format) };
-            CatForm form = StartManager(out DataLogForm page);
+            CatForm form = null;
             try
             {
+                form = StartManager(out DataLogForm page);
                 ToolStripItem importTool = Item(form, "mImportToolStripButton");
                 WithDialog<DataImportForm>(() => importTool.PerformClick(), dialog =>
                 {
@@ -284,7 +276,7 @@ namespace Cat.Tests
             }
             finally
             {
-                form.Dispose();
+                Manager.Close(form);
                 Directory.Delete(unitFolder, true);
                 LoggingDataTests.RemoveUnit("ZQ-9891");
             }

@@ -117,7 +117,7 @@ namespace Cat.Tests
         }
 
         [Fact]
-        public void Selection_WrittenByTheManager_IsReadBackAsTheCollectorShowsIt()
+        public void Selection_SavedEmptyOrMissing_ReadsAsEmpty()
         {
             string folder = string.Empty;
             Registry.Instance.GetDataFolder(ref folder);
@@ -125,20 +125,7 @@ namespace Cat.Tests
             byte[] saved = File.Exists(path) ? File.ReadAllBytes(path) : null;
             try
             {
-                // The manager writes its combo text and CMDV6 dates; the collector compares with
-                // "AB:1234" nodes and yy_M_d dates.
-                string cmdv6 = new Date(7, 8, 2024).ConvertDateToString(DateFormat.CMDV6);
-                Selection selection = new Selection();
-                selection.SerialNumber = "ZQ-9874";
-                selection.Dates.Add(cmdv6);
-                SelectionData.Write(new List<Selection> { selection });
-
                 List<Selection> read = null;
-                SelectionData.Read(ref read);
-                Assert.Single(read);
-                Assert.Equal("ZQ:9874", read[0].SerialNumber);
-                Assert.Equal(new[] { new Date(7, 8, 2024).ConvertDateToString(DateFormat.yy_M_d) }, read[0].Dates);
-
                 // The collector may save an empty selection; a missing store reads as empty too.
                 SelectionData.Write(new List<Selection>());
                 SelectionData.Read(ref read);

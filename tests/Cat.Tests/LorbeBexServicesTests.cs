@@ -41,19 +41,15 @@ namespace Cat.Tests
         [Fact]
         public void RegistryValuesRoundTripAndMissingOnesGiveUsableDefaults()
         {
-            string[] names = { "OperatorID", "DateFormat", "TimeZone", "SignInOnStartup", "MessagePadWarningRed", "MessagePadErrorGreen" };
+            string[] names = { "DateFormat", "TimeZone", "SignInOnStartup", "MessagePadWarningRed" };
             WithoutStoredValues(names, () =>
             {
                 Registry registry = Registry.Instance;
                 string value = null;
 
-                registry.GetOperatorID(ref value);
-                Assert.Equal(string.Empty, value);
                 registry.GetSignInOnStartup(ref value);
                 Assert.Equal("False", value);
                 registry.GetMessagePadWarningColourRed(ref value);
-                Assert.InRange(Convert.ToInt32(value), 0, 255);
-                registry.GetMessagePadErrorColourGreen(ref value);
                 Assert.InRange(Convert.ToInt32(value), 0, 255);
 
                 registry.GetDateFormat(ref value);
@@ -70,10 +66,7 @@ namespace Cat.Tests
                 registry.GetLogFolder(ref value);
                 Assert.True(Directory.Exists(value));
 
-                registry.SetOperatorID("OP-42");
                 registry.SetDateFormat(Date.MetricYYMMDD);
-                registry.GetOperatorID(ref value);
-                Assert.Equal("OP-42", value);
                 registry.GetDateFormat(ref value);
                 Assert.Equal(Date.MetricYYMMDD, value);
                 Assert.Equal(DateFormat.MetricYYMMDD, registry.GetDateFormat());

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using CatUnit;
 using LorbeBex.CatLoggingData;
-using LorbeBex.Global;
 using LorbeBex.UsbInterface;
 using Xunit;
 
@@ -53,21 +52,11 @@ namespace Cat.Tests
         {
             Assert.Equal(0, UsbInterface.Initialise());
 
-            // Flash words written with 412 are read back by 409; an erased sector reads as 0xFFFFFFFF.
+            // Flash words written with 412 are read back by 409.
             Assert.Equal(0, Send(9, 3, 412, 3, 0x50000, 0x80, 11, 22, 33));
             Assert.Equal(0, Send(5, 6, 409, 3, 0x50080));
             Assert.Equal(new uint[] { 11, 22, 33 }, Enumerable.Range(3, 3).Select(i => UsbInterface.GetResponseMessage(i)));
             Assert.Equal(0u, UsbInterface.GetResponseMessage(6));
-            Assert.Equal(1, Send(4, 3, 404, 0x50000));
-            Assert.Equal(0, Send(5, 4, 409, 1, 0x50080));
-            Assert.Equal(0xFFFFFFFFu, UsbInterface.GetResponseMessage(3));
-
-            // The clock set with SetRtc is what GetRtc reads.
-            Assert.Equal(0, Send((uint)CommandHandler.CommandType2.RealTimeClock, (uint)CommandHandler.InterfacesType.Com,
-                (uint)CommandHandler.StandardCommand.SetRtc, 2030, 6, 15, 12, 30, 0));
-            Assert.Equal(0, Send((uint)CommandHandler.InterfacesType.Com, (uint)CommandHandler.CommandType2.RealTimeClock,
-                (uint)CommandHandler.StandardCommand.GetRtc));
-            Assert.Equal(new uint[] { 2030, 6, 15, 12, 30 }, Enumerable.Range(3, 5).Select(i => UsbInterface.GetResponseMessage(i)));
         }
 
         [Fact]

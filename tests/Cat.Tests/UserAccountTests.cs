@@ -29,7 +29,7 @@ namespace Cat.Tests
 
         public UserAccountTests()
         {
-            StandIns.Start();
+            Manager.Fresh();
             string message = string.Empty;
             Assert.Equal(0, WebServiceInterface.Instance.AddUserRecord(name, Password, "Real Name", "User", "Firm", "1 Road", "", "PC1", "Shire", "Land", "0123", "0777", "smtp.example", "5", LorbeBex.Common.BOOLSTR[1], "True", "False", ref message));
             CatRegistry.Instance.SetUsername(name);
@@ -58,13 +58,9 @@ namespace Cat.Tests
         // App.CalibrationSession is internal to CatManager; its switch is Off while signed in.
         static bool SignedIn
         {
-            get { return Switch.GetValue(Session).ToString() == "Off"; }
-            set { Switch.SetValue(Session, Enum.Parse(Switch.PropertyType, value ? "Off" : "On")); }
+            get { return Manager.Session("SwitchState").ToString() == "Off"; }
+            set { Manager.SetSession("SwitchState", value ? "Off" : "On"); }
         }
-
-        static PropertyInfo Switch { get { return Session.GetType().GetProperty("SwitchState"); } }
-
-        static object Session { get { return typeof(AccountPage).Assembly.GetType("App.CalibrationSession").GetProperty("Instance").GetValue(null); } }
 
         static T Find<T>(Control root, string name) where T : Control
         {

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CatManager;
-using CatManager.ConnectionManager;
 using CatManager.ValidationForm.ValidationFormData;
 using LorbeBex.CatRegistry;
 using LorbeBex.WebServiceInterface;
@@ -20,20 +18,7 @@ namespace Cat.Tests
     /// </summary>
     public class ValidationTests
     {
-        const string User = "surveyor", Password = "cat2024";
-
-        static readonly Type Session = typeof(CatForm).Assembly.GetType("App.CalibrationSession");
-
-        static object SessionValue(string name)
-        {
-            object session = Session.GetProperty("Instance").GetValue(null);
-            return Session.GetProperty(name).GetValue(session);
-        }
-
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
+        const string User = Manager.User, Password = Manager.Password;
 
         /// <summary>
         /// Signs in as the service's user, then lets the USB watcher's "present" answer and the
@@ -41,18 +26,8 @@ namespace Cat.Tests
         /// </summary>
         static void Connect()
         {
-            StandIns.Start();
-            // The firmware package's version file, as identify expects it in the data folder.
-            string data = string.Empty;
-            CatRegistry.Instance.GetDataFolder(ref data);
-            string hardware = LorbeBex.ConfigurationData.ConfigurationData.Hardware.Cat640.ToString();
-            Directory.CreateDirectory(Path.Combine(data, hardware));
-            File.WriteAllText(Path.Combine(data, hardware, hardware + "Version.xml"), "<SoftwareVersion><Product>" + hardware + "</Product><Major>6</Major><Minor>13</Minor></SoftwareVersion>");
-            CatRegistry.Instance.SetUsername(User);
-            CatRegistry.Instance.SetPassword(Password);
-            object session = Session.GetProperty("Instance").GetValue(null);
-            Session.GetProperty("ConfirmResponse").SetValue(session, Enum.Parse(Session.GetNestedType("Response"), "No"));
-            new IdentifyThread(new ManualResetEvent(false), new ManualResetEvent(false), null).Run();
+            Manager.WriteVersion();
+            Manager.Identify();
         }
 
         static int Credits()
@@ -136,6 +111,7 @@ namespace Cat.Tests
 
         static CatManager.ValidationForm.ValidationForm OpenTab()
         {
+            Manager.Fresh();
             Connect();
             CatManager.ValidationForm.ValidationForm page = new CatManager.ValidationForm.ValidationForm();
             IntPtr handle = page.Handle;
@@ -145,7 +121,7 @@ namespace Cat.Tests
 
         static ListViewItem[] Rows(CatManager.ValidationForm.ValidationForm page)
         {
-            return Field<ListView>(page, "progressDataListView").Items.Cast<ListViewItem>().ToArray();
+            return Manager.Field<ListView>(page, "progressDataListView").Items.Cast<ListViewItem>().ToArray();
         }
 
         [Fact]
@@ -153,14 +129,14 @@ namespace Cat.Tests
         {
             CatManager.ValidationForm.ValidationForm page = OpenTab();
             int credits = Credits();
-            Assert.Equal(credits.ToString(), Field<ToolStripLabel>(page, "eCertCountToolStripLabel").Text);
+            Assert.Equal(credits.ToString(), Manager.Field<ToolStripLabel>(page, "eCertCountToolStripLabel").Text);
             Assert.True(page.EcertValidationToolStripButton.Enabled);
 
             string certificate = Validate(page);
 
             Assert.True(ValidationFormData.Instance.ValidationData.OverallStatus, ValidationFormData.Instance.ErrorMessage);
             Assert.Equal(credits - 1, Credits());
-            Assert.Equal((credits - 1).ToString(), Field<ToolStripLabel>(page, "eCertCountToolStripLabel").Text);
+            Assert.Equal((credits - 1).ToString(), Manager.Field<ToolStripLabel>(page, "eCertCountToolStripLabel").Text);
             string record = Path.Combine(RecordFolder(), "AB1234_Val_" + ValidationFormData.Instance.LastFileTimeStamp.Replace('/', '-') + ".xml");
             Assert.True(File.Exists(record));
 
@@ -177,7 +153,7 @@ namespace Cat.Tests
 
             // The next identify reads back the e-Cert block written after the pass.
             Connect();
-            object ecert = SessionValue("Ecert");
+            object ecert = Manager.Session("Ecert");
             uint ecertDate = (uint)ecert.GetType().GetProperty("EcertDate").GetValue(ecert);
             Assert.Equal((uint)(DateTime.UtcNow.Date - new DateTime(1970, 1, 1)).TotalSeconds, ecertDate);
         }
@@ -237,14 +213,14 @@ namespace Cat.Tests
             row.Selected = true;
             start = DateTime.Now.AddSeconds(-1);
             Thread.Sleep(1000);
-            Field<ToolStripButton>(page, "viewCalibrationDataToolStripButton").PerformClick();
+            Manager.Field<ToolStripButton>(page, "viewCalibrationDataToolStripButton").PerformClick();
             Assert.Contains("CAT3111", Certificate(start));
 
             // Delete asks first, then removes the file and the row.
             using (WhenShown(f => f.GetType().FullName.Contains("MessageBox"), box => box.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick()))
             {
                 Rows(page).Single(i => i.Text == date).Selected = true;
-                Field<ToolStripButton>(page, "deleteCalibrationDataToolStripButton").PerformClick();
+                Manager.Field<ToolStripButton>(page, "deleteCalibrationDataToolStripButton").PerformClick();
             }
             Assert.False(File.Exists(record));
             Assert.DoesNotContain(Rows(page), i => i.Text == date);
@@ -262,7 +238,7 @@ namespace Cat.Tests
             {
                 using (WhenShown(f => f is CatManager.FilterForm.FilterForm, f => { f.Controls.OfType<TextBox>().Single().Text = text; ((Button)f.AcceptButton).PerformClick(); }))
                 {
-                    Field<ToolStripButton>(page, "filterToolStripButton").PerformClick();
+                    Manager.Field<ToolStripButton>(page, "filterToolStripButton").PerformClick();
                 }
             };
             filter("zz");
@@ -271,9 +247,9 @@ namespace Cat.Tests
             filter("b-12");
             Assert.Equal(new[] { "AB-1234" }, serials.Items.Cast<string>());
 
-            Field<ToolStripLabel>(page, "eCertCountToolStripLabel").Text = string.Empty;
-            Field<ToolStripLabel>(page, "ecertsToolStripLabel").PerformClick();
-            Assert.Equal(Credits().ToString(), Field<ToolStripLabel>(page, "eCertCountToolStripLabel").Text);
+            Manager.Field<ToolStripLabel>(page, "eCertCountToolStripLabel").Text = string.Empty;
+            Manager.Field<ToolStripLabel>(page, "ecertsToolStripLabel").PerformClick();
+            Assert.Equal(Credits().ToString(), Manager.Field<ToolStripLabel>(page, "eCertCountToolStripLabel").Text);
         }
     }
 }

@@ -109,14 +109,6 @@ namespace LorbeBex.CatLoggingData
             }
         }
 
-        public void Clear()
-        {
-            lock (mLock)
-            {
-                mRecords.Clear();
-            }
-        }
-
         /// <summary>
         /// Replaces the records in memory with those of the file; a missing file gives none.
         /// </summary>

@@ -1349,6 +1349,10 @@ namespace CatManager
             // files. Both cases are only logged.
             try
             {
+                // The USB and internet watchers end with the window
+                mStopUSBConnectionThread.Set();
+                mStopInternetConnectionThread.Set();
+
                 // Delete every file that exists in the computers log directory eCertManager*.log
                 string logFolder = string.Empty;
                 bool logFolderPath = LorbeBex.CatRegistry.CatRegistry.Instance.GetLogFolder(ref logFolder);

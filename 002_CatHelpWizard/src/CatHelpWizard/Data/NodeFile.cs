@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 
 namespace CatHelpWizard.Data
 {
@@ -21,24 +20,10 @@ namespace CatHelpWizard.Data
         /// </summary>
         public bool Load(CatHelpEvent.CatHelpEvent.LoadNodeEventHandler loadNode)
         {
-            m_NodeLoaded = loadNode;
             var folder = string.Empty;
             var found = LorbeBex.CatRegistry.CatRegistry.Instance.GetDataFolder( ref folder );
-            var path = Path.Combine( folder, NODE_FILE_NAME );
-            if ( !File.Exists( path ) ) {
-                var caption = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 109 ), Resources.StringTable.GetString( 168 ) );
-                var message = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 203 ), Resources.StringTable.GetString( 280 ) );
-                MessageBox.Show( message + Environment.NewLine + path, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand );
-                return false;
-            }
-            string[] lines;
-            try {
-                lines = File.ReadAllLines( path );
-            } catch (Exception e) {
-                LorbeBex.ExceptionLog.ExceptionLog.Instance.Write( Resources.StringTable.GetString( 317 ), e );
-                var caption = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 109 ), Resources.StringTable.GetString( 168 ) );
-                var message = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 346 ), Resources.StringTable.GetString( 423 ) );
-                MessageBox.Show( message + Environment.NewLine + path, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand );
+            var lines = TopicFile.ReadLines( Path.Combine( folder, NODE_FILE_NAME ) );
+            if (lines == null) {
                 return false;
             }
             var isHeader = true;
@@ -49,7 +34,7 @@ namespace CatHelpWizard.Data
                 }
                 var node = new Node( );
                 ParseNode( line, ref node );
-                m_NodeLoaded( this, new CatHelpEvent.CatHelpEvent.LoadNodeEventArgs( node ) );
+                loadNode( this, new CatHelpEvent.CatHelpEvent.LoadNodeEventArgs( node ) );
             }
             return true;
         }
@@ -67,6 +52,5 @@ namespace CatHelpWizard.Data
 
         /* Attributes */
         public const string NODE_FILE_NAME = "HelpNodes.csv";
-        private CatHelpEvent.CatHelpEvent.LoadNodeEventHandler m_NodeLoaded;
     }
 }

@@ -30,24 +30,8 @@ namespace CatHelpWizard.Data
             // The data folder is used even when the registry lookup fails, leaving a path relative
             // to the working directory.
             var path = folder + Resources.StringTable.GetString( 72 );
-            if ( !File.Exists( path ) ) {
-                // file exist error.
-                var caption = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 109 ), Resources.StringTable.GetString( 168 ) );
-                var message = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 203 ), Resources.StringTable.GetString( 280 ) );
-                MessageBox.Show( message + Environment.NewLine + path, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand );
-                return false;
-            }
-            // read content.
-            string[] lines;
-            try {
-                lines = File.ReadAllLines( path );
-            } catch (Exception e) {
-                // The exception is logged before the message box so the details survive after the
-                // user dismisses it.
-                LorbeBex.ExceptionLog.ExceptionLog.Instance.Write( Resources.StringTable.GetString( 317 ), e );
-                var caption = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 109 ), Resources.StringTable.GetString( 168 ) );
-                var message = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 346 ), Resources.StringTable.GetString( 423 ) );
-                var result = MessageBox.Show( message + Environment.NewLine + path, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand );
+            var lines = ReadLines( path );
+            if (lines == null) {
                 return false;
             }
             // line to accessor.
@@ -68,6 +52,35 @@ namespace CatHelpWizard.Data
                 m_TopicLoaded( this, e );
             }
             return true;
+        }
+
+        /// <summary>
+        /// Reads a data file of the wizard. When the file is missing or cannot be read, it shows the
+        /// error box and returns null.
+        /// </summary>
+        internal static string[] ReadLines(string path)
+        {
+            if ( !File.Exists( path ) ) {
+                // file exist error.
+                var caption = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 109 ), Resources.StringTable.GetString( 168 ) );
+                var message = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 203 ), Resources.StringTable.GetString( 280 ) );
+                MessageBox.Show( message + Environment.NewLine + path, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand );
+                return null;
+            }
+            // read content.
+            string[] lines;
+            try {
+                lines = File.ReadAllLines( path );
+            } catch (Exception e) {
+                // The exception is logged before the message box so the details survive after the
+                // user dismisses it.
+                LorbeBex.ExceptionLog.ExceptionLog.Instance.Write( Resources.StringTable.GetString( 317 ), e );
+                var caption = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 109 ), Resources.StringTable.GetString( 168 ) );
+                var message = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName( Resources.StringTable.GetString( 346 ), Resources.StringTable.GetString( 423 ) );
+                var result = MessageBox.Show( message + Environment.NewLine + path, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand );
+                return null;
+            }
+            return lines;
         }
 
         /* Private methods */

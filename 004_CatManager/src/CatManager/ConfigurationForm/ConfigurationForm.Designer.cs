@@ -177,7 +177,7 @@ namespace CatManager.ConfigurationForm
             this.calSafeTrackBar.Maximum = 0;
             this.calSafeTrackBar.Location = new Point(30, 0);
             this.calSafeTrackBar.Size = new Size(240, 45);
-            this.calSafeTrackBar.ValueChanged += new System.EventHandler(this.UpdateDateDisplay);
+            this.calSafeTrackBar.Scroll += new System.EventHandler(this.UpdateDateDisplay);
             this.calSafeDecreaseButton.Location = new Point(0, 4);
             this.calSafeDecreaseButton.Size = new Size(26, 23);
             this.calSafeDecreaseButton.Text = "<";
@@ -200,12 +200,14 @@ namespace CatManager.ConfigurationForm
             this.vehiclePanel.Controls.Add(this.calSafeIncreaseButton);
 
             //
-            // GPS periods in seconds: lock seek (shown in errorLevelLabel), remain on (errorTitleLabel)
+            // GPS periods in seconds: lock seek (shown in errorLevelLabel), remain on (errorTitleLabel).
+            // The three sliders write the session on Scroll (the user's moves) only: ClearScreen
+            // sets them to 0, and PopulateScreen and the step buttons call the handlers themselves.
             //
             LayoutPeriod(this.statusPanel, this.gpsLockSeekTrackBar, this.errorLevelLabel);
-            this.gpsLockSeekTrackBar.ValueChanged += new System.EventHandler(this.GpsLockSeekChanged);
+            this.gpsLockSeekTrackBar.Scroll += new System.EventHandler(this.GpsLockSeekChanged);
             LayoutPeriod(this.sensorPanel, this.errorLevelTrackBar, this.errorTitleLabel);
-            this.errorLevelTrackBar.ValueChanged += new System.EventHandler(this.GpsRemainOnChanged);
+            this.errorLevelTrackBar.Scroll += new System.EventHandler(this.GpsRemainOnChanged);
 
             //
             // Plant number and free text

@@ -80,8 +80,12 @@ namespace CatManager.ConnectionManager
                         }
                     }
 
-                    // wait for five seconds
-                    Thread.Sleep(5000);
+                    // wait for five seconds, until the window stops the watcher
+                    stopEvent.WaitOne(5000);
+                    if (IsStopped())
+                    {
+                        break;
+                    }
                 }
             }
             catch (Exception ex)

@@ -62,8 +62,12 @@ namespace CatManager.ConnectionManager
                             catForm.Invoke(new MethodInvoker(UpdateStatusAbsent));
                         }
                     }
-                    // Polls the device once a second.
-                    Thread.Sleep(1000);
+                    // Polls the device once a second, until the window stops the watcher.
+                    eventStop.WaitOne(1000);
+                    if (CheckStop())
+                    {
+                        break;
+                    }
                 }
             }
             catch (Exception ex)

@@ -404,10 +404,13 @@ namespace CatManager.DataImportForm
             catch (ObjectDisposedException ex)
             {
                 ExceptionLog.Instance.Write(MethodInfo.GetCurrentMethod().ToString() + "(Cancel Thread cannot access)", ex);
-                // The replacement uses the parameterless constructor and gets neither the task
-                // name nor the cancel handler.
-                cancelForm = new CancelThreadForm.CancelThreadForm();
-                DialogResult cancelDlgRetry = cancelForm.ShowDialog();
+                // Only while the worker still runs: the replacement uses the parameterless
+                // constructor and gets neither the task name nor the cancel handler.
+                if (!importThread.Join(1000))
+                {
+                    cancelForm = new CancelThreadForm.CancelThreadForm();
+                    DialogResult cancelDlgRetry = cancelForm.ShowDialog();
+                }
             }
         }
 

@@ -719,10 +719,13 @@ namespace CatManager.DataLogForm
             catch (ObjectDisposedException ex)
             {
                 ExceptionLog.Instance.Write(Resources.DPLFAILED, ex);
-                // The worker thread is already running at this point. A new progress form is
-                // created and shown so that the completion callback has a dialog to close.
-                mPopulateForm = new CancelThreadForm.CancelThreadForm();
-                DialogResult dialogResult = mPopulateForm.ShowDialog();
+                // While the worker still runs, a new progress form is created and shown so that
+                // the completion callback has a dialog to close.
+                if (!mPopulateThread.Join(1000))
+                {
+                    mPopulateForm = new CancelThreadForm.CancelThreadForm();
+                    DialogResult dialogResult = mPopulateForm.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -916,10 +919,13 @@ namespace CatManager.DataLogForm
             catch (ObjectDisposedException ex)
             {
                 ExceptionLog.Instance.Write(Resources.TransferDataFailed, ex);
-                // The transfer thread has already started, so a new form is shown for the
-                // completion or cancel path to close.
-                mTransferForm = new CancelThreadForm.CancelThreadForm();
-                DialogResult dialogResult = mTransferForm.ShowDialog();
+                // While the transfer thread still runs, a new form is shown for the completion or
+                // cancel path to close.
+                if (!mTransferThread.Join(1000))
+                {
+                    mTransferForm = new CancelThreadForm.CancelThreadForm();
+                    DialogResult dialogResult = mTransferForm.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -1040,8 +1046,11 @@ namespace CatManager.DataLogForm
             catch (ObjectDisposedException ex)
             {
                 ExceptionLog.Instance.Write(Resources.FailedClearLogData, ex);
-                mClearForm = new CancelThreadForm.CancelThreadForm();
-                DialogResult dialogResult = mClearForm.ShowDialog();
+                if (!mClearThread.Join(1000))
+                {
+                    mClearForm = new CancelThreadForm.CancelThreadForm();
+                    DialogResult dialogResult = mClearForm.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -1372,10 +1381,13 @@ namespace CatManager.DataLogForm
             catch (ObjectDisposedException ex)
             {
                 ExceptionLog.Instance.Write(Resources.DeleteThreadFailed, ex);
-                mDeleteForm = new CancelThreadForm.CancelThreadForm();
-                // The delete thread is already running, so a replacement form is shown for its
+                // While the delete thread still runs, a replacement form is shown for its
                 // completion callback to close.
-                DialogResult dialogResult = mDeleteForm.ShowDialog();
+                if (!mDeleteThread.Join(1000))
+                {
+                    mDeleteForm = new CancelThreadForm.CancelThreadForm();
+                    DialogResult dialogResult = mDeleteForm.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
