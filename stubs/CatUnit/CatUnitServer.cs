@@ -29,13 +29,9 @@ namespace CatUnit
         public UnitState State { get; private set; }
         public int Port { get; private set; }
 
-        public CatUnitServer() : this(new UnitState())
+        public CatUnitServer()
         {
-        }
-
-        public CatUnitServer(UnitState state)
-        {
-            State = state;
+            State = new UnitState();
         }
 
         public static int Main(string[] args)

@@ -171,6 +171,8 @@ namespace Cat.Tests
             form.Dispose();
             foreach (Form left in Application.OpenForms.Cast<Form>().ToList())
                 left.Dispose();
+            // The window's message pad is gone with it.
+            CatManager.SystemMessageData.SytemMessageData.Instance.SetMessageEvent((s, e) => { });
             Fresh();
         }
 

@@ -28,6 +28,7 @@ namespace CatManager.PsuMessage
 			uint uiPWM = 0;
 
 			int rc = Send(ref d3V3, ref d2V0, ref d3V0Rtc, ref d5VUsb, ref dBattSwMon, ref d4VSupply, ref dAdcPkdt, ref uiPWM); 
+			nRetCode = rc;
 			if (rc != 0)
 			{
 				// A transport failure returns false, the same result as a reading outside its

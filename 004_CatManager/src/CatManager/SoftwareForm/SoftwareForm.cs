@@ -72,9 +72,7 @@ namespace CatManager.SoftwareForm
             try
             {
                 CalibrationSession session = CalibrationSession.Instance;
-                bool identified = session.ValueOrigin == CalibrationSession.Origin.Internal
-                    && session.ConfirmResponse == CalibrationSession.Response.No;
-                if (!identified)
+                if (!CommonForm.CommonFormData.CommonFormData.Instance.DeviceValid())
                 {
                     ClearScreen();
                     downloadToolStripButton.Enabled = false;
