@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using CatManager;
 using CatManager.ConnectionManager;
 using CatManager.SystemMessageData;
 using LorbeBex.CatRegistry;
@@ -22,8 +19,7 @@ namespace Cat.Tests
     /// </summary>
     public class ConfigurationSoftwareTests : IDisposable
     {
-        static readonly Type SessionType = typeof(CatForm).Assembly.GetType("App.CalibrationSession");
-        static readonly string Hardware = Config.Hardware.Cat640.ToString();
+        static readonly string Hardware = Manager.Hardware;
 
         readonly List<KeyValuePair<string, Color>> pad = new List<KeyValuePair<string, Color>>();
         readonly List<string> files = new List<string>();
@@ -32,10 +28,8 @@ namespace Cat.Tests
 
         public ConfigurationSoftwareTests()
         {
-            StandIns.Start();
             // Other tests point the link at units of their own.
-            LorbeBex.Properties.Settings.Default.CatUnitPort = StandIns.Unit.Port;
-            LorbeBex.UsbInterface.UsbInterface.New();
+            Manager.Fresh();
             CatRegistry.Instance.GetDataFolder(ref data);
             WriteVersion(613);
             SytemMessageData.Instance.SetMessageEvent((s, e) => { lock (pad) pad.Add(new KeyValuePair<string, Color>(e.mszText, e.mColor)); });
@@ -47,32 +41,18 @@ namespace Cat.Tests
             files.ForEach(File.Delete);
         }
 
-        static object Session(string name)
-        {
-            return SessionType.GetProperty(name).GetValue(SessionType.GetProperty("Instance").GetValue(null));
-        }
-
-        static Config.UnitHeader Header { get { return (Config.UnitHeader)Session("UnitHeader"); } }
-        static CalSafeData CalSafe { get { return (CalSafeData)Session("CalSafe"); } }
-        static uint Firmware { get { Config.Schema s = (Config.Schema)Session("ConfigSchema"); return (uint)(s.Major * 100 + s.Minor); } }
-
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
+        static Config.UnitHeader Header { get { return (Config.UnitHeader)Manager.Session("UnitHeader"); } }
+        static CalSafeData CalSafe { get { return (CalSafeData)Manager.Session("CalSafe"); } }
+        static uint Firmware { get { Config.Schema s = (Config.Schema)Manager.Session("ConfigSchema"); return (uint)(s.Major * 100 + s.Minor); } }
 
         /// <summary>
         /// Signed in (as sign-in leaves the session), then the identify thread reads the unit.
         /// </summary>
         static void Identify()
         {
-            CatRegistry.Instance.SetUsername("surveyor");
-            CatRegistry.Instance.SetPassword("cat2024");
-            object session = SessionType.GetProperty("Instance").GetValue(null);
-            SessionType.GetProperty("SwitchState").SetValue(session, Enum.Parse(SessionType.GetNestedType("OnOff"), "Off"));
-            SessionType.GetProperty("ConfirmResponse").SetValue(session, Enum.Parse(SessionType.GetNestedType("Response"), "No"));
-            new IdentifyThread(new ManualResetEvent(false), new ManualResetEvent(false), null).Run();
-            Assert.Equal("Internal", Session("ValueOrigin").ToString());
+            Manager.SetSession("SwitchState", "Off");
+            Manager.Identify();
+            Assert.Equal("Internal", Manager.Session("ValueOrigin").ToString());
         }
 
         string Write(string path, string text)
@@ -88,8 +68,7 @@ namespace Cat.Tests
         /// </summary>
         void WriteVersion(uint overall)
         {
-            Write(Path.Combine(data, Hardware, Hardware + "Version.xml"), string.Format(
-                "<SoftwareVersion><Product>{0}</Product><Major>{1}</Major><Minor>{2}</Minor></SoftwareVersion>", Hardware, overall / 100, overall % 100));
+            files.Add(Manager.WriteVersion(overall));
         }
 
         /// <summary>
@@ -143,12 +122,12 @@ namespace Cat.Tests
             Config.UnitConfiguration settings = Header.CurrentConfigurationSettings.Configuration;
 
             Assert.True(page.DownloadToolStripButton.Enabled);
-            Assert.Equal(settings.Bluetooth == Config.Bluetooth.Enabled, Field<RadioButton>(page, "downloadOptionTwoRadio").Checked);
-            Assert.Equal(settings.GPS == Config.GPS.Enabled, Field<RadioButton>(page, "errorOptionTwoRadio").Checked);
-            Assert.Equal(settings.SwingWarning == Config.SwingWarning.Enabled, Field<RadioButton>(page, "optionRadio6").Checked);
-            Assert.Equal((int)settings.GPSLockSeekPeriod, Field<TrackBar>(page, "gpsLockSeekTrackBar").Value);
-            Assert.Equal((CalSafe.CalibrationValidToDate.Date - CalSafe.DespatchDate.Date).Days, Field<TrackBar>(page, "calSafeTrackBar").Maximum);
-            Assert.Equal("PLANT-01", Field<RichTextBox>(page, "logTextBox").Text);
+            Assert.Equal(settings.Bluetooth == Config.Bluetooth.Enabled, Manager.Field<RadioButton>(page, "downloadOptionTwoRadio").Checked);
+            Assert.Equal(settings.GPS == Config.GPS.Enabled, Manager.Field<RadioButton>(page, "errorOptionTwoRadio").Checked);
+            Assert.Equal(settings.SwingWarning == Config.SwingWarning.Enabled, Manager.Field<RadioButton>(page, "optionRadio6").Checked);
+            Assert.Equal((int)settings.GPSLockSeekPeriod, Manager.Field<TrackBar>(page, "gpsLockSeekTrackBar").Value);
+            Assert.Equal((CalSafe.CalibrationValidToDate.Date - CalSafe.DespatchDate.Date).Days, Manager.Field<TrackBar>(page, "calSafeTrackBar").Maximum);
+            Assert.Equal("PLANT-01", Manager.Field<RichTextBox>(page, "logTextBox").Text);
         }
 
         [Fact]
@@ -156,19 +135,19 @@ namespace Cat.Tests
         {
             Identify();
             var page = ConfigurationPage();
-            Label days = Field<Label>(page, "daysValueLabel");
-            TrackBar slider = Field<TrackBar>(page, "calSafeTrackBar");
+            Label days = Manager.Field<Label>(page, "daysValueLabel");
+            TrackBar slider = Manager.Field<TrackBar>(page, "calSafeTrackBar");
             int before = slider.Value;
 
-            Field<RadioButton>(page, "downloadOptionTwoRadio").Checked = true;
-            Field<RadioButton>(page, "downloadOptionOneRadio").Checked = true;
+            Manager.Field<RadioButton>(page, "downloadOptionTwoRadio").Checked = true;
+            Manager.Field<RadioButton>(page, "downloadOptionOneRadio").Checked = true;
             Assert.Equal(Config.Bluetooth.Disabled, Header.CurrentConfigurationSettings.Configuration.Bluetooth);
 
-            Field<Button>(page, "calSafeDecreaseButton").PerformClick();
+            Manager.Field<Button>(page, "calSafeDecreaseButton").PerformClick();
             Assert.Equal(before - 1, slider.Value);
             Assert.Equal(CalSafe.DespatchDate.AddDays(before - 1).Date, CalSafe.CalSafeDate.Date);
             Assert.Equal((CalSafe.CalSafeDate.Date - DateTime.Now.Date).Days.ToString(), days.Text);
-            Field<Button>(page, "calSafeIncreaseButton").PerformClick();
+            Manager.Field<Button>(page, "calSafeIncreaseButton").PerformClick();
             Assert.Equal(before, slider.Value);
         }
 
@@ -177,9 +156,9 @@ namespace Cat.Tests
         {
             Identify();
             var page = ConfigurationPage();
-            bool bluetooth = Field<RadioButton>(page, "downloadOptionTwoRadio").Checked;
-            Field<RadioButton>(page, bluetooth ? "downloadOptionOneRadio" : "downloadOptionTwoRadio").Checked = true;
-            Field<Button>(page, "calSafeDecreaseButton").PerformClick();
+            bool bluetooth = Manager.Field<RadioButton>(page, "downloadOptionTwoRadio").Checked;
+            Manager.Field<RadioButton>(page, bluetooth ? "downloadOptionOneRadio" : "downloadOptionTwoRadio").Checked = true;
+            Manager.Field<Button>(page, "calSafeDecreaseButton").PerformClick();
             DateTime calSafe = CalSafe.CalSafeDate.Date;
 
             page.DownloadToolStripButton.PerformClick();
@@ -204,13 +183,13 @@ namespace Cat.Tests
             uint lockSeek = Header.CurrentConfigurationSettings.Configuration.GPSLockSeekPeriod;
             DateTime calSafe = CalSafe.CalSafeDate;
 
-            Field<Button>(page, "confirmButton").PerformClick();
+            Manager.Field<Button>(page, "confirmButton").PerformClick();
 
             Assert.True(redrawn);
-            Assert.Equal((int)lockSeek, Field<TrackBar>(page, "gpsLockSeekTrackBar").Value);
+            Assert.Equal((int)lockSeek, Manager.Field<TrackBar>(page, "gpsLockSeekTrackBar").Value);
             Assert.Equal(calSafe, CalSafe.CalSafeDate);
             Assert.Equal(Config.RtcShutdown.Disabled, Header.CurrentConfiguration.RtcShutdown);
-            Assert.True(Field<RadioButton>(page, "optionRadio9").Checked);
+            Assert.True(Manager.Field<RadioButton>(page, "optionRadio9").Checked);
             Identify();
             Assert.Equal(release, Firmware);
             Assert.Equal(Config.RtcShutdown.Disabled, Header.CurrentConfiguration.RtcShutdown);
@@ -240,14 +219,14 @@ namespace Cat.Tests
             host.Show();
             page.PopulateScreen();
             string available = string.Format("{0}.{1:00}", release / 100, release % 100);
-            Assert.Equal(Hardware, Field<Label>(page, "hardwareValueLabel").Text);
-            Assert.Equal(available, Field<Label>(page, "availableValueLabel").Text);
+            Assert.Equal(Hardware, Manager.Field<Label>(page, "hardwareValueLabel").Text);
+            Assert.Equal(available, Manager.Field<Label>(page, "availableValueLabel").Text);
             Assert.True(page.DownloadToolStripButton.Enabled);
 
             page.DownloadToolStripButton.PerformClick();
 
             Assert.True(Informed("Finished"));
-            Assert.Equal(available, Field<Label>(page, "firmwareValueLabel").Text);
+            Assert.Equal(available, Manager.Field<Label>(page, "firmwareValueLabel").Text);
             Identify();
             Assert.Equal(release, Firmware);
             Assert.Equal(Config.RtcShutdown.Enabled, Header.CurrentConfiguration.RtcShutdown);

@@ -197,15 +197,13 @@ namespace Cat.Tests
         [Fact]
         public void DataLogs_ClearErasesTheUnitsLogsForAnAdvancedUser()
         {
-            StandIns.Start();
-            CatUnit.UnitState unit = StandIns.Unit.State;
-            Dictionary<uint, byte[]> directory = unit.Emmc.Where(e => e.Key >= CatUnit.UnitState.DirectorySector).ToDictionary(e => e.Key, e => e.Value);
             Registry.Instance.SetUsername("surveyor");
             Registry.Instance.SetPassword("cat2024");
             CatForm form = null;
             try
             {
                 form = StartManager(out DataLogForm page);
+                CatUnit.UnitState unit = StandIns.Unit.State;
                 TabControl tabs = Find<TabControl>(form);
                 tabs.SelectedTab = tabs.TabPages["mDataLogTabPage"];
                 Assert.False(page.ClearToolStripButton.Enabled);
@@ -221,7 +219,6 @@ namespace Cat.Tests
             finally
             {
                 Manager.Close(form);
-                foreach (KeyValuePair<uint, byte[]> sector in directory) unit.Emmc[sector.Key] = sector.Value;
                 Registry.Instance.SetPassword(string.Empty);
             }
         }

@@ -50,6 +50,21 @@ namespace Cat.Tests
             }
         }
 
+        /// <summary>
+        /// Puts a new unit, as shipped, in place of the one the last test changed.
+        /// </summary>
+        public static void NewUnit()
+        {
+            Start();
+            lock (sync)
+            {
+                unit.Stop();
+                unit = new CatUnitServer();
+                unit.Start(0);
+                Settings.Default.CatUnitPort = unit.Port;
+            }
+        }
+
         public static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -77,13 +92,12 @@ namespace Cat.Tests
 
         /// <summary>
         /// The session as a new process starts it (unit absent, service unreached, signed out),
-        /// with the unit link pointed at the stand-in unit.
+        /// with the unit link pointed at a new stand-in unit.
         /// </summary>
         public static void Fresh()
         {
-            StandIns.Start();
+            StandIns.NewUnit();
             SessionType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            LorbeBex.Properties.Settings.Default.CatUnitPort = StandIns.Unit.Port;
             LorbeBex.UsbInterface.UsbInterface.New();
         }
 
@@ -141,7 +155,7 @@ namespace Cat.Tests
         public static CatForm Open()
         {
             // Checked here rather than in Close, so that a test's own failure is not hidden.
-            Xunit.Assert.True(Pump(() => closed.All(t => !t.IsAlive), 15000), "the last window's threads ended");
+            Assert.True(Pump(() => closed.All(t => !t.IsAlive), 15000), "the last window's threads ended");
             Fresh();
             Program.InstallDataFiles();
             WriteVersion();
@@ -151,7 +165,7 @@ namespace Cat.Tests
             if (!Pump(() => serial.Visible && serial.Text == Serial))
             {
                 Close(form);
-                Xunit.Assert.Fail("unit identified");
+                Assert.Fail("unit identified");
             }
             return form;
         }

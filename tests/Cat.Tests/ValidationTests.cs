@@ -184,7 +184,14 @@ namespace Cat.Tests
             CatManager.ValidationForm.ValidationForm page = OpenTab();
             int credits = Credits();
 
-            string certificate = Validate(page, progress => ((Button)Find(progress, "btnCancel")).PerformClick());
+            // The run starts by clearing the last run's state, the cancel flag with it: Cancel is
+            // pressed once the run is under way (past its first check, where Status turns true).
+            ValidationFormData.Instance.Clear();
+            string certificate = Validate(page, progress =>
+            {
+                Manager.Pump(() => ValidationFormData.Instance.Status || !progress.Visible, 10000);
+                ((Button)Find(progress, "btnCancel")).PerformClick();
+            });
 
             Assert.True(ValidationFormData.Instance.Cancel);
             Assert.False(ValidationFormData.Instance.Status);
