@@ -29,15 +29,17 @@ namespace CatUnit
         public UnitState State { get; private set; }
         public int Port { get; private set; }
 
-        public CatUnitServer()
+        /// <param name="streamingUnit">Plays a streaming unit (cat24xStreamingUnit) instead of a cat44x.</param>
+        public CatUnitServer(bool streamingUnit = false)
         {
-            State = new UnitState();
+            State = new UnitState(streamingUnit);
         }
 
+        /// <summary>Arguments: [port] [streaming].</summary>
         public static int Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : LorbeBex.Properties.Settings.Default.CatUnitPort;
-            CatUnitServer server = new CatUnitServer();
+            CatUnitServer server = new CatUnitServer(args.Length > 1 && args[1] == "streaming");
             server.Start(port);
             Console.WriteLine("CatUnit: unit {0} answering on 127.0.0.1:{1}. Press Ctrl+C to unplug.", server.State.SerialNumber, port);
             Thread.Sleep(Timeout.Infinite);

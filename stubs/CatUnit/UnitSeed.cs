@@ -17,14 +17,15 @@ namespace CatUnit
 
         /// <summary>
         /// One configured unit: serial AB-1234, product type cat44x (the value shared by Pulse,
-        /// AQ4GPS and CAT_S7), hardware Cat640 (C6748 layout), data logging on, two days of logs.
+        /// AQ4GPS and CAT_S7) or, when asked, cat24xStreamingUnit, hardware Cat640 (C6748 layout),
+        /// data logging on, two days of logs.
         /// </summary>
-        private void Seed()
+        private void Seed(bool streamingUnit)
         {
             SerialNumber = "AB-1234";
             Config.UnitConfiguration unit = new Config.UnitConfiguration();
             Encoding.ASCII.GetBytes(SerialNumber).CopyTo(unit.UnitSerialNumber, 0);
-            unit.ProductType = Config.ProductType.cat44x;
+            unit.ProductType = streamingUnit ? Config.ProductType.cat24xStreamingUnit : Config.ProductType.cat44x;
             unit.Hardware = Config.Hardware.Cat640;
             unit.DataLogging = Config.DataLogging.eOn;
             unit.DepthUnits = Config.DepthUnits.eMetric;
@@ -176,8 +177,8 @@ namespace CatUnit
                 "Frequency,Instruments,Description,Serial,CalDate,CalDue," +
                 "Instrument,FG-100,Signal generator,SG-0042,2024-01-02,2025-01-02," +
                 "Frequency,Frequencies,Value,Uncertainty,HighLimit,LowLimit,Status," +
-                "Instrument,33kHz,32768,0.5,33000,32500,Pass," +
-                "Instrument,65kHz,65536,0.5,66000,65000,Pass,";
+                "Instrument,33kHz,32768,0.5,33000,32500,OK," +
+                "Instrument,65kHz,65536,0.5,66000,65000,OK,";
             byte[] bytes = new byte[4096];
             Encoding.ASCII.GetBytes(calibration).CopyTo(bytes, 0);
             for (uint i = 0; i < 1024; i++)

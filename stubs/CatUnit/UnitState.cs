@@ -51,9 +51,9 @@ namespace CatUnit
 
         private static readonly uint[] BlockSectors = { 0xC0000, 0xD8000, 0xE0000, 0xD0000, 0xF0000 };
 
-        public UnitState()
+        public UnitState(bool streamingUnit = false)
         {
-            Seed();
+            Seed(streamingUnit);
         }
 
         public DateTime Rtc

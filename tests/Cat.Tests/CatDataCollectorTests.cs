@@ -107,6 +107,14 @@ namespace Cat.Tests
                         Assert.False(unit.Nodes[0].Checked);
                         Assert.False(ok.Enabled);
 
+                        // A user's tick of the unit (the space key) spreads to all its dates, and back.
+                        TreeView tree = (TreeView)dialog.Controls.Find("treeView", true)[0];
+                        tree.SelectedNode = unit;
+                        DataLogTests.PressSpace(tree);
+                        Assert.True(unit.Checked && unit.Nodes.Cast<TreeNode>().All(n => n.Checked));
+                        DataLogTests.PressSpace(tree);
+                        Assert.False(unit.Checked || unit.Nodes.Cast<TreeNode>().Any(n => n.Checked));
+
                         tools.Items["toolStripButtonTreeCollapse"].PerformClick();
                         Assert.False(unit.IsExpanded);
                         tools.Items["toolStripButtonTreeExpand"].PerformClick();

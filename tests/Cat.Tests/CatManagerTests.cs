@@ -133,6 +133,53 @@ namespace Cat.Tests
         }
 
         [Fact]
+        public void SignIn_AskedOverIdentify_LeavesTheWindowUsable()
+        {
+            // As at a start with sign-in on and no stored password: sign-in starts while identify's
+            // processing dialog is shown, and its dialog is answered once identify has finished beneath it.
+            ToolStripButton signIn = Get<ToolStripButton>("mSignInToolStripButton");
+            Registry.Instance.SetUsername(Manager.User);
+            Func<Form> processing = () => Application.OpenForms.OfType<CatManager.CancelThreadForm.CancelThreadForm>().FirstOrDefault(f => f.Visible);
+            bool asked = false, stuck = false;
+            DateTime? answered = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form login = Application.OpenForms.OfType<CatManager.LoginForm.LoginForm>().FirstOrDefault(f => f.Visible);
+                if (!asked && processing() != null)
+                {
+                    asked = true;
+                    signIn.PerformClick();
+                }
+                else if (login != null && !Get<System.Threading.Thread>("mIdentifyThread").IsAlive)
+                {
+                    Manager.Field<TextBox>(login, "passwordTextBox").Text = Manager.Password;
+                    Manager.Field<Button>(login, "okButton").PerformClick();
+                    answered = DateTime.Now;
+                }
+                else if (processing() != null && DateTime.Now > answered?.AddSeconds(10))
+                {
+                    // Ends a processing dialog left open, so that a failure cannot hang the run.
+                    stuck = true;
+                    processing().DialogResult = DialogResult.Abort;
+                }
+            };
+            timer.Start();
+            try
+            {
+                Serial.PerformClick();
+                Assert.True(Manager.Pump(() => signIn.Text == "Sign Out" && processing() == null), "signed in");
+                Assert.False(stuck);
+                Assert.True(Tabs.TabPages.Contains(Get<TabPage>("mUserAccountTabPage")));
+            }
+            finally
+            {
+                timer.Dispose();
+                Registry.Instance.SetPassword(string.Empty);
+            }
+        }
+
+        [Fact]
         public void MessagePad_ShowsAndLogsTheLines_ClearEmptiesIt()
         {
             CatManager.SystemMessageData.SytemMessageData.Instance.Text("CatManagerTests pad line", CatManager.SystemMessageData.SytemMessageData.Message.Warning);

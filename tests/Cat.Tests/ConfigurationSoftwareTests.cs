@@ -196,6 +196,17 @@ namespace Cat.Tests
         }
 
         [Fact]
+        public void IdentifyNamesTheSatelliteModuleOfAStreamingUnitOnly()
+        {
+            Identify();
+            Assert.True(Informed("Satellite module is not identified for this unit"));
+
+            Manager.Fresh(streamingUnit: true);
+            Identify();
+            Assert.True(Informed("GPS/GLONASS interface detected as CAM-M8"));
+        }
+
+        [Fact]
         public void GpsResetPostsItsResultAsInformation()
         {
             Identify();

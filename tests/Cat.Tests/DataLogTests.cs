@@ -35,6 +35,12 @@ namespace Cat.Tests
             return null;
         }
 
+        /// <summary>The space key on the tree's selected node: the tick a user makes.</summary>
+        internal static void PressSpace(TreeView tree)
+        {
+            typeof(TreeView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new KeyEventArgs(Keys.Space) });
+        }
+
         private static ToolStripItem Item(Control root, string name)
         {
             return root.Controls.Find(name, true).OfType<ToolStrip>().Concat(Descendants(root).OfType<ToolStrip>())
@@ -125,7 +131,7 @@ namespace Cat.Tests
             Date earlier = new Date(1, 1, 2020);
             LoggingDataTests.RemoveUnit(Serial);
             LoggingDataTests.WriteUnit(Serial, LoggingDataTests.Record(earlier, 9, 5, "earlier"));
-            LoggingDataTests.WriteUnit("ZQ-9881", LoggingDataTests.Record(earlier, 9, 5, "other"));
+            LoggingDataTests.WriteUnit("ZQ-9881", LoggingDataTests.Record(earlier, 9, 5, "other"), LoggingDataTests.Record(new Date(2, 1, 2020), 9, 5, "other"));
             CatForm form = null;
             try
             {
@@ -161,9 +167,18 @@ namespace Cat.Tests
                 WithDialog<CatManager.FilterForm.FilterForm>(() => Item(page, "filterEditToolStripButton").PerformClick(), dialog =>
                 {
                     Find<TextBox>(dialog).Text = "9881";
+                    // A click on OK, which takes the focus.
+                    Find<Button>(dialog).Select();
                     Find<Button>(dialog).PerformClick();
                 });
                 Assert.Equal(new[] { "ZQ-9881" }, serials.Items.Cast<string>().ToArray());
+                // Opened again, typing replaces the shown filter.
+                WithDialog<CatManager.FilterForm.FilterForm>(() => Item(page, "filterEditToolStripButton").PerformClick(), dialog =>
+                {
+                    Assert.Same(Find<TextBox>(dialog), dialog.ActiveControl);
+                    Assert.Equal("9881", Find<TextBox>(dialog).SelectedText);
+                    dialog.Close();
+                });
                 Item(page, "filterRemoveToolStripButton").PerformClick();
                 Assert.Contains(Serial, serials.Items.Cast<string>());
 
@@ -177,7 +192,16 @@ namespace Cat.Tests
                 SelectionData.Read(ref selections);
                 Assert.Equal(unitDays.Select(d => Date.ConvertStringDateFormat(d, format, DateFormat.CMDV6)), selections.Single().Dates);
 
-                // Delete the selected dates (button, then the Delete key); a unit with no dates left disappears.
+                // Delete the selected dates (button, then the Delete key): a unit that keeps dates stays
+                // selected, a unit with no dates left disappears.
+                page.SerialNumberToolStripComboBox.SelectedItem = "ZQ-9881";
+                PumpUntil(() => dates.Items.Count == 2);
+                Select(dates, 0);
+                Answering(DialogResult.Yes, () => Item(page, "clearSelectedDatesToolStripButton").PerformClick());
+                Assert.Equal("ZQ-9881", serials.SelectedItem);
+                Assert.Single(Texts(dates));
+                page.SerialNumberToolStripComboBox.SelectedItem = Serial;
+                PumpUntil(() => dates.Items.Count == 3);
                 Select(dates, 0);
                 Answering(DialogResult.Yes, () => Item(page, "clearSelectedDatesToolStripButton").PerformClick());
                 Assert.Equal(unitDays, Texts(dates));
@@ -259,6 +283,13 @@ namespace Cat.Tests
                     Assert.True(unit.IsExpanded);
                     tools.Items["ExpandButton"].PerformClick();
                     Assert.False(unit.IsExpanded);
+
+                    // A user's tick of the unit (the space key) spreads to all its dates, and back.
+                    tree.SelectedNode = unit;
+                    PressSpace(tree);
+                    Assert.True(unit.Checked && unit.Nodes.Cast<TreeNode>().All(n => n.Checked));
+                    PressSpace(tree);
+                    Assert.False(unit.Checked || unit.Nodes.Cast<TreeNode>().Any(n => n.Checked));
 
                     // The import gets exactly the ticked date of the unit, and the dialog closes when it ends.
                     unit.Nodes[1].Checked = true;

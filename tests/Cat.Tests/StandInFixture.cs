@@ -53,13 +53,13 @@ namespace Cat.Tests
         /// <summary>
         /// Puts a new unit, as shipped, in place of the one the last test changed.
         /// </summary>
-        public static void NewUnit()
+        public static void NewUnit(bool streamingUnit = false)
         {
             Start();
             lock (sync)
             {
                 unit.Stop();
-                unit = new CatUnitServer();
+                unit = new CatUnitServer(streamingUnit);
                 unit.Start(0);
                 Settings.Default.CatUnitPort = unit.Port;
             }
@@ -94,9 +94,9 @@ namespace Cat.Tests
         /// The session as a new process starts it (unit absent, service unreached, signed out),
         /// with the unit link pointed at a new stand-in unit.
         /// </summary>
-        public static void Fresh()
+        public static void Fresh(bool streamingUnit = false)
         {
-            StandIns.NewUnit();
+            StandIns.NewUnit(streamingUnit);
             SessionType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             LorbeBex.UsbInterface.UsbInterface.New();
         }

@@ -121,8 +121,11 @@ namespace Cat.Tests
                 Find<TextBox>(dialog, "textBoxPassword").Text = "new2025";
                 Find<TextBox>(dialog, "textBoxVerifyPassword").Text = "new2025";
                 Find<RichTextBox>(dialog, "richTextBoxCompany").Text = "New Firm";
+                Find<CheckBox>(dialog, "checkBoxNotification").Checked = false;
+                Find<CheckBox>(dialog, "checkBoxMarketingNotification").Checked = true;
                 Find<Button>(dialog, "buttonCancel").PerformClick();
             });
+            Assert.Equal(new[] { "N", "Y" }, new[] { Find<Label>(page, "notificationValueLabel").Text, Find<Label>(page, "marketingNotificationValueLabel").Text });
 
             Assert.Null(Record(name, Password));
             User edited = Record(name + "x", "new2025");

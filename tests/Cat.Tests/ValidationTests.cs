@@ -211,6 +211,7 @@ namespace Cat.Tests
             string record = Path.Combine(RecordFolder(), "AB1234_Cal_15-01-2024.xml");
             Assert.True(File.Exists(record));
             string report = Certificate(start);
+            Assert.Contains("<font size=\"4\">PASSED</font>", report);
             Assert.Contains("CAT3111", report);
             Assert.Contains("Signal generator", report);
 

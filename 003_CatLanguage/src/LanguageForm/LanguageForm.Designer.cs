@@ -144,6 +144,10 @@ namespace LanguageForm
 
         private void StartCreateDataTable(object sender, EventArgs args)
         {
+            if (this.dataGridView.Rows.Count > 0)
+            {
+                this.dataGridView.CurrentCell = this.dataGridView[0, 0];
+            }
             this.dataGridView.DataSource = null;
             this.dataGridView.Rows.Clear();
             bool flag = this.mCreateDataTableEvent1.Reset();

@@ -1871,10 +1871,11 @@ namespace CatManager
         /// </summary>
         private void CloseProcessingForm()
         {            
-            // Close on a form shown with ShowDialog only ends the modal loop and hides it; it is
-            // not disposed. The single instance created in InitializeIdentifyThread can therefore
-            // be shown again for the next identification.
-            this.mCancelThreadForm.Close();
+            // Setting DialogResult on a form shown with ShowDialog ends the modal loop and hides it,
+            // also while another dialog (the sign-in dialog) still runs on top of it, where Mono
+            // drops a Close; it is not disposed. The single instance created in
+            // InitializeIdentifyThread can therefore be shown again for the next identification.
+            this.mCancelThreadForm.DialogResult = DialogResult.Cancel;
         }
 
         #region IDENTIFY THREAD

@@ -14,6 +14,8 @@ namespace CatDataCollector.DataFilterForm
     {
         private const int WM_LBUTTONDBLCLK = 515;
 
+        private bool mbUserCheckRunning;
+
         public CustomTreeView()
             : base()
         {
@@ -53,11 +55,15 @@ namespace CatDataCollector.DataFilterForm
 
         private void this_AfterCheck(object sender, TreeViewEventArgs e)
         {
+            // Only a user's tick spreads down; ticks set from code, also those a user's tick sets
+            // (under Mono they come with the user's action until the user's AfterCheck returns),
+            // only update the parents.
+            bool userCheck = e.Action != TreeViewAction.Unknown && !this.mbUserCheckRunning;
             try
             {
-                // Only a user's tick spreads down; ticks set from code only update the parents.
-                if (e.Action != TreeViewAction.Unknown)
+                if (userCheck)
                 {
+                    this.mbUserCheckRunning = true;
                     SetChildNodeCheckedState(e.Node, e.Node.Checked);
                 }
 
@@ -66,6 +72,10 @@ namespace CatDataCollector.DataFilterForm
             catch (Exception ex)
             {
                 ExceptionLog.Instance.Write("CustomTreeView AfterCheck", ex);
+            }
+            finally
+            {
+                if (userCheck) this.mbUserCheckRunning = false;
             }
         }
 

@@ -32,12 +32,12 @@ namespace CatLanguage.CellEditorForm
             cancelButton.Location = new Point(317, 166);
             cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 
+            this.ClientSize = new Size(400, 197);
             this.Controls.Add(this.textBox);
             this.Controls.Add(okButton);
             this.Controls.Add(cancelButton);
             this.AcceptButton = null;
             this.CancelButton = cancelButton;
-            this.ClientSize = new Size(400, 197);
             this.StartPosition = FormStartPosition.CenterParent;
             this.ShowInTaskbar = false;
             this.MinimizeBox = false;

@@ -5,7 +5,7 @@ namespace CatLanguage.CreateDataTableProcess
     using System.Threading;
 
     /// <summary>
-    /// Worker of the language form: builds the language table for the two filters, then hands
+    /// Worker of the language form: builds the language table for the two filters, then posts
     /// the finish notice to the form's thread.
     /// </summary>
     public class CreateDataTableProcess
@@ -39,7 +39,7 @@ namespace CatLanguage.CreateDataTableProcess
             {
                 if ((this.mMainForm != null) && this.mMainForm.IsHandleCreated)
                 {
-                    this.mMainForm.Invoke(this.mMainForm.mCreateDataTableThreadFinished);
+                    this.mMainForm.BeginInvoke(this.mMainForm.mCreateDataTableThreadFinished);
                 }
             }
         }

@@ -5,7 +5,7 @@ namespace CatLanguage.CreateLevel2FilterProcess
     using System.Threading;
 
     /// <summary>
-    /// Worker of the language form: builds the Level2 filter list of a Level1 filter, then hands
+    /// Worker of the language form: builds the Level2 filter list of a Level1 filter, then posts
     /// the finish notice to the form's thread.
     /// </summary>
     public class CreateLevel2FilterProcess
@@ -37,7 +37,7 @@ namespace CatLanguage.CreateLevel2FilterProcess
             {
                 if ((this.mMainForm != null) && this.mMainForm.IsHandleCreated)
                 {
-                    this.mMainForm.Invoke(this.mMainForm.mCreateLevel2FilterThreadFinished);
+                    this.mMainForm.BeginInvoke(this.mMainForm.mCreateLevel2FilterThreadFinished);
                 }
             }
         }

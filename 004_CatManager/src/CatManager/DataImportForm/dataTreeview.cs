@@ -13,6 +13,8 @@ namespace CatManager.DataImportForm
 
         #endregion Constants
 
+        private Boolean mbUserCheckRunning;
+
         #region Constructor
 
         public DataTreeView()
@@ -94,13 +96,16 @@ namespace CatManager.DataImportForm
         /// <param name="e"></param>
         void this_AfterCheck(object sender, TreeViewEventArgs e)
         {
+            // Setting Checked from code raises AfterCheck again, with Action Unknown (under Mono with
+            // the user's own action until the user's AfterCheck returns), so only a user's tick, and
+            // none of the changes it makes, spreads down to children; without this test the parent
+            // updates would re-tick or clear whole subtrees.
+            Boolean userCheck = e.Action != TreeViewAction.Unknown && !mbUserCheckRunning;
             try
             {
-                // Setting Checked from code raises AfterCheck again with Action Unknown, so only a
-                // user's tick spreads down to children; without this test the parent updates would
-                // re-tick or clear whole subtrees.
-                if (e.Action != TreeViewAction.Unknown)
+                if (userCheck)
                 {
+                    mbUserCheckRunning = true;
                     if (e.Node.Nodes.Count > 0) SetChildNodeCheckedState(e.Node, e.Node.Checked);
                 }
 
@@ -111,6 +116,10 @@ namespace CatManager.DataImportForm
             catch (Exception ex)
             {
                 ExceptionLog.Instance.Write("this_AfterCheck", ex);
+            }
+            finally
+            {
+                if (userCheck) mbUserCheckRunning = false;
             }
         }
 

@@ -1429,6 +1429,8 @@ namespace CatManager.DataLogForm
                  */
                 int nUnitChecksumCount = CatData.Instance.LoggingData.SerialNumberCount();
                 string szFile = CatLoggingData.FileName(mszCurrentLogSerialNumber);
+                // PopulatePCTree selects an entry of its own, which overwrites the held index.
+                int nSelectedIndex = mnCurrentLogSerialNumberIndex;
 
                 /*
                  * Update the tree first.
@@ -1443,7 +1445,7 @@ namespace CatManager.DataLogForm
                 {
                     // The unit's file still exists, so the index held before the delete is
                     // selected again.
-                    catSerialNumberStripComboBox.SelectedIndex = mnCurrentLogSerialNumberIndex;
+                    catSerialNumberStripComboBox.SelectedIndex = nSelectedIndex;
                 }
                 else
                 {

@@ -31,6 +31,9 @@ namespace CatManager.FilterForm
         {
             filterEvent = handler;
             filterTextBox.Text = currentFilter ?? string.Empty;
+            // The dialog opens with the text box focused and its text selected, so typing replaces it.
+            filterTextBox.SelectAll();
+            ActiveControl = filterTextBox;
 
             try
             {

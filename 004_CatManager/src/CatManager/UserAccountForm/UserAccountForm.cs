@@ -625,8 +625,9 @@ namespace CatManager.UserAccountForm
                     userTypeValueLabel.Text = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName("T_UserAccountForm_18", "User");
                 }
 
-                // Any value other than Y or y, including null or empty, is shown as "N".
-                if (String.Compare(user.Notification, "Y", true) == 0)
+                // The user details dialog stores "True" or "False" and reads "true" in any case as
+                // ticked; any other value, including null or empty, is shown as "N".
+                if (String.Compare(user.Notification, "true", true) == 0)
                 {
                     notificationValueLabel.Text = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName("T_UserAccountForm_19", "Y");
                 }
@@ -635,7 +636,7 @@ namespace CatManager.UserAccountForm
                     notificationValueLabel.Text = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName("T_UserAccountForm_20", "N");
                 }
 
-                if (String.Compare(user.MarketingNotification, "Y", true) == 0)
+                if (String.Compare(user.MarketingNotification, "true", true) == 0)
                 {
                     marketingNotificationValueLabel.Text = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName("T_UserAccountForm_21", "Y");
                 }
