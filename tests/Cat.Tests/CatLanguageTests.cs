@@ -48,7 +48,14 @@ namespace Cat.Tests
                     level1.SelectedIndex = index;
                     Assert.Equal(new object[] { level2.Items[0], "A", "B" }, level2.Items.Cast<object>());
 
-                    grid[column, 0].Value = "Alpha, edited";
+                    // The cell editor, opened while the grid's own edit of the cell is open (a second click on it).
+                    grid.CurrentCell = grid[column, 0];
+                    grid.BeginEdit(false);
+                    DataLogTests.WithDialog<CatLanguage.CellEditorForm.CellEditorForm>(
+                        () => DataLogTests.Raise(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(column, 0)),
+                        dialog => { dialog.CellText = "Alpha, edited"; dialog.DialogResult = DialogResult.OK; });
+                    grid.CurrentCell = grid[column - 1, 0];
+                    Assert.Equal("Alpha, edited", grid[column, 0].Value);
                     ToolStripDropDownButton file = (ToolStripDropDownButton)toolStrip.Items["toolStripDropDownButtonFile"];
                     file.DropDownItems["toolStripMenuItemSave"].PerformClick();
                 }

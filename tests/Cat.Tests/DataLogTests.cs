@@ -71,7 +71,7 @@ namespace Cat.Tests
         }
 
         /// <summary>Opens a modal dialog with the click and runs the action on it once shown.</summary>
-        private static void WithDialog<T>(Action open, Action<T> action) where T : Form
+        internal static void WithDialog<T>(Action open, Action<T> action) where T : Form
         {
             Exception failure = null;
             bool ran = false;
@@ -92,9 +92,19 @@ namespace Cat.Tests
             if (failure != null) throw new Exception("dialog", failure);
         }
 
-        private static void Raise(Control control, string method, EventArgs e)
+        // The X display calls with which a window manager gives a window the keyboard focus.
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(string name);
+
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        internal static void Raise(Control control, string method, EventArgs e)
         {
-            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
         }
 
         private static string[] Texts(ListView list)
@@ -167,9 +177,30 @@ namespace Cat.Tests
                 WithDialog<CatManager.FilterForm.FilterForm>(() => Item(page, "filterEditToolStripButton").PerformClick(), dialog =>
                 {
                     Find<TextBox>(dialog).Text = "9881";
-                    // A click on OK, which takes the focus.
-                    Find<Button>(dialog).Select();
-                    Find<Button>(dialog).PerformClick();
+                    // The keyboard focus given to the dialog, as a window manager does when it opens.
+                    IntPtr display = XOpenDisplay(null);
+                    XSetInputFocus(display, dialog.Handle, 2, IntPtr.Zero);
+                    XCloseDisplay(display);
+                    Manager.Pump(() => false, 500);
+                    // A click on OK, which takes the focus. The date list's progress dialog, shown over this one,
+                    // closes itself; one still open after 10 s is ended here and fails the test.
+                    bool hung = false;
+                    using (Timer guard = new Timer { Interval = 10000 })
+                    {
+                        guard.Tick += (s, e) =>
+                        {
+                            guard.Stop();
+                            foreach (Form left in Application.OpenForms.OfType<CatManager.CancelThreadForm.CancelThreadForm>().Where(f => f.Visible).ToList())
+                            {
+                                hung = true;
+                                left.DialogResult = DialogResult.Cancel;
+                            }
+                        };
+                        guard.Start();
+                        Find<Button>(dialog).Select();
+                        Find<Button>(dialog).PerformClick();
+                    }
+                    Assert.False(hung);
                 });
                 Assert.Equal(new[] { "ZQ-9881" }, serials.Items.Cast<string>().ToArray());
                 // Opened again, typing replaces the shown filter.

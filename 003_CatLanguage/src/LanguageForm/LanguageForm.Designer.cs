@@ -779,6 +779,8 @@ namespace LanguageForm
                 DialogResult dialogResult = cellEditorForm.ShowDialog();
                 if (dialogResult == DialogResult.OK)
                 {
+                    // The grid's own edit of the cell is ended first, so it can't write the old text back.
+                    this.dataGridView.EndEdit();
                     this.dataGridView.Rows[rowIndex].Cells[columnIndex].Value = cellEditorForm.CellText;
                 }
             }
@@ -809,6 +811,8 @@ namespace LanguageForm
                 DialogResult dialogResult = cellEditorForm.ShowDialog();
                 if (dialogResult == DialogResult.OK)
                 {
+                    // The grid's own edit of the cell is ended first, so it can't write the old text back.
+                    this.dataGridView.EndEdit();
                     this.dataGridView.Rows[rowIndex].Cells[columnIndex].Value = cellEditorForm.CellText;
                 }
             }

@@ -751,9 +751,10 @@ namespace CatManager.DataLogForm
         {
             try
             {
-                // The progress form is closed first so the modal loop in DisplayCATDates ends,
-                // even if filling the list below fails.
-                mPopulateForm.Close();
+                // The progress form's modal loop in DisplayCATDates is ended first, even if filling
+                // the list below fails. DialogResult ends it also where Mono drops a Close (the
+                // form shown over the log filter's dialog); the form is hidden, not disposed.
+                mPopulateForm.DialogResult = DialogResult.Cancel;
 
                 /*
                  * Fetch the Date format.
