@@ -711,7 +711,7 @@ namespace CatManager.DataLogForm
                 mPopulateThread.Name = Resources.TOOLSTRIPTHREADNAME;
                 mPopulateThread.Start();
 
-                // ShowDialog blocks the UI thread until PopulateThreadCompleted closes the form.
+                // ShowDialog blocks the UI thread until PopulateThreadCompleted ends its modal loop.
                 // The worker gets this control and so can reach the public mPopulateThreadFinished
                 // callback.
                 DialogResult dialogResult = mPopulateForm.ShowDialog();
@@ -720,7 +720,7 @@ namespace CatManager.DataLogForm
             {
                 ExceptionLog.Instance.Write(Resources.DPLFAILED, ex);
                 // While the worker still runs, a new progress form is created and shown so that
-                // the completion callback has a dialog to close.
+                // the completion callback has a dialog to end.
                 if (!mPopulateThread.Join(1000))
                 {
                     mPopulateForm = new CancelThreadForm.CancelThreadForm();
