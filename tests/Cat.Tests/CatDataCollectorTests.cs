@@ -17,36 +17,14 @@ namespace Cat.Tests
     {
         private static void PumpUntil(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            Assert.True(done());
+            Assert.True(Manager.Pump(done, 10000));
         }
 
         /// <summary>Clicks the form's filter button and runs the action on the modal dialog.</summary>
         private static void WithFilterDialog(CatDataForm form, Action<FilterForm> action)
         {
-            Exception failure = null;
-            bool ran = false;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                FilterForm dialog = Application.OpenForms.OfType<FilterForm>().FirstOrDefault();
-                if (dialog == null || !dialog.Visible) return;
-                timer.Stop();
-                ran = true;
-                try { action(dialog); }
-                catch (Exception ex) { failure = ex; dialog.Close(); }
-            };
-            timer.Start();
             ToolStrip toolStrip = (ToolStrip)form.Controls.Find("toolStrip", true)[0];
-            toolStrip.Items["toolStripButtonFilter"].PerformClick();
-            timer.Dispose();
-            Assert.True(ran);
-            if (failure != null) throw new Exception("dialog", failure);
+            DataLogTests.WithDialog(() => toolStrip.Items["toolStripButtonFilter"].PerformClick(), action);
         }
 
         private static TreeNode UnitNode(FilterForm dialog, string serial)
