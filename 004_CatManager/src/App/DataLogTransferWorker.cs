@@ -95,6 +95,11 @@ namespace App
 
                     status = LoadDataLog();
 
+                    if (status != 0)
+                    {
+                        CatManager.DataLogForm.DataLogFormData.DataLogFormData.Instance.Status = false;
+                    }
+
                     if (status == 0)
                     {
                         string folderName = string.Empty;
@@ -166,16 +171,15 @@ namespace App
             {
                 string message = String.Empty;
 
+                // The list is cleared so that records from an earlier run aren't written again.
+                // This happens before the empty check, so with no logs the list is left empty.
+                DataLogFormData.DataLogFormData.Instance.DataLog.DataLogRecordList.Clear();
+
                 // No stored logs counts as success (0).
                 if (CalibrationSession.Instance.DataLogs.Count == 0)
                 {
                     return status;
                 }
-
-                // The list is cleared so that records from an earlier run aren't written again.
-                // This happens only after the empty check, so with no logs the list keeps its
-                // previous contents.
-                DataLogFormData.DataLogFormData.Instance.DataLog.DataLogRecordList.Clear();
 
                 LorbeBex.CommonData.DateFormat dateFormat = CatRegistry.CatRegistry.Instance.GetDateFormat();
 
@@ -367,11 +371,11 @@ namespace App
                         checkSumCalculated += value;
                     }
 
-                    // A mismatch sets -5, but parsing below still runs and each record conversion
-                    // assigns status again.
+                    // A mismatch sets -5 and returns without parsing any records.
                     if (readCheckSum != checkSumCalculated)
                     {
                         status = -5;
+                        return status;
                     }
 
                     DateFormat dateFormat = CatRegistry.CatRegistry.Instance.GetDateFormat();
