@@ -104,6 +104,7 @@ namespace App
             catch (Exception ex)
             {
                 ExceptionLog.ExceptionLog.Instance.Write("DataLoggerThread.ThreadFunction", ex);
+                DataLogFormData.Instance.Status = false;
             }
             finally
             {
