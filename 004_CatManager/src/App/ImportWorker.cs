@@ -131,6 +131,7 @@ namespace App
                             return;
                         }
 
+                        List<string> parsedFiles = new List<string>();
                         foreach (string csvFile in csvFiles)
                         {
                             if (csvFile != excludedFile)
@@ -280,11 +281,11 @@ namespace App
                                             }
                                         }
 
-                                        // Archived only after every row has parsed. A conversion
-                                        // error ends the import through the outer catch before
-                                        // this unit is written, so the CSV stays in place to be
-                                        // imported again.
-                                        Utilities.ArchiveFile(csvFile);
+                                        // Archived only after the unit's data has been written. A
+                                        // conversion error ends the import through the outer catch
+                                        // before this unit is written, so the CSV files stay in
+                                        // place to be imported again.
+                                        parsedFiles.Add(csvFile);
                                     }
                                 }
                             }
@@ -292,6 +293,8 @@ namespace App
 
                         CatData.Instance.LoggingData.Write(loggingFile);
                         CatData.Instance.LoggingIndexData.Write(loggingIndexFile);
+                        foreach (string parsedFile in parsedFiles)
+                            Utilities.ArchiveFile(parsedFile);
 
                         // Cancellation is checked only between units, after the current unit's
                         // data has been saved.
