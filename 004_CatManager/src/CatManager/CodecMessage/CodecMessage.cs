@@ -25,8 +25,7 @@ namespace CatManager.CodecMessage
                 UsbInterface.SetCommandMessage(2, 0x3e9);
                 UsbInterface.SetCommandMessage(3, u32Control);
                 num = UsbInterface.SendCommand();
-                // Any nonzero send result becomes -4. An exception is logged and num is returned,
-                // which is still 0 if it came before SendCommand returned.
+                // Any nonzero send result becomes -4. An exception is logged and also yields -4.
                 if (num != 0)
                 {
                     Console.WriteLine("*****æ¥ç¶šå¤±æ•—: Result={0}", num);
@@ -36,6 +35,7 @@ namespace CatManager.CodecMessage
             catch (Exception exception1)
             {
                 ExceptionLog.Instance.Write("CodecMessage.", exception1);
+                return -4;
             }
             return num;
         }
