@@ -327,6 +327,10 @@ namespace CatManager.CommonMessage
                             int ret = EcertMsg.WriteSector(
                                 EcertMessage.EcertMessage.EcertBlock.Ecert,
                                 eCertDataBlockService);
+                            if (ret != Constants.CATDLL_OK)
+                            {
+                                return ret;
+                            }
 
                             // read back the written data
                             EcertMsg.ReadSector(
