@@ -354,7 +354,7 @@ namespace CatManager.ConfigurationForm.ConfigurationDownloadProcess
                 // Calibration expiry date.
                 TimeSpan deviceExpiryDateEpoch = CatManager.CommonForm.CommonFormData.CommonFormData.Instance.UnitEcert.CalibrationExpiryDate.Date - epochReference.Date;
                 ecertData.ExtendedCalExpiryDate = (uint)deviceExpiryDateEpoch.TotalSeconds;
-                ecertMessage.WriteSector(EcertMessage.EcertMessage.EcertBlock.Ecert, ecertData);
+                status = ecertMessage.WriteSector(EcertMessage.EcertMessage.EcertBlock.Ecert, ecertData);
 
             }
             catch (Exception exception)
