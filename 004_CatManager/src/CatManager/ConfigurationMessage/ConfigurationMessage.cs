@@ -48,8 +48,8 @@ namespace CatManager.ConfigurationMessage
         /// <summary>
         /// Reads one block and decodes it into configurationData. userInformationData is only
         /// filled for UserSettings. Returns 111 for an unknown block, -4 when the command cannot be
-        /// sent, or any non-zero code from a record conversion. An exception is logged and the
-        /// current status is returned.
+        /// sent, or any non-zero code from a record conversion. An exception is logged and -4 is
+        /// returned.
         /// </summary>
         public int ReadSector(ConfigurationBlock configurationBlock, ref LorbeBex.ConfigurationData.ConfigurationData.UnitConfiguration configurationData, ref LorbeBex.ConfigurationData.ConfigurationData.UnitUserInformation userInformationData)
         {
@@ -170,6 +170,7 @@ namespace CatManager.ConfigurationMessage
             catch (Exception e)
             {
                 LorbeBex.ExceptionLog.ExceptionLog.Instance.Write("Exception reading configuration data", e);
+                s32Res = -4;
             }
 
             return (s32Res);
@@ -226,14 +227,14 @@ namespace CatManager.ConfigurationMessage
                 }
 
                 // Erase the flash sector to be written.
-                if (FlashSectorErase(u32StartingAddress) == 0)
+                if (FlashSectorErase(u32StartingAddress) <= 0)
                 {
                     // Erase failed.
                     Console.WriteLine("Flash erase Failed for sector with start address {0}.", u32StartingAddress);
                     return -3;
                 }
 
-                // Only a zero result from FlashSectorErase counts as failure, and it returns zero
+                // A zero or negative result from FlashSectorErase counts as failure, and it returns zero
                 // when its status poll times out. The erase used the message buffers, so they are
                 // reset before the write command is built.
                 LorbeBex.UsbInterface.UsbInterface.ResetMessageBuffers();
@@ -347,6 +348,7 @@ namespace CatManager.ConfigurationMessage
             catch (Exception e)
             {
                 LorbeBex.ExceptionLog.ExceptionLog.Instance.Write("Exception writing configuration data", e);
+                s32Res = -4;
             }
 
             return (s32Res);
