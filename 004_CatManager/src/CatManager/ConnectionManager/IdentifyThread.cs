@@ -532,6 +532,7 @@ namespace CatManager.ConnectionManager
                     {
                         // -5 marks a checksum mismatch.
                         result = -5; // checksum error
+                        return result;
                     }
 
                     DateFormat dateFormat = catRegistry.GetDateFormat();
@@ -625,8 +626,8 @@ namespace CatManager.ConnectionManager
                 ushort major = 0;
                 ushort minor = 0;
 
-                // Hardware other than Cat634 and Cat640 leaves the schema version at 0.0. Read
-                // failures here are only logged or reported, and the returned value stays Success.
+                // Hardware other than Cat634 and Cat640 leaves the schema version at 0.0. A failed
+                // version read is returned to the caller.
                 switch (CalibrationSession.Instance.UnitHeader.CurrentConfiguration.Hardware)
                 {
                     case Hardware.Cat634:
@@ -636,6 +637,7 @@ namespace CatManager.ConnectionManager
                             C6747FirmwareVersion firmware = new C6747FirmwareVersion();
 
                             int resultApp = msg.ReadAppFirmwareVersionSector(ref firmware);
+                            result = resultApp;
 
                             // The error is shown only when the bootloader and both USB versions
                             // all read as zero. The version split below runs either way.
@@ -667,6 +669,7 @@ namespace CatManager.ConnectionManager
                             C6748FirmwareVersion firmware = new C6748FirmwareVersion();
 
                             int resultApp = msg.ReadAppFirmwareVersionSector(ref firmware);
+                            result = resultApp;
 
                             major = (ushort)(firmware.OverallVersion / 100);
                             minor = (ushort)(firmware.OverallVersion - major * 100);
