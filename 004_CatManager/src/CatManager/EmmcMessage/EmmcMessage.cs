@@ -34,6 +34,7 @@ namespace CatManager.EmmcMessage {
                 Console.WriteLine(StringTable.Get(128446), responseMessage, responseLength);
             } catch (Exception exception) {
                 ExceptionLog.Instance.Write(StringTable.Get(128539), exception);
+                result = -1;
             }
             return result;
         }
@@ -101,6 +102,7 @@ namespace CatManager.EmmcMessage {
                 Console.WriteLine(StringTable.Get(128871), result);
             } catch (Exception exception) {
                 ExceptionLog.Instance.Write(StringTable.Get(128976), exception);
+                result = -1;
             }
             return result;
         }
