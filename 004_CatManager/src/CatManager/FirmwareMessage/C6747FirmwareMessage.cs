@@ -131,6 +131,7 @@ namespace CatManager.FirmwareMessage
          catch (System.Exception ex)
          {
             ExceptionLog.Instance.Write(CustomDictionary.Lookup(ExceptionsDocDictEnum.c066705690b0e2670c4f7756b165be4b1), ex);
+            result = -1;
          }
 
          return result;
