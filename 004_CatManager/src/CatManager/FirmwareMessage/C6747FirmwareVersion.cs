@@ -54,8 +54,11 @@ namespace CatManager.FirmwareMessage
          // their old ones.
          try
          {
-            FileStream fsxml = new FileStream(szVersionXML, FileMode.Open, FileAccess.Read);
-            XPathDocument xpathdoc = new XPathDocument(fsxml);
+            XPathDocument xpathdoc;
+            using (FileStream fsxml = new FileStream(szVersionXML, FileMode.Open, FileAccess.Read))
+            {
+               xpathdoc = new XPathDocument(fsxml);
+            }
             XPathNavigator nav = xpathdoc.CreateNavigator();
 
             // Product and overall version are direct children of the root element; the part
