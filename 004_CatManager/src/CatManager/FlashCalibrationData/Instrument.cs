@@ -105,8 +105,9 @@ namespace CatManager.FlashCalibrationData
 				};
 
 				// format the block
-				sb = string.Format( string.Concat( s ), this.Model,
-					this.Description, this.Serial, this.CalDate, this.CalDue );
+				sb = string.Format( string.Concat( s ), System.Security.SecurityElement.Escape( this.Model ),
+					System.Security.SecurityElement.Escape( this.Description ), System.Security.SecurityElement.Escape( this.Serial ),
+					System.Security.SecurityElement.Escape( this.CalDate ), System.Security.SecurityElement.Escape( this.CalDue ) );
 			}
 			catch( Exception ex )
 			{
