@@ -212,11 +212,12 @@ namespace CatManager.OptionsForm
 				string sInfoBlue = String.Empty;
 				bool bInfoBlue = CatRegistry.Instance.GetMessagePadInformationColourBlue(ref sInfoBlue);
 				
-				// A value that is not a whole number, or that lies outside 0–255 in FromArgb,
-				// throws. The catch then skips the remaining colours and the time zone list.
-				int infoRed = Convert.ToInt32(sInfoRed);
-				int infoGreen = Convert.ToInt32(sInfoGreen);
-				int infoBlue = Convert.ToInt32(sInfoBlue);
+				// A value that is not a whole number keeps the designer default for that channel.
+				// A value outside 0–255 throws in FromArgb, and the catch then skips the remaining
+				// colours and the time zone list.
+				int infoRed; if (!Int32.TryParse(sInfoRed, out infoRed)) infoRed = colorDialog_Info.Color.R;
+				int infoGreen; if (!Int32.TryParse(sInfoGreen, out infoGreen)) infoGreen = colorDialog_Info.Color.G;
+				int infoBlue; if (!Int32.TryParse(sInfoBlue, out infoBlue)) infoBlue = colorDialog_Info.Color.B;
 				
 				// This replaces the designer defaults of Green, Goldenrod and Red. Alpha is not
 				// stored, so it is always opaque.
@@ -234,9 +235,9 @@ namespace CatManager.OptionsForm
 				string sWarningBlue = String.Empty;
 				bool bWarningBlue = CatRegistry.Instance.GetMessagePadWarningColourBlue(ref sWarningBlue);
 				
-				int warningRed = Convert.ToInt32(sWarningRed);
-				int warningGreen = Convert.ToInt32(sWarningGreen);
-				int warningBlue = Convert.ToInt32(sWarningBlue);				
+				int warningRed; if (!Int32.TryParse(sWarningRed, out warningRed)) warningRed = colorDialog_Warning.Color.R;
+				int warningGreen; if (!Int32.TryParse(sWarningGreen, out warningGreen)) warningGreen = colorDialog_Warning.Color.G;
+				int warningBlue; if (!Int32.TryParse(sWarningBlue, out warningBlue)) warningBlue = colorDialog_Warning.Color.B;
 				
 				colorDialog_Warning.Color = Color.FromArgb(warningRed, warningGreen, warningBlue);
 
@@ -252,9 +253,9 @@ namespace CatManager.OptionsForm
 				string sErrorBlue = String.Empty;
 				bool bErrorBlue = CatRegistry.Instance.GetMessagePadErrorColourBlue(ref sErrorBlue);
 				
-				int errorRed = Convert.ToInt32(sErrorRed);
-				int errorGreen = Convert.ToInt32(sErrorGreen);
-				int errorBlue = Convert.ToInt32(sErrorBlue);				
+				int errorRed; if (!Int32.TryParse(sErrorRed, out errorRed)) errorRed = colorDialog_Error.Color.R;
+				int errorGreen; if (!Int32.TryParse(sErrorGreen, out errorGreen)) errorGreen = colorDialog_Error.Color.G;
+				int errorBlue; if (!Int32.TryParse(sErrorBlue, out errorBlue)) errorBlue = colorDialog_Error.Color.B;
 				
 				colorDialog_Error.Color = Color.FromArgb(errorRed, errorGreen, errorBlue);
 
