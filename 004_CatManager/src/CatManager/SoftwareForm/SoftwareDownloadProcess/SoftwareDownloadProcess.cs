@@ -69,6 +69,7 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 				//****
 
 				ExceptionLog.Instance.Write(LanguageData.Instance.Text(133929), ex);
+				result = -1;
 
 				//****
 			}
@@ -109,6 +110,7 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 				//****
 
 				ExceptionLog.Instance.Write(LanguageData.Instance.Text(133929), ex);
+				result = -1;
 
 				//****
 			}
@@ -636,13 +638,13 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 					CatManager.FirmwareMessage.C6747FirmwareVersion immwareVersionUnit = new FirmwareMessage.C6747FirmwareVersion();
 
 					// This read always uses the C6747 message, whatever the hardware. Its result
-					// is not checked, so only the version fields decide the switch below.
+					// must be zero before the version fields decide the switch below.
 					int resultUpdate = firmwareMessage.ReadAppFirmwareVersionSector(ref immwareVersionUnit);
 
 					// A CatDOne unit whose application sector reports bootloader, USB1 and USB2
 					// versions of 0 is treated as new and switched to CatDTwo. Otherwise it keeps
 					// CatDOne and gets the C type loader.
-					if (CalibrationSession.Instance.UnitHeader.CurrentConfiguration.Hardware == LorbeBex.ConfigurationData.ConfigurationData.Hardware.CatDOne)
+					if (resultUpdate == 0 && CalibrationSession.Instance.UnitHeader.CurrentConfiguration.Hardware == LorbeBex.ConfigurationData.ConfigurationData.Hardware.CatDOne)
 					{
 						//
 						// if new unit, swap to B type, else it will load the firmare loader C type (default is C type)
@@ -687,7 +689,10 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 										// The factory configuration, with its hardware forced to
 										// CatDTwo, becomes the updated configuration. This way the
 										// unit itself also reports the new type.
-										resultUpdate = configurationMessage.WriteSector(ConfigurationMessage.ConfigurationMessage.ConfigurationBlock.UpdatedConfiguration, unitConfigurationMatch, userInformationMatch);
+										if (resultUpdate == 0)
+										{
+											resultUpdate = configurationMessage.WriteSector(ConfigurationMessage.ConfigurationMessage.ConfigurationBlock.UpdatedConfiguration, unitConfigurationMatch, userInformationMatch);
+										}
 									}
 								}
 							}
@@ -743,8 +748,8 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 						//
 
 						result = UpdateFirmware(product, firmwareVersion);
-						// Zero means success. An exception inside UpdateFirmware is logged and 0
-						// is returned.
+						// Zero means success. An exception inside UpdateFirmware is logged and a
+						// nonzero value is returned.
 						if (result != 0)
 						{
 							//
@@ -881,13 +886,14 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 								ConfigurationData.UnitConfiguration unitConfiguration = new ConfigurationData.UnitConfiguration();
 								ConfigurationData.UnitConfigurationSettings unitConfigurationSettings = new ConfigurationData.UnitConfigurationSettings();
 
-								// The unit is read back after the write, and its data replaces the
-								// session copies, so the session matches what the unit holds.
+								// The unit is read back after the write, and on success its data
+								// replaces the session copies, so the session matches what the unit holds.
 								result = CommonMessage.CommonMessage.ReadUnitInformation(ref unitConfiguration, ref unitConfigurationSettings);
 
 								//
 								// set
 								//
+								if (result == 0)
 								{
 									CalibrationSession.Instance.UnitHeader.CurrentConfiguration = unitConfiguration;
 									CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings = unitConfigurationSettings;
