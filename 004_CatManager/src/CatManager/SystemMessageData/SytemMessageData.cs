@@ -54,17 +54,15 @@ namespace CatManager.SystemMessageData
                             break;
                     }
 
-                    // Each setting string must parse as an integer; otherwise the exception is
-                    // caught below and neither the system log nor the observer receives the text.
-                    int iRed = Convert.ToInt32(szRed);
-                    int iGreen = Convert.ToInt32(szGreen);
-                    int iBlue = Convert.ToInt32(szBlue);
+                    // A setting string that does not parse as an integer leaves the colour black,
+                    // so the text still reaches the system log and the observer.
+                    Color color = Color.Black;
+                    int iRed, iGreen, iBlue;
                     // Each component must be 0 to 255 or FromArgb throws. Settings "255", "128",
                     // "0" give R=255, G=128, B=0 with alpha 255.
-                    Color color = Color.FromArgb(iRed, iGreen, iBlue);
+                    if (int.TryParse(szRed, out iRed) && int.TryParse(szGreen, out iGreen) && int.TryParse(szBlue, out iBlue))
+                        color = Color.FromArgb(iRed, iGreen, iBlue);
                     
-                    // The colour is worked out before this write, so a bad colour setting also
-                    // keeps the text out of the system log.
                     SystemMessageLog.SystemMessageLog.Instance.Write(szText);
 
                     // This is true only after SetMessageEvent has been called; until then the text
@@ -117,12 +115,11 @@ namespace CatManager.SystemMessageData
                             break;
                     }
 
-                    // These are the same parse and range rules as in Text: a bad setting stops the
-                    // divider reaching both the log and the observer.
-                    int iRed = Convert.ToInt32(szRed);
-                    int iGreen = Convert.ToInt32(szGreen);
-                    int iBlue = Convert.ToInt32(szBlue);
-                    Color color = Color.FromArgb(iRed, iGreen, iBlue);
+                    // As in Text, a setting that does not parse leaves the colour black.
+                    Color color = Color.Black;
+                    int iRed, iGreen, iBlue;
+                    if (int.TryParse(szRed, out iRed) && int.TryParse(szGreen, out iGreen) && int.TryParse(szBlue, out iBlue))
+                        color = Color.FromArgb(iRed, iGreen, iBlue);
 
                     // The log and the observer receive the same fixed dash line, coloured by the
                     // message type.
