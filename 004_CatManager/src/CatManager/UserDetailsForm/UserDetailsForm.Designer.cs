@@ -965,6 +965,7 @@ namespace CatManager.UserDetailsForm
                  SystemMessageData.SytemMessageData.Message sysMesg = SystemMessageData.SytemMessageData.Message.Error;
                  SystemMessageData.SytemMessageData.Instance.Text(mszResponseMsg, sysMesg);
                  SystemMessageData.SytemMessageData.Instance.Divider(sysMesg);
+                 return;
                }
 
              }
@@ -995,6 +996,7 @@ namespace CatManager.UserDetailsForm
                  SystemMessageData.SytemMessageData.Message sysMesg = SystemMessageData.SytemMessageData.Message.Error;
                  SystemMessageData.SytemMessageData.Instance.Text(mszResponseMsg, sysMesg);
                  SystemMessageData.SytemMessageData.Instance.Divider(sysMesg);
+                 return;
                }
              }
 
