@@ -150,9 +150,11 @@ namespace CatManager.ValidationForm.CalibrationData
                 // cleared fields rather than old ones.
                 Clear();
 
-                FileStream oFs = new FileStream(szFile, FileMode.Open, FileAccess.Read);
-
-                System.Xml.XPath.XPathDocument oXmlDocument = new System.Xml.XPath.XPathDocument(oFs);
+                System.Xml.XPath.XPathDocument oXmlDocument;
+                using (FileStream oFs = new FileStream(szFile, FileMode.Open, FileAccess.Read))
+                {
+                    oXmlDocument = new System.Xml.XPath.XPathDocument(oFs);
+                }
                 System.Xml.XPath.XPathNavigator navXmlUserSettingsNavigator = oXmlDocument.CreateNavigator();
 
                 // Each value keeps the single space that WriteXML puts on both sides of it. " x "
@@ -207,7 +209,9 @@ namespace CatManager.ValidationForm.CalibrationData
                     // The comparison is case sensitive, so any status other than exactly "OK"
                     // marks the report FAILED. With no frequencies the loop never runs and the
                     // report shows PASSED.
-                    if (string.Compare(FlashCalibrationData.FrequencyAt(i).Status, "OK") != 0)
+                    double dCheck;
+                    if (string.Compare(FlashCalibrationData.FrequencyAt(i).Status, "OK") != 0 ||
+                        double.TryParse(FlashCalibrationData.FrequencyAt(i).Value, out dCheck) == false)
                     {
                         bOk = false;
                         break;
