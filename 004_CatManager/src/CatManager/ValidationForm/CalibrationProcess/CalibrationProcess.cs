@@ -223,6 +223,7 @@ namespace CatManager.ValidationForm.CalibrationProcess
 				// Exceptions are logged and not rethrown, so the finally block still reports
 				// completion.
 				LorbeBex.ExceptionLog.ExceptionLog.Instance.Write("ValidationCalibrationProcess.cs, Run()", exception);
+				CatManager.ValidationForm.ValidationFormData.ValidationFormData.Instance.Status = false;
 			}
 
 			finally
