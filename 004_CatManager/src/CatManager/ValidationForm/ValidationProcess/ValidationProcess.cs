@@ -242,9 +242,23 @@ namespace CatManager.ValidationForm.ValidationProcess
                 // The same frequencyData instance is reused for both sends, so each result is
                 // copied out before the next Send overwrites it.
                 messageResult = validationMessage.Send(ValidationMessage.ValidationMessage.Frequency.High, ref frequencyData);
+                if (messageResult != (int)CommonMessage.Error.NoError)
+                {
+                    ValidationFormData.ValidationFormData.Instance.Status = false;
+                    ValidationFormData.ValidationFormData.Instance.ErrorMessage = "Frequency";
+
+                    return;
+                }
                 ValidationFormData.ValidationFormData.Instance.ValidationData.HighFrequencyData.Copy(frequencyData);
 
                 messageResult = validationMessage.Send(ValidationMessage.ValidationMessage.Frequency.Low, ref frequencyData);
+                if (messageResult != (int)CommonMessage.Error.NoError)
+                {
+                    ValidationFormData.ValidationFormData.Instance.Status = false;
+                    ValidationFormData.ValidationFormData.Instance.ErrorMessage = "Frequency";
+
+                    return;
+                }
                 ValidationFormData.ValidationFormData.Instance.ValidationData.LowFrequencyData.Copy(frequencyData);
 
                 PsuMessage.PsuMessage powerSupplyMessage = new PsuMessage.PsuMessage();
@@ -335,6 +349,9 @@ namespace CatManager.ValidationForm.ValidationProcess
                 // Exceptions from any step are logged here and not rethrown, so the finally block
                 // still notifies the form.
                 ExceptionLog.Instance.Write("Validation thread run", ex);
+
+                ValidationFormData.ValidationFormData.Instance.Status = false;
+                ValidationFormData.ValidationFormData.Instance.ErrorMessage = "Validation";
             }
             finally
             {
@@ -650,6 +667,16 @@ namespace CatManager.ValidationForm.ValidationProcess
                     CalibrationSession.Instance.UnitHeader.CurrentConfiguration.RtcShutdown = ConfigurationData.RtcShutdown.Enabled;
                     retValue = UpdateConfiguration(CalibrationSession.Instance.UnitHeader.CurrentConfiguration, CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration, CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.UserInformation);
 
+                    if (retValue != (int)CommonMessage.Error.NoError)
+                    {
+                        message = LanguageData.Instance.GetTagFromName("VALIDATION_THREAD", "RECONFIG_FAILED");
+                        SytemMessageData.Instance.Text(message, SytemMessageData.Message.Warning);
+
+                        ValidationFormData.ValidationFormData.Instance.Status = false;
+
+                        return;
+                    }
+
                     message = LanguageData.Instance.GetTagFromName("VALIDATION_THREAD", "VALIDATION_UPDATE_RECONFIG");
                     SytemMessageData.Instance.Text(message, SytemMessageData.Message.Information);
 
@@ -658,12 +685,8 @@ namespace CatManager.ValidationForm.ValidationProcess
 
                     retValue = CommonMessage.CommonMessage.ReadUnitInformation(ref unitConfiguration, ref unitConfigurationSettings);
 
-                    // These assignments come before the result check. The session header therefore
-                    // holds whatever ReadUnitInformation left in the new objects, even when it
-                    // reports an error.
-                    CalibrationSession.Instance.UnitHeader.CurrentConfiguration = unitConfiguration;
-                    CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings = unitConfigurationSettings;
-
+                    // The session header is replaced only when ReadUnitInformation reports no
+                    // error.
                     if (retValue != (int)CommonMessage.Error.NoError)
                     {
                         message = LanguageData.Instance.GetTagFromName("VALIDATION_THREAD", "RECONFIG_FAILED");
@@ -672,13 +695,20 @@ namespace CatManager.ValidationForm.ValidationProcess
                         message = LanguageData.Instance.GetTagFromName("VALIDATION_THREAD", "GPS_FAIL");
                         SytemMessageData.Instance.Text(message, SytemMessageData.Message.Warning);
 
+                        ValidationFormData.ValidationFormData.Instance.Status = false;
+
                         return;
                     }
+
+                    CalibrationSession.Instance.UnitHeader.CurrentConfiguration = unitConfiguration;
+                    CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings = unitConfigurationSettings;
                 }
             }
             catch (Exception ex)
             {
                 ExceptionLog.Instance.Write("Validation thread run", ex);
+
+                ValidationFormData.ValidationFormData.Instance.Status = false;
             }
         }
 
