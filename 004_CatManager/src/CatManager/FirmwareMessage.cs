@@ -225,10 +225,10 @@ namespace CatManager
 
                     if (u32BaseAddress != 0)
                     {
-                        // A nonzero status from FlashSectorErase counts as success here and gates
+                        // A positive status from FlashSectorErase counts as success here and gates
                         // the three later sectors. A zero base address skips erasing and ends in
                         // -3.
-                        bEraseStatus = (FlashSectorErase(u32BaseAddress) != 0);
+                        bEraseStatus = (FlashSectorErase(u32BaseAddress) > 0);
 
                         // The four sectors start 32768 apart: base, base + 32768, base + 65536 and
                         // base + 98304.

@@ -185,7 +185,7 @@ namespace CatManager.EcertMessage
 				                
 				
 				// Erase the flash ready for programming.
-				if (FlashSectorErase (flashFirstSectorAddress) == 0) {
+				if (FlashSectorErase (flashFirstSectorAddress) <= 0) {
 					System.Console.WriteLine (Messages.MessageIds.EcertFlashEraseFailedString, flashFirstSectorAddress);
 					return -3;
 				}
@@ -408,7 +408,7 @@ namespace CatManager.EcertMessage
 		/// <summary>
 		/// Starts a sector erase with 404. A reply of 1 starts polling 405 every 100 ms for as long
 		/// as the reply is 0. The do-while sends at most 66 polls, about 6.6 s. Returns the last
-		/// reply, and WriteSector treats 0 as failure.
+		/// reply, and WriteSector treats 0 or a negative link error as failure.
 		/// </summary>
 		public int FlashSectorErase (UInt32 u32Address)
 		{
