@@ -235,6 +235,35 @@ namespace Cat.Tests
         }
 
         [Fact]
+        public void FactoryCalibrationWithAnAmpersandInAnInstrumentAndAReadingWithNoNumberIsKeptAndFails()
+        {
+            CatManager.ValidationForm.ValidationForm page = OpenTab();
+            // The unit's calibration text with an instrument named with an ampersand and a reading
+            // that is not a number.
+            Dictionary<uint, uint> flash = StandIns.Unit.State.Flash;
+            byte[] text = new byte[4096];
+            for (uint i = 0; i < 1024; i++)
+                BitConverter.GetBytes(flash[CatUnit.UnitState.CalibrationText + 2 * i]).CopyTo(text, 4 * i);
+            string calibration = System.Text.Encoding.ASCII.GetString(text).TrimEnd('\0').Replace("Signal generator", "Signal & sweep generator").Replace("32768", "OVL");
+            System.Text.Encoding.ASCII.GetBytes(calibration).CopyTo(text, 0);
+            for (uint i = 0; i < 1024; i++)
+                flash[CatUnit.UnitState.CalibrationText + 2 * i] = BitConverter.ToUInt32(text, (int)(4 * i));
+            DateTime start = DateTime.Now.AddSeconds(-1);
+
+            page.FactoryCalibrationToolStripButton.PerformClick();
+
+            Assert.Contains("<font size=\"4\">FAILED</font>", Certificate(start));
+            // The record reads back whole: viewing it shows the instrument.
+            string date = LorbeBex.CommonData.Date.ConvertStringDateFormat("15/01/2024", LorbeBex.CommonData.DateFormat.Database, CatRegistry.Instance.GetDateFormat());
+            Rows(page).Single(i => i.Text == date).Selected = true;
+            start = DateTime.Now.AddSeconds(-1);
+            Thread.Sleep(1000);
+            Manager.Field<ToolStripButton>(page, "viewCalibrationDataToolStripButton").PerformClick();
+            Assert.Contains("sweep generator", Certificate(start));
+            File.Delete(Path.Combine(RecordFolder(), "AB1234_Cal_15-01-2024.xml"));
+        }
+
+        [Fact]
         public void FilterNarrowsTheSerialListAndTheCountLinkShowsTheCredits()
         {
             CatManager.ValidationForm.ValidationForm page = OpenTab();
