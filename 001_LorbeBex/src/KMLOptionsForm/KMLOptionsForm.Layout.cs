@@ -9,7 +9,7 @@ namespace LorbeBex.KMLOptionsForm
     /// Designer part of the KML export options dialog: constructor, Dispose, the controls and
     /// their layout, and the handler hooks. The Load handler (KMLOptionsForm.cs) names the
     /// controls with the chk/rb/cd/btn/lbl/cb/tb/nud/gb prefixes and the handlers
-    /// (KmlOptionsForm.2.cs) with longer names: the controls are fields under the first names,
+    /// (KMLOptionsForm.Handlers.cs) with longer names: the controls are fields under the first names,
     /// and the second names are read-only properties that return the same controls.
     /// The hidden group holds the controls that LocalizeControls (KMLOptionsForm.Designer.cs)
     /// sets.
