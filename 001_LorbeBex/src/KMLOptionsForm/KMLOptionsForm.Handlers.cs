@@ -42,8 +42,8 @@ namespace LorbeBex.KMLOptionsForm
                     ComboBoxItem item = new ComboBoxItem(szName, szTag);
                     // The same ComboBoxItem instance is added to both lists, so the icon and
                     // special-point lists always offer the same choices in the same order.
-                    int newItem = this.comboBoxIconName.Items.Add(item);
-                    int newItem2 = this.comboBoxSpecialName.Items.Add(item);
+                    this.comboBoxIconName.Items.Add(item);
+                    this.comboBoxSpecialName.Items.Add(item);
                 }
             }
             catch (System.Exception ex)
@@ -296,7 +296,7 @@ private void btnLineColour_Click(object sender, EventArgs e)
 {
    try
    {
-      DialogResult result = colorDialogLine.ShowDialog();
+      colorDialogLine.ShowDialog();
       this.btnLineColour.ForeColor = colorDialogLine.Color;
       this.labelLine.BackColor = colorDialogLine.Color;
    }

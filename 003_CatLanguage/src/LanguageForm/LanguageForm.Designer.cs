@@ -227,7 +227,7 @@ namespace LanguageForm
         {
             //Ayrı bir thread'de işlemlerimizi yapalım (Form bekletilmesin diye)
             bool flag = this.mCreateLevel2FilterEvent1.Reset();
-            bool flag2 = this.mCreateLevel2FilterEvent2.Reset();
+            this.mCreateLevel2FilterEvent2.Reset();
             this.mCreateLevel2FilterThread = new Thread(this.CreateLevel2FilterThreadProc);
             this.mCreateLevel2FilterThread.Name = EmbeddedResources.StringDecoder.DecodeString(2423);
             this.mCreateLevel2FilterThread.Start();
@@ -252,7 +252,7 @@ namespace LanguageForm
             try
             {
                 this.toolStripComboBoxLevel2Filter.Items.Clear();
-                int num = this.toolStripComboBoxLevel2Filter.Items.Add(EmbeddedResources.StringDecoder.DecodeString(1));
+                this.toolStripComboBoxLevel2Filter.Items.Add(EmbeddedResources.StringDecoder.DecodeString(1));
                 this.toolStripComboBoxLevel2Filter.SelectedIndex = 0;
                 int num2 = 0;
                 while (num2 < LorbeBex.LanguageData.LanguageData.Instance.Level2FilterCount)
@@ -442,14 +442,14 @@ namespace LanguageForm
                     i++;
                 }
 
-                int num2 = this.toolStripComboBoxLevel1Filter.Items.Add(EmbeddedResources.StringDecoder.DecodeString(1));
+                this.toolStripComboBoxLevel1Filter.Items.Add(EmbeddedResources.StringDecoder.DecodeString(1));
                 int j = 0;
                 string _szLevel1Filter;
 
                 while (j < LorbeBex.LanguageData.LanguageData.Instance.Level1FilterCount)
                 {
                     _szLevel1Filter = LorbeBex.LanguageData.LanguageData.Instance.Level1FilterAtIndex(j);
-                    int num3 = this.toolStripComboBoxLevel1Filter.Items.Add(_szLevel1Filter);
+                    this.toolStripComboBoxLevel1Filter.Items.Add(_szLevel1Filter);
                     if (string.Compare(_szLevel1Filter, this.mszLevel1Filter) == 0 && this.mnLevel1FilterIndex == -1)
                     {
                         this.mnLevel1FilterIndex = j + 1;
@@ -457,14 +457,14 @@ namespace LanguageForm
                     j++;
                 }
                 this.toolStripComboBoxLevel1Filter.SelectedIndex = this.mnLevel1FilterIndex;
-                int num4 = this.toolStripComboBoxLevel2Filter.Items.Add(EmbeddedResources.StringDecoder.DecodeString(1));
+                this.toolStripComboBoxLevel2Filter.Items.Add(EmbeddedResources.StringDecoder.DecodeString(1));
                 int k = 0;
                 string _szLevel2Filter;
 
                 while (k < LorbeBex.LanguageData.LanguageData.Instance.Level2FilterCount)
                 {
                     _szLevel2Filter = LorbeBex.LanguageData.LanguageData.Instance.Level2FilterAtIndex(k);
-                    int num5 = this.toolStripComboBoxLevel2Filter.Items.Add(_szLevel2Filter);
+                    this.toolStripComboBoxLevel2Filter.Items.Add(_szLevel2Filter);
                     if (string.Compare(_szLevel2Filter, this.mszLevel2Filter) == 0 && this.mnLevel2FilterIndex == -1)
                     {
                         this.mnLevel2FilterIndex = k + 1;
@@ -529,7 +529,7 @@ namespace LanguageForm
             {
                 this.mnLevel2FilterIndex = this.toolStripComboBoxLevel2Filter.SelectedIndex;
                 this.mszLevel2Filter = this.toolStripComboBoxLevel2Filter.SelectedItem.ToString();
-                bool flag = this.toolStrip1.Focus();
+                this.toolStrip1.Focus();
             }
             catch (Exception e)
             {

@@ -34,7 +34,7 @@ namespace CatDataCollector.DataFilterForm
                 {
                     //서버별 폴더 날짜 순으로 정렬하기 때문에 날짜의 경우 정렬할 때 날짜로 인식하도록 보정.
                     string dirFormat = string.Empty;
-                    bool isExist     = LorbeBex.CatRegistry.CatRegistry.Instance.GetDateFormat(ref dirFormat);
+                    LorbeBex.CatRegistry.CatRegistry.Instance.GetDateFormat(ref dirFormat);
 
                     DateTime dt_A = System.DateTime.ParseExact(list_x.Text, dirFormat, System.Globalization.CultureInfo.InvariantCulture);
                     DateTime dt_B = System.DateTime.ParseExact(list_y.Text, dirFormat, System.Globalization.CultureInfo.InvariantCulture);

@@ -144,7 +144,7 @@ namespace CatDataCollector.ReferenceControl
                 // Setting ActiveControl makes the box the focus target even when Focus() cannot
                 // take focus yet, for example while the control is not shown.
                 ActiveControl = logReferenceBox;
-                bool bFocus = logReferenceBox.Focus();
+                logReferenceBox.Focus();
                 // Puts the caret after any existing text.
                 logReferenceBox.Select(logReferenceBox.Text.Length, 0);
             }

@@ -22,7 +22,7 @@ namespace CatLanguage.NewLanguageForm {
 
                 for ( int iIndex = 0; iIndex < LanguageData.Instance.LanguageCount; ++iIndex ) {
                     string szLanguage = LanguageData.Instance.LanguageAtIndex(iIndex);
-                    int iItem = baseLanguageComboBox.Items.Add(szLanguage);
+                    baseLanguageComboBox.Items.Add(szLanguage);
                 }
                 // With no languages this throws, the error is logged and the tooltips below are
                 // not set.
