@@ -104,7 +104,7 @@ namespace App
                     {
                         string folderName = string.Empty;
 
-                        bool imported = CatRegistry.CatRegistry.Instance.GetDataFolder(ref folderName);
+                        CatRegistry.CatRegistry.Instance.GetDataFolder(ref folderName);
                         // The serial number is stored as fixed-width ASCII padded with NULs.
                         // Trimming them keeps the file names free of NUL characters.
                         string serialNumber = Encoding.ASCII.GetString(CalibrationSession.Instance.UnitHeader.CurrentConfiguration.UnitSerialNumber).Trim('\0');
@@ -116,8 +116,8 @@ namespace App
 
                         // Existing log and index files are read before the new records are added,
                         // so the written files hold the earlier entries plus the new ones.
-                        bool readLog = CatData.Instance.ReadLoggingFile(logFileName);
-                        bool readIndexLog = CatData.Instance.ReadLoggingIndexFile(indexFileName);
+                        CatData.Instance.ReadLoggingFile(logFileName);
+                        CatData.Instance.ReadLoggingIndexFile(indexFileName);
 
                         foreach (DataLogRecord dlr in DataLogFormData.DataLogFormData.Instance.DataLog.DataLogRecordList)
                         {

@@ -82,7 +82,7 @@ namespace App
         {
             if (this.stopEvent.WaitOne(0, true))
             {
-                bool isSet = this.stoppedEvent.Set();
+                this.stoppedEvent.Set();
                 return true;
             }
             return false;

@@ -34,7 +34,7 @@ namespace App
             {
                 
                 string dataFolder = string.Empty;
-                bool folderFound = LorbeBex.CatRegistry.CatRegistry.Instance.GetDataFolder(ref dataFolder);
+                LorbeBex.CatRegistry.CatRegistry.Instance.GetDataFolder(ref dataFolder);
                 string serialNumber = DataLogFormData.Instance.DisplaySerialNumber;
                 
                 // Runs before the index read, for the same serial number the index file name is
@@ -42,7 +42,7 @@ namespace App
                 LorbeBex.CatLoggingData.CatData.Instance.LogFileCheck(serialNumber);
                 
                 string indexFileName = CatLoggingIndexData.FileName(serialNumber);
-                bool indexRead =  CatData.Instance.ReadLoggingIndexFile(indexFileName);
+                CatData.Instance.ReadLoggingIndexFile(indexFileName);
 
             }
             catch (Exception ex)
@@ -58,7 +58,7 @@ namespace App
                     // sent, this thread blocks until the UI thread has handled it.
                     if (this.form.IsHandleCreated)
                     {
-                        object populateThreadFinishedRes = this.form.Invoke(this.form.mPopulateThreadFinished, new object[] { });
+                        this.form.Invoke(this.form.mPopulateThreadFinished, new object[] { });
                     }
                 }
 
@@ -73,7 +73,7 @@ namespace App
         {
             if (this.stopEvent.WaitOne(0, true))
             {
-                bool isSet = this.stoppedEvent.Set();
+                this.stoppedEvent.Set();
                 return true;
             }
             return false;

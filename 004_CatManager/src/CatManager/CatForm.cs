@@ -388,10 +388,10 @@ namespace CatManager
             try
             {
                 // Reset the web service thread event ...
-                bool bResetStopConnectionThread = mStopConnectionThread.Reset();
+                mStopConnectionThread.Reset();
 
                 // Reset the web service thread done event ...
-                bool bResetStopConnectionThreadDone = mStopConnectionThreadDone.Reset();
+                mStopConnectionThreadDone.Reset();
 
                 // Create the web service thread ...
                 switch (connectionLevel)
@@ -557,7 +557,7 @@ namespace CatManager
                     // UTC fills theDateTime by reference. If it leaves it untouched, the session
                     // time stamp becomes default(DateTime). The timer starts only after the stamp
                     // is set, so each tick advances the fresh value.
-                    int iTimeStatus = LorbeBex.TimeServiceInterface.TimeServiceInterface.Instance.UTC(ref theDateTime, ref strMessageTxt);
+                    LorbeBex.TimeServiceInterface.TimeServiceInterface.Instance.UTC(ref theDateTime, ref strMessageTxt);
                    
                     // Set the Global UTC time ...
                     CalibrationSession.Instance.TimeStamp = theDateTime;
@@ -594,7 +594,7 @@ namespace CatManager
                         // Only an explicit sign-out clears the stored password.
                         // UpdateInternetConnectionStatus passes false, so a dropped connection
                         // keeps it.
-                        bool bSetPassword = LorbeBex.CatRegistry.CatRegistry.Instance.SetPassword(String.Empty);
+                        LorbeBex.CatRegistry.CatRegistry.Instance.SetPassword(String.Empty);
                     }
 
                     // Reset the username
@@ -707,10 +707,10 @@ namespace CatManager
             try
             {
                 // Reset the thread event ...
-                bool bResetStopUSBConnectionThread = mStopUSBConnectionThread.Reset();
+                mStopUSBConnectionThread.Reset();
 
                 // Reset the thread done event ...
-                bool bResetStopUSBConnectionThreadDone = mStopUSBConnectionThreadDone.Reset();
+                mStopUSBConnectionThreadDone.Reset();
 
                 // Create the thread ...
                 mUSBConnectionThread = new Thread(this.USBConnectionRun);
@@ -854,7 +854,7 @@ namespace CatManager
 
                 // Sign in on startup, if requested ...
                 string strSignInOnStartup = String.Empty;
-                bool bReadStatus = LorbeBex.CatRegistry.CatRegistry.Instance.GetSignInOnStartup(ref strSignInOnStartup);
+                LorbeBex.CatRegistry.CatRegistry.Instance.GetSignInOnStartup(ref strSignInOnStartup);
                 // Boolean.TrueString is "True" and the compare ignores case, so "true" also signs
                 // in. A failed read leaves the string empty, and the user signs in by hand. On the
                 // auto path the button stays disabled until the completion handler enables it.
@@ -918,7 +918,7 @@ namespace CatManager
                         theButton.Checked = false;
                     }
 
-                    int iIndex = mLanguagesToolStripMenuItem.DropDownItems.Add(theButton);
+                    mLanguagesToolStripMenuItem.DropDownItems.Add(theButton);
                 }
             }
             catch (Exception theException)
@@ -968,7 +968,7 @@ namespace CatManager
                     );
                 }
 
-                object o = this.Invoke(theMethodInvoker);
+                this.Invoke(theMethodInvoker);
             }
             catch (Exception theException)
             {
@@ -1312,7 +1312,7 @@ namespace CatManager
             {
                 // Build the path of the manual ...
                 string strDataFolder = String.Empty;
-                bool bDataFolder = LorbeBex.CatRegistry.CatRegistry.Instance.GetDataFolder(ref strDataFolder);
+                LorbeBex.CatRegistry.CatRegistry.Instance.GetDataFolder(ref strDataFolder);
                 // The manual is chosen by language: the data folder from the registry, the
                 // language name and ".pdf". For English that gives "English.pdf"
                 // inside the data folder.
@@ -1355,7 +1355,7 @@ namespace CatManager
 
                 // Delete every file that exists in the computers log directory eCertManager*.log
                 string logFolder = string.Empty;
-                bool logFolderPath = LorbeBex.CatRegistry.CatRegistry.Instance.GetLogFolder(ref logFolder);
+                LorbeBex.CatRegistry.CatRegistry.Instance.GetLogFolder(ref logFolder);
 
                 DirectoryInfo theDI = new DirectoryInfo(logFolder);
 
@@ -1391,7 +1391,7 @@ namespace CatManager
         private void MainToolStrip_MouseEnter(Object sender, System.EventArgs e)
         {
             // Force a focus change ...
-            bool bFocus = this.Focus();
+            this.Focus();
         }                           
 
         /// <summary>
@@ -1605,7 +1605,7 @@ namespace CatManager
                     // FileName must be the executable itself.
                     theProcess.StartInfo.UseShellExecute = false;
                     theProcess.StartInfo.FileName = strFilePath;
-                    bool bStarted = theProcess.Start();
+                    theProcess.Start();
                 }
                 catch (Exception theException)
                 {
@@ -1757,10 +1757,10 @@ namespace CatManager
             try
             {
                 // Reset the thread event ...
-                bool bResetStopInternetConnectionThread = mStopInternetConnectionThread.Reset();
+                mStopInternetConnectionThread.Reset();
 
                 // Reset the thread done event ...
-                bool bResetStopInternetConnectionThreadDone = mStopInternetConnectionThreadDone.Reset();
+                mStopInternetConnectionThreadDone.Reset();
 
                 // Create the thread ...
                 mInternetConnectionThread = new Thread(this.InternetConnectionRun);
@@ -1808,10 +1808,10 @@ namespace CatManager
             try
             {
                 // Reset the identify thread event ...
-                bool bResetStopIdentifyThread = mStopIdentifyThread.Reset();
+                mStopIdentifyThread.Reset();
 
                 // Reset the identify thread done event ...
-                bool bResetStopIdentifyThreadDone = mStopIdentifyThreadDone.Reset();
+                mStopIdentifyThreadDone.Reset();
 
                 // Create the thread ...
                 mIdentifyThread = new Thread(this.IdentifyUnitRun);
@@ -1824,7 +1824,7 @@ namespace CatManager
                 mIdentifyThread.Start();
 
                 // Start (and bring up) the default communications progress bar ...
-                DialogResult dialogresult = mCancelThreadForm.ShowDialog();                
+                mCancelThreadForm.ShowDialog();                
             }
             catch (Exception theException)
             {

@@ -168,7 +168,7 @@ namespace CatManager.CancelThreadForm
                     }
                     else if (e.KeyCode == Keys.F3)
                     {
-                        DialogResult result = MessageBox.Show(this.Tag.ToString(), "Version", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(this.Tag.ToString(), "Version", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                         //cancel event
                         e.Handled = true;

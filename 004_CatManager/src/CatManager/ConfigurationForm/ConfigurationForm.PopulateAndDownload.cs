@@ -271,9 +271,9 @@ namespace CatManager.ConfigurationForm
                     // Length is in bytes and each uint holds four, so a 256-byte record would give
                     // 64 words.
                     uint[] data = new uint[ConfigurationData.UnitUserInformation.Length/4];
-                    int size = ConfigurationData.UnitUserInformation.ConvertToArray(CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.UserInformation, ref data);
+                    ConfigurationData.UnitUserInformation.ConvertToArray(CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.UserInformation, ref data);
                     LorbeBex.ConfigurationData.ConfigurationData.OldUnitUserInformation rec = new LorbeBex.ConfigurationData.ConfigurationData.OldUnitUserInformation();
-                    int retsize = LorbeBex.ConfigurationData.ConfigurationData.OldUnitUserInformation.ConvertToRecord(data, ref rec);
+                    LorbeBex.ConfigurationData.ConfigurationData.OldUnitUserInformation.ConvertToRecord(data, ref rec);
                     string ascii = System.Text.Encoding.ASCII.GetString(rec.PlantNumber).Trim('\0'); // convert from byte[] to string //
                     string unicode = LorbeBex.Utilities.Utilities.ConvertAsciiToUnicode(ascii);//convert from ASCII in config to unicode //
 
@@ -453,7 +453,7 @@ namespace CatManager.ConfigurationForm
                 downloadCancelForm = new CancelThreadForm.CancelThreadForm();
                 if (downloadThread.IsAlive && !downloadThread.Join(100))
                 {
-                    DialogResult status = downloadCancelForm.ShowDialog();
+                    downloadCancelForm.ShowDialog();
                 }
             }
             catch (Exception ex)

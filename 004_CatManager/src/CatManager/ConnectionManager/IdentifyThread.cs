@@ -225,7 +225,7 @@ namespace CatManager.ConnectionManager
                     // identification.
                     if (data.UnitHeader.CurrentConfiguration.Hardware == Hardware.Cat640)
                     {
-                        int res1 = WriteOdometerCycleMode((uint)data.UnitHeader.CurrentConfiguration.ProductType);
+                        WriteOdometerCycleMode((uint)data.UnitHeader.CurrentConfiguration.ProductType);
                     }
 
                     if (data.UnitHeader.CurrentConfiguration.DataLogging == DataLogging.No)
@@ -707,7 +707,7 @@ namespace CatManager.ConnectionManager
                 sysMsgData.Text(msg, SytemMessageData.Message.Information);
 
                 string dataFolder = string.Empty;
-                bool catRegistryFresult = CatRegistry.Instance.GetDataFolder(ref dataFolder);
+                CatRegistry.Instance.GetDataFolder(ref dataFolder);
 
                 IEnumerable<string> files;
 
@@ -877,7 +877,7 @@ namespace CatManager.ConnectionManager
                 // true, so whoever raised the stop is told the thread is leaving.
                 if (mEventStop.WaitOne(0, true))
                 {
-                    bool eventStoppedReturn = mEventStopped.Set();
+                    mEventStopped.Set();
                     return true;
                 }
                 return false;

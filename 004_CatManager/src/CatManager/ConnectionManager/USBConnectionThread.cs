@@ -32,7 +32,7 @@ namespace CatManager.ConnectionManager
             try
             {
                 UsbInterface.New();
-                int initResult = UsbInterface.Initialise();
+                UsbInterface.Initialise();
 
                 while (true)
                 {

@@ -42,8 +42,8 @@ namespace CatManager.ConnectionManager
                         int result = WebServiceInterface.Instance.EditUserRecord(user.UserName, user.Password, "UNREADABLE_STRING" + user.UserName, user.Password, user.RealName, user.Access, user.Company, user.AddressLine1, user.AddressLine2, user.PostCode, user.County, user.Country, user.Telephone, user.Mobile, user.SmtpMailServer, user.EcertCount, user.Advanced, user.Notification, user.MarketingNotification, ref error);
                         // The saved credentials are cleared only when the user record could be
                         // read.
-                        bool flag3 = CatRegistry.Instance.SetUsername(string.Empty);
-                        bool flag4 = CatRegistry.Instance.SetPassword(string.Empty);
+                        CatRegistry.Instance.SetUsername(string.Empty);
+                        CatRegistry.Instance.SetPassword(string.Empty);
                     }
                 }
             }
@@ -110,7 +110,7 @@ namespace CatManager.ConnectionManager
                 // the stop request.
                 if (this.mEventStop.WaitOne(0, true))
                 {
-                    bool flag = this.mEventStopped.Set();
+                    this.mEventStopped.Set();
                     return true;
                 }
                 return false;
@@ -157,7 +157,7 @@ namespace CatManager.ConnectionManager
                     }
                     // Invoke blocks this worker until the modal login dialog closes on the UI
                     // thread, so the registered-user check below sees the result of that login.
-                    object obj2 = form.Invoke(mShowLoginFormInvoker);
+                    form.Invoke(mShowLoginFormInvoker);
                     if (WebServiceInterface.Instance.RegisteredUserExists())
                     {
                         CalibrationSession.Instance.SwitchState = CalibrationSession.OnOff.Off;
@@ -177,7 +177,7 @@ namespace CatManager.ConnectionManager
         private static void ShowLoginForm()
         {
             LoginForm.LoginForm form = new LoginForm.LoginForm();
-            DialogResult result = form.ShowDialog();
+            form.ShowDialog();
         }
     }
 }

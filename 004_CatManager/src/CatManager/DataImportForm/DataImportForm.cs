@@ -190,7 +190,7 @@ namespace CatManager.DataImportForm
                 DateFormat dateFormat = CatRegistry.Instance.GetDateFormat();
                 rootNode = new TreeNode(LID.ImportTreeRootNode);
                 rootNode.ForeColor = Color.Blue;
-                int addIndex = dataTree.Nodes.Add(rootNode);
+                dataTree.Nodes.Add(rootNode);
                 string logDir = string.Empty;
                 bool bRet = CatRegistry.Instance.GetLogFolder(ref logDir);
                 string[] serNumDirs;
@@ -226,7 +226,7 @@ namespace CatManager.DataImportForm
                         string strRace = LanguageData.Instance.GetTagFromName(LID.ImportConfirm, LID.ImportLogDirNotRead);
                         strRace += Environment.NewLine + dir;
                         string strTitle = LanguageData.Instance.GetTagFromName(LID.Common_Error, LID.Common_Error_Text);
-                        DialogResult dlgRet = MessageBox.Show(strRace, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(strRace, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         // One unreadable serial folder stops the whole refresh, leaving only the
                         // nodes added so far.
                         return;
@@ -264,7 +264,7 @@ namespace CatManager.DataImportForm
                                     // so folders without usable log files never appear.
                                     if (!bExist)
                                     {
-                                        int serAddIndex = rootNode.Nodes.Add(serNumNode);
+                                        rootNode.Nodes.Add(serNumNode);
                                         bExist = true;
                                     }
                                     TreeNode dateNode = new TreeNode(dateForDisplay);
@@ -273,7 +273,7 @@ namespace CatManager.DataImportForm
                                     dateNode.Tag = dateString;
                                     dateNode.ForeColor = Color.RoyalBlue;
 
-                                    int dateAddIndex = serNumNode.Nodes.Add(dateNode);
+                                    serNumNode.Nodes.Add(dateNode);
                                 }
                             }
                         }
@@ -393,13 +393,13 @@ namespace CatManager.DataImportForm
                 mbCancelThread = false;
                 // Both events are manual-reset and stay signaled after a run, so they are cleared
                 // before each new thread.
-                bool bSignal = importStartEvent.Reset();
-                bool bComplete = importDoneEvent.Reset();
+                importStartEvent.Reset();
+                importDoneEvent.Reset();
                 importThread = new Thread(new ThreadStart(ImportThreadMain));
                 importThread.Name = "ImportDataThreadMain";
                 importThread.Start();
                 // This blocks until ImportThreadFinish closes the dialog.
-                DialogResult CancelDlgResult = cancelForm.ShowDialog();
+                cancelForm.ShowDialog();
             }
             catch (ObjectDisposedException ex)
             {
@@ -409,7 +409,7 @@ namespace CatManager.DataImportForm
                 if (!importThread.Join(1000))
                 {
                     cancelForm = new CancelThreadForm.CancelThreadForm();
-                    DialogResult cancelDlgRetry = cancelForm.ShowDialog();
+                    cancelForm.ShowDialog();
                 }
             }
         }
@@ -509,7 +509,7 @@ namespace CatManager.DataImportForm
             {
                 Ret = 0;
                 string logDir = string.Empty;
-                bool bRet = CatRegistry.Instance.GetLogFolder(ref logDir);
+                CatRegistry.Instance.GetLogFolder(ref logDir);
                 string[] serNumDirs = Directory.GetDirectories(logDir);
                 foreach (string dir in serNumDirs)
                 {

@@ -487,7 +487,7 @@ namespace CatManager.DataLogForm
                 if (CalibrationSession.Instance.SwitchState == CalibrationSession.OnOff.Off)
                 {    
                     User user = new User();
-                    bool bReadFromRegistry = user.ReadFromRegistry();
+                    user.ReadFromRegistry();
 
                     string szReply = string.Empty;
                     int nResult = WebServiceInterface.Instance.GetUserRecord(user.mszUserName, user.mszPassword,
@@ -1183,7 +1183,7 @@ namespace CatManager.DataLogForm
                     // built from the application's startup folder.
                     process.StartInfo.UseShellExecute = false;
                     process.StartInfo.FileName = szViewer;
-                    bool bStarted = process.Start();
+                    process.Start();
                 }
                 catch (Exception ex)
                 {
@@ -1271,7 +1271,7 @@ namespace CatManager.DataLogForm
                 }));
 
                 string szDataFolder = string.Empty;
-                bool bGetResult = CatRegistry.Instance.GetDataFolder(ref szDataFolder);
+                CatRegistry.Instance.GetDataFolder(ref szDataFolder);
 
                 CatData.Instance.LogFileCheck(mszCurrentLogSerialNumber);
                 string szLogFile = CatLoggingData.FileName(mszCurrentLogSerialNumber);
@@ -1279,14 +1279,14 @@ namespace CatManager.DataLogForm
 
                 // Both files for the current serial number are read into CatData first, so the two
                 // Delete calls below act on this unit's data and not on whatever was loaded last.
-                bool bReadLog = CatData.Instance.ReadLoggingFile(szLogFile);
-                bool bReadIndex = CatData.Instance.ReadLoggingIndexFile(szIndexFile);
+                CatData.Instance.ReadLoggingFile(szLogFile);
+                CatData.Instance.ReadLoggingIndexFile(szIndexFile);
 
                 // Dates are matched as the text shown in the list, in the registry date format,
                 // with no conversion. The log and its index are given the same list so they stay
                 // in step.
                 bool bAllDeleted = CatData.Instance.LoggingData.Delete(selectedDates);
-                bool bIndexDeleted = CatData.Instance.LoggingIndexData.Delete(selectedDates);
+                CatData.Instance.LoggingIndexData.Delete(selectedDates);
 
                 // When the log's Delete returns true, the unit's combo entry and both files are
                 // removed. Otherwise the trimmed log and index are written back over the same
@@ -1295,7 +1295,7 @@ namespace CatManager.DataLogForm
                 {
                     // This changes the combo's items, so it also goes through Invoke. The files
                     // are deleted only after it returns.
-                    object removeResult = Invoke(new MethodInvoker(RemoveItemFromLogSerialNumberCombo));
+                    Invoke(new MethodInvoker(RemoveItemFromLogSerialNumberCombo));
                     Utilities.DeleteFile(szLogFile);
                     Utilities.DeleteFile(szIndexFile);
                 }
@@ -1369,8 +1369,8 @@ namespace CatManager.DataLogForm
             try
             {
                 // The events are reset before the thread starts, as for the other workers.
-                bool bResetEvent = mDeleteThreadEvent.Reset();
-                bool bResetCompletedEvent = mDeleteThreadCompletedEvent.Reset();
+                mDeleteThreadEvent.Reset();
+                mDeleteThreadCompletedEvent.Reset();
 
                 mDeleteThread = new System.Threading.Thread(new System.Threading.ThreadStart(BackgroundDeleteThread));
                 mDeleteThread.Name = Resources.DELETETHREADNAME;
@@ -1608,7 +1608,7 @@ namespace CatManager.DataLogForm
                     }
                     else if (e.KeyCode == Keys.F3)
                     {
-                        DialogResult dialogResult = MessageBox.Show(this.Tag.ToString(), Resources.DIAGNOSTICS, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(this.Tag.ToString(), Resources.DIAGNOSTICS, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         e.Handled = true;
                     }
                 }

@@ -61,7 +61,7 @@ namespace CatManager.Diagnostic
                     System.Globalization.CultureInfo.CurrentUICulture.Name, System.Environment.NewLine);
 
                 string dataFolder = string.Empty;
-                bool folderFound = LorbeBex.CatRegistry.CatRegistry.Instance.GetDataFolder(ref dataFolder);
+                LorbeBex.CatRegistry.CatRegistry.Instance.GetDataFolder(ref dataFolder);
                 IEnumerable<string> versionFiles = LorbeBex.AssemblyManager.VersionXmlFinder.EnumerateVersionXmlFiles(dataFolder, true);
                 // The entry assembly always comes first, then one entry per version file found.
                 // The sequence is lazy, so files are read inside the foreach; if one constructor

@@ -306,7 +306,7 @@ namespace CatManager.ConfigurationForm.ConfigurationDownloadProcess
                     // finishes on the form's thread.
                     if (mConfigurationForm.IsHandleCreated)
                     {
-                        object HideProgressControlDoneResult = mConfigurationForm.Invoke(mConfigurationForm.mDownloadThreadFinished);
+                        mConfigurationForm.Invoke(mConfigurationForm.mDownloadThreadFinished);
                     }
                 }
             }
@@ -378,7 +378,7 @@ namespace CatManager.ConfigurationForm.ConfigurationDownloadProcess
                 // context before the wait.
                 if (mEventStop.WaitOne(0, true))
                 {
-                    bool RC = mEventStopped.Set();
+                    mEventStopped.Set();
                     return (true);
                 }
                 return (false);

@@ -200,7 +200,7 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 				// VerifyRegistration changes the session configuration in memory; the write below
 				// takes these values to the unit.
 				string lProductTypeString = ConfigurationData.ToProductTypeString(lForm.UnitHeader.CurrentConfiguration.ProductType);
-				bool lisWritten = VerifyRegistration(lProductTypeString, lForm.UnitHeader.CurrentConfiguration.ConfigurationID);
+				VerifyRegistration(lProductTypeString, lForm.UnitHeader.CurrentConfiguration.ConfigurationID);
 
 				// Write configuration to unit
 				lMessage = LanguageData.Instance.GetTagFromName("Writing Oem String to unit...", "ConfigurationForm_Status_WritingOemStringToUnit");
@@ -742,7 +742,7 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
         {
             if (mEventStop.WaitOne(0, true))
             {
-                bool lbResult = mEventStopped.Set();
+                mEventStopped.Set();
 
                 return true;
             }

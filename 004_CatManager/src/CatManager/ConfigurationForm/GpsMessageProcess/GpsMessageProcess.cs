@@ -60,7 +60,7 @@ namespace CatManager.ConfigurationForm.GpsMessageProcess
 						// GPSåˆæœŸåŒ–é–‹å§‹
 						int iRet = CatManager.GpsMessage.GpsMessage.On( ref bError, ref szError );
 						// GPSåˆæœŸåŒ–å®Œäº†
-						int iRet2 = CatManager.GpsMessage.GpsMessage.Reset( ref bError, ref szError );
+						CatManager.GpsMessage.GpsMessage.Reset( ref bError, ref szError );
 						break;
 					}
 				case CatManager.GpsMessage.GpsMessage.GpsMessageType.GPS_SBAS_ON:
@@ -74,7 +74,7 @@ namespace CatManager.ConfigurationForm.GpsMessageProcess
 					{
 						szSuccess = LanguageData.Instance.GetTagFromName( "GPS_SBAS_OFF.STR_INF_02", "GPSè¨­å®š(SBAS/QZSS-OFF) å‡¦ç†ã‚’å®Œäº†ã—ã¾ã—ãŸã€‚" );
 						SytemMessageData.Instance.Text( szSuccess, SytemMessageData.Message.Information );
-						int iRet = CatManager.GpsMessage.GpsMessage.SbasOff( ref bError, ref szError );
+						CatManager.GpsMessage.GpsMessage.SbasOff( ref bError, ref szError );
 						break;
 					}
 				// An unsupported type logs a warning and calls nothing, so bError stays false and
@@ -104,7 +104,7 @@ namespace CatManager.ConfigurationForm.GpsMessageProcess
 				{
 					if( m_Form.IsHandleCreated == true )
 					{
-						object ret = m_Form.Invoke( m_Form.mGpsMessageThreadFinished, new object[ ]{ } );
+						m_Form.Invoke( m_Form.mGpsMessageThreadFinished, new object[ ]{ } );
 					}
 				}
 			}
@@ -122,7 +122,7 @@ namespace CatManager.ConfigurationForm.GpsMessageProcess
 			// set to acknowledge it.
 			if( m_EventStop.WaitOne( 0, true ) )
 			{
-				bool bSet = m_EventStopped.Set( );
+				m_EventStopped.Set( );
 				bRet = true;
 			}
 
