@@ -807,7 +807,7 @@ namespace CatManager
                             // originals sit at positions 0, 2, 4 and 6.
                             Byte[] tmpBuffer = Encoding.Convert(Encoding.ASCII, Encoding.Unicode, Byte8buffer);
                             char[] charArray = new char[Encoding.ASCII.GetCharCount(tmpBuffer, 0, tmpBuffer.Length)];
-                            int charArrayLog = Encoding.ASCII.GetChars(tmpBuffer, 0, tmpBuffer.Length, charArray, 0);
+                            Encoding.ASCII.GetChars(tmpBuffer, 0, tmpBuffer.Length, charArray, 0);
 
                             char[] charArraySize = new char[4];
 

@@ -245,7 +245,7 @@ namespace CatManager.FirmwareMessage
          {
             // Get the data folder
             string szPath = string.Empty;
-            bool b = CatRegistry.Instance.GetDataFolder(ref szPath);
+            CatRegistry.Instance.GetDataFolder(ref szPath);
 
             string stringUSB1File = System.IO.Path.Combine(szPath, string.Format("{0}_USB1.zip", szProductType));
             string stringUSB2File = System.IO.Path.Combine(szPath, string.Format("{0}_USB2.zip", szProductType));

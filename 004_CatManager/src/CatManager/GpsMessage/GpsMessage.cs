@@ -102,7 +102,7 @@ namespace CatManager.GpsMessage
             LorbeBex.UsbInterface.UsbInterface.SetCommandMessage( 2, 1201 ); // DET
             U8Ret = LorbeBex.UsbInterface.UsbInterface.SendCommand();
 
-            uint U32Value = LorbeBex.UsbInterface.UsbInterface.GetResponseMessage( 0 ); 
+            LorbeBex.UsbInterface.UsbInterface.GetResponseMessage( 0 ); 
             // Word 3 is cast to Module with no range check, so a value outside the enum passes
             // through as a bare number.
             module = (Module) LorbeBex.UsbInterface.UsbInterface.GetResponseMessage( 3 );

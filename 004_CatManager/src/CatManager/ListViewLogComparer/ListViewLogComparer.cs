@@ -20,7 +20,7 @@ namespace CatManager.ListViewLogComparer
             
             try {
                 string sDateFormat = string.Empty;
-                bool rs = CatRegistry.Instance.GetDateFormat(ref sDateFormat);
+                CatRegistry.Instance.GetDateFormat(ref sDateFormat);
                 DateTime time1 = DateTime.ParseExact(((ListViewItem)x).SubItems[0].Text, sDateFormat, System.Globalization.CultureInfo.InvariantCulture);
                 DateTime time2 = DateTime.ParseExact(((ListViewItem)y).SubItems[0].Text, sDateFormat, System.Globalization.CultureInfo.InvariantCulture);
                 rv = DateTime.Compare(time1, time2);

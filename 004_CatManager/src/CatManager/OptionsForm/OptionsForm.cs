@@ -144,7 +144,7 @@ namespace CatManager.OptionsForm
 				LanguageChange(this, new EventArgs());
 				
 				String sValue = String.Empty;
-				bool bSignIn = CatRegistry.Instance.GetSignInOnStartup(ref sValue);
+				CatRegistry.Instance.GetSignInOnStartup(ref sValue);
 				// The match ignores case, and any other value leaves the box unchecked. Checking
 				// it fires cb_SignIn_CheckedChanged, which writes Boolean.TrueString back.
 				if (String.Compare(sValue, System.Boolean.TrueString, true) == 0)
@@ -153,7 +153,7 @@ namespace CatManager.OptionsForm
 				}
 				
 				sValue = String.Empty;
-				bool bSession = CatRegistry.Instance.GetSessionIdentify(ref sValue);
+				CatRegistry.Instance.GetSessionIdentify(ref sValue);
 				// Same rule as sign-in, and it also writes Boolean.TrueString back through
 				// cb_Session_CheckedChanged.
 				if (String.Compare(sValue, System.Boolean.TrueString, true) == 0)
@@ -164,15 +164,15 @@ namespace CatManager.OptionsForm
 				string sDateTime = String.Empty;
 				CatRegistry.Instance.GetDateFormat(ref sDateTime);
 					
-				int iEnglish_MMDDYY = cb_DateTime.Items.Add(new ComboBoxItem("English (MM/DD/YY)", Date.EnglishMMDDYY));
-				int iEnglish_DDMMYY = cb_DateTime.Items.Add(new ComboBoxItem("English (DD/MM/YY)", Date.EnglishDDMMYY));
+				cb_DateTime.Items.Add(new ComboBoxItem("English (MM/DD/YY)", Date.EnglishMMDDYY));
+				cb_DateTime.Items.Add(new ComboBoxItem("English (DD/MM/YY)", Date.EnglishDDMMYY));
 				
-				int iMetric_YYMMDD = cb_DateTime.Items.Add(new ComboBoxItem("Metric (YY/MM/DD)", Date.MetricYYMMDD));
-				int iMetric_YYDDMM = cb_DateTime.Items.Add(new ComboBoxItem("Metric (YY/DD/MM)", Date.MetricYYDDMM));
+				cb_DateTime.Items.Add(new ComboBoxItem("Metric (YY/MM/DD)", Date.MetricYYMMDD));
+				cb_DateTime.Items.Add(new ComboBoxItem("Metric (YY/DD/MM)", Date.MetricYYDDMM));
 				
-				int iJulian = cb_DateTime.Items.Add(new ComboBoxItem("Julian", Date.Julian));
-				int iJulianDecimal = cb_DateTime.Items.Add(new ComboBoxItem("Julian Decimal", Date.JulianDecimal));
-				int iIso = cb_DateTime.Items.Add(new ComboBoxItem("ISO (YYYY-MM-DD)", "ISO"));
+				cb_DateTime.Items.Add(new ComboBoxItem("Julian", Date.Julian));
+				cb_DateTime.Items.Add(new ComboBoxItem("Julian Decimal", Date.JulianDecimal));
+				cb_DateTime.Items.Add(new ComboBoxItem("ISO (YYYY-MM-DD)", "ISO"));
 				
 				foreach (ComboBoxItem cbi in cb_DateTime.Items)
 				{
@@ -189,10 +189,10 @@ namespace CatManager.OptionsForm
 				string sDepth = String.Empty;
 				CatRegistry.Instance.GetDepthFormat(ref sDepth);
 				
-				int iDefault = cb_Depth.Items.Add(new ComboBoxItem("Default", Depth.Default));
-				int iMetres = cb_Depth.Items.Add(new ComboBoxItem("Metres", Depth.Metres));
-				int iFathoms = cb_Depth.Items.Add(new ComboBoxItem("Fathoms", Depth.Fathoms));
-				int iFeet = cb_Depth.Items.Add(new ComboBoxItem("Feet", Depth.Feet));
+				cb_Depth.Items.Add(new ComboBoxItem("Default", Depth.Default));
+				cb_Depth.Items.Add(new ComboBoxItem("Metres", Depth.Metres));
+				cb_Depth.Items.Add(new ComboBoxItem("Fathoms", Depth.Fathoms));
+				cb_Depth.Items.Add(new ComboBoxItem("Feet", Depth.Feet));
 
 				foreach (ComboBoxItem cbi in cb_Depth.Items)
 				{
@@ -206,11 +206,11 @@ namespace CatManager.OptionsForm
 				}					
 				
 				string sInfoRed = String.Empty;
-				bool bInfoRed = CatRegistry.Instance.GetMessagePadInformationColourRed(ref sInfoRed);
+				CatRegistry.Instance.GetMessagePadInformationColourRed(ref sInfoRed);
 				string sInfoGreen = String.Empty;
-				bool bInfoGreen = CatRegistry.Instance.GetMessagePadInformationColourGreen(ref sInfoGreen);
+				CatRegistry.Instance.GetMessagePadInformationColourGreen(ref sInfoGreen);
 				string sInfoBlue = String.Empty;
-				bool bInfoBlue = CatRegistry.Instance.GetMessagePadInformationColourBlue(ref sInfoBlue);
+				CatRegistry.Instance.GetMessagePadInformationColourBlue(ref sInfoBlue);
 				
 				// A value that is not a whole number keeps the designer default for that channel.
 				// A value outside 0–255 throws in FromArgb, and the catch then skips the remaining
@@ -227,13 +227,13 @@ namespace CatManager.OptionsForm
 				btn_Info.BackColor = colorDialog_Info.Color;
 
 				string sWarningRed = String.Empty;
-				bool bWarningRed = CatRegistry.Instance.GetMessagePadWarningColourRed(ref sWarningRed);
+				CatRegistry.Instance.GetMessagePadWarningColourRed(ref sWarningRed);
 				
 				string sWarningGreen = String.Empty;
-				bool bWarningGreen = CatRegistry.Instance.GetMessagePadWarningColourGreen(ref sWarningGreen);
+				CatRegistry.Instance.GetMessagePadWarningColourGreen(ref sWarningGreen);
 				
 				string sWarningBlue = String.Empty;
-				bool bWarningBlue = CatRegistry.Instance.GetMessagePadWarningColourBlue(ref sWarningBlue);
+				CatRegistry.Instance.GetMessagePadWarningColourBlue(ref sWarningBlue);
 				
 				int warningRed; if (!Int32.TryParse(sWarningRed, out warningRed)) warningRed = colorDialog_Warning.Color.R;
 				int warningGreen; if (!Int32.TryParse(sWarningGreen, out warningGreen)) warningGreen = colorDialog_Warning.Color.G;
@@ -245,13 +245,13 @@ namespace CatManager.OptionsForm
 				btn_WarningColour.BackColor = colorDialog_Warning.Color;				
 				
 				string sErrorRed = String.Empty;
-				bool bErrorRed = CatRegistry.Instance.GetMessagePadErrorColourRed(ref sErrorRed);
+				CatRegistry.Instance.GetMessagePadErrorColourRed(ref sErrorRed);
 				
 				string sErrorGreen = String.Empty;
-				bool bErrorGreen = CatRegistry.Instance.GetMessagePadErrorColourGreen(ref sErrorGreen);
+				CatRegistry.Instance.GetMessagePadErrorColourGreen(ref sErrorGreen);
 				
 				string sErrorBlue = String.Empty;
-				bool bErrorBlue = CatRegistry.Instance.GetMessagePadErrorColourBlue(ref sErrorBlue);
+				CatRegistry.Instance.GetMessagePadErrorColourBlue(ref sErrorBlue);
 				
 				int errorRed; if (!Int32.TryParse(sErrorRed, out errorRed)) errorRed = colorDialog_Error.Color.R;
 				int errorGreen; if (!Int32.TryParse(sErrorGreen, out errorGreen)) errorGreen = colorDialog_Error.Color.G;
@@ -361,7 +361,7 @@ namespace CatManager.OptionsForm
 				{
 					// Items are DisplayName strings, and the same string is what gets saved to the
 					// registry.
-					int i = cb_TimeZone.Items.Add(tzi.DisplayName);
+					cb_TimeZone.Items.Add(tzi.DisplayName);
 				}
 				
 				string sTimeZone = String.Empty;
@@ -498,7 +498,7 @@ namespace CatManager.OptionsForm
 		{
 			try
 			{
-				DialogResult m_Output = colorDialog_Error.ShowDialog();
+				colorDialog_Error.ShowDialog();
 				lb_ErrorColour.ForeColor = colorDialog_Error.Color;
 				btn_ErrorColour.BackColor = colorDialog_Error.Color;
 				

@@ -97,21 +97,21 @@ namespace CatManager.SystemMessageData
                     switch (message)
                     {
                         case Message.Information:
-                            bool bResult1 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourRed(ref szRed);
-                            bool bResult2 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourGreen(ref szGreen);
-                            bool bResult3 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourBlue(ref szBlue);
+                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourRed(ref szRed);
+                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourGreen(ref szGreen);
+                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourBlue(ref szBlue);
                             break;
 
                         case Message.Warning:
-                            bool bResult4 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourRed(ref szRed);
-                            bool bResult5 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourGreen(ref szGreen);
-                            bool bResult6 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourBlue(ref szBlue);
+                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourRed(ref szRed);
+                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourGreen(ref szGreen);
+                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourBlue(ref szBlue);
                             break;
 
                         case Message.Error:
-                            bool bResult7 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourRed(ref szRed);
-                            bool bResult8 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourGreen(ref szGreen);
-                            bool bResult9 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourBlue(ref szBlue);
+                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourRed(ref szRed);
+                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourGreen(ref szGreen);
+                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourBlue(ref szBlue);
                             break;
                     }
 

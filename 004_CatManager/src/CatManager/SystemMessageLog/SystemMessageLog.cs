@@ -108,7 +108,7 @@ namespace CatManager.SystemMessageLog
                 LorbeBex.ExceptionLog.ExceptionLog.Instance.Write("Mailbox data exception (Write Shortcut Record)", Ex);              
                 string szErrorTagCaption = LanguageData.Instance.GetTagFromName("CONFORM_EXCEPTION_CAPTION", "ERROR");
                 string szErrorTagText = LanguageData.Instance.GetTagFromName("DATA_EXCEPTION_WRITE_SHORTCUT_RECORD", "There is a problem writing the shortcut record to the data file.\nIf the fault persists, please contact your system administrator!");
-                DialogResult Result = MessageBox.Show(szErrorTagText, szErrorTagCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(szErrorTagText, szErrorTagCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
             }
         }

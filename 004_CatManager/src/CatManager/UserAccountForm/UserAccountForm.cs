@@ -850,7 +850,7 @@ namespace CatManager.UserAccountForm
                 // AbsoluteUri passes on the parsed, normalised form rather than the raw text from
                 // retval.
                 p.StartInfo.FileName = systemDataUri.AbsoluteUri;
-                bool m = p.Start();
+                p.Start();
             }
             catch (Exception ex)
             {

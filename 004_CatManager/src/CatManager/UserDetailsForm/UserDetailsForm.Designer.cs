@@ -592,7 +592,7 @@ namespace CatManager.UserDetailsForm
              this.UserDetailsForm_FormLoadSetText(this, new EventArgs() );
            CommonData.User userOld = new CommonData.User();
 
-           bool bReadRegOK = userOld.ReadFromRegistry();
+           userOld.ReadFromRegistry();
            bool bFoundUser = false;
            string mszResponseMsg = String.Empty;
 
@@ -785,7 +785,7 @@ namespace CatManager.UserDetailsForm
              CommonData.User user = new CommonData.User();
 
              // check
-             string szUserNameWarning = LanguageData.LanguageData.Instance.GetTagFromName("1031", "Unacceptable username - must be between 1 and 20 chars (a-z, A-Z, 0-9)!");
+             LanguageData.LanguageData.Instance.GetTagFromName("1031", "Unacceptable username - must be between 1 and 20 chars (a-z, A-Z, 0-9)!");
              if (DataValidation.DataValidation.IsUsernameValid(richTextBoxUserName.Text) == false)
              {
                szMsg = LanguageData.LanguageData.Instance.GetTagFromName("766", "User details not saved!");
@@ -918,14 +918,14 @@ namespace CatManager.UserDetailsForm
              }
 
              // look for an exact match for the user
-             int retVal2 = WebServices.WebServiceInterface.Instance.UserExists(mszCurrentUsername, mszCurrentPassword, ref bFoundUser, ref mszResponseMsg, false);
+             WebServices.WebServiceInterface.Instance.UserExists(mszCurrentUsername, mszCurrentPassword, ref bFoundUser, ref mszResponseMsg, false);
 
              // got a user
              if (bFoundUser == true)
              {
                if (String.Compare(user.UserName, mszCurrentUsername) != 0)
                {
-                 int retVal = WebServices.WebServiceInterface.Instance.UserNameExists(user.UserName, ref bFoundUser);
+                 WebServices.WebServiceInterface.Instance.UserNameExists(user.UserName, ref bFoundUser);
 
                  // got a user
                  if (bFoundUser == true)
@@ -1001,7 +1001,7 @@ namespace CatManager.UserDetailsForm
              }
 
              // write details to the registry
-             bool bWriteOK = user.WriteToRegistry();
+             user.WriteToRegistry();
 
              // if == true then an update user event has been set via 'SetUpdateUserEvent', so its set to raise Update User event
              if (bUpdateUserEvent == true)
@@ -1028,12 +1028,12 @@ namespace CatManager.UserDetailsForm
          {
             // open the help file for the current language
             string szDataFolder = String.Empty;
-            bool bFolderOK = LorbeBex.CatRegistry.CatRegistry.Instance.GetDataFolder(ref szDataFolder);
+            LorbeBex.CatRegistry.CatRegistry.Instance.GetDataFolder(ref szDataFolder);
             string szHelpFile = String.Concat(szDataFolder, "\\Help\\UserDetails_", LanguageData.LanguageData.Instance.CurrentLanguage, ".chm");
 
             System.Diagnostics.Process helpProcess = new System.Diagnostics.Process();
             helpProcess.StartInfo.FileName = szHelpFile;
-            bool bStarted = helpProcess.Start();
+            helpProcess.Start();
          }
          catch (Exception ex)
          {
@@ -1223,7 +1223,7 @@ namespace CatManager.UserDetailsForm
                   }
                   else if (e.KeyCode == Keys.F3)
                   {
-                      DialogResult rc = MessageBox.Show(this.Tag.ToString(), "User Details Tag", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                      MessageBox.Show(this.Tag.ToString(), "User Details Tag", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                       e.Handled = true;
                   }
               }

@@ -329,7 +329,7 @@ namespace CatManager.ValidationForm
                     {
                         if ((iValidationFiles > 0) || (iCalibrationFiles > 0))
                         {
-                            int index1 = CalibrationSerialNumberToolStripComboBox.Items.Add(szSerialNumber);
+                            CalibrationSerialNumberToolStripComboBox.Items.Add(szSerialNumber);
                         }
                     }
                 }
@@ -809,8 +809,8 @@ namespace CatManager.ValidationForm
         {
             try
             {
-                bool status1 = mValidationThreadEvent.Reset();
-                bool status2 = mWaitForValidationComplete.Reset();
+                mValidationThreadEvent.Reset();
+                mWaitForValidationComplete.Reset();
 
                 mValidationThread = new Thread(new ThreadStart(ValidationThreadEvent));
                 mValidationThread.Name = "Validation Thread";
@@ -970,7 +970,7 @@ namespace CatManager.ValidationForm
                     // CalibrationValidTo
                     CalibrationSession.Instance.Ecert.CalibrationValidToDate = (uint)(elapsed.TotalSeconds);
 
-                    int b = SetEcertBlock(CalibrationSession.Instance.Ecert);
+                    SetEcertBlock(CalibrationSession.Instance.Ecert);
                 }
                 else
                 {
@@ -1284,7 +1284,7 @@ namespace CatManager.ValidationForm
         /// </summary>
         private void ValidationForm_MouseEnter(object sender, EventArgs e)
         {
-            bool focus = this.Focus();
+            this.Focus();
         }
 
 
@@ -1343,7 +1343,7 @@ namespace CatManager.ValidationForm
                 string szSerialNumber = CalibrationSerialNumberToolStripComboBox.SelectedItem.ToString();
 
                 string szLogFile = string.Empty;
-                bool status = CatRegistry.Instance.GetLogFolder(ref szLogFile);
+                CatRegistry.Instance.GetLogFolder(ref szLogFile);
 
                 string szFolder = Path.Combine(szLogFile, szSerialNumber.Remove(2, 1));
 
@@ -1419,7 +1419,7 @@ namespace CatManager.ValidationForm
                 // text.
                 mFilterForm.Initialise(mszFilter, new CatEvent.FilterEventHandler(FilterTextSelectedEvent));
 
-                DialogResult dialogResult = mFilterForm.ShowDialog();
+                mFilterForm.ShowDialog();
             }
             catch (Exception ex)
             {

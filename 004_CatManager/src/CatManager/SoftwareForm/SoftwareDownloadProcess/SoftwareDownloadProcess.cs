@@ -274,7 +274,7 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 
 				dataPath = string.Empty;
 
-				bool resultDataFolder = CatRegistry.Instance.GetDataFolder(ref dataPath);
+				CatRegistry.Instance.GetDataFolder(ref dataPath);
 
 				//
 				// get files
@@ -419,7 +419,7 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 
 						CatManager.FirmwareMessage.C6748FirmwareVersion updateVersion = new FirmwareMessage.C6748FirmwareVersion();
 
-						int resultVersion = firmwareMessage.ReadAppFirmwareVersionSector(ref updateVersion);
+						firmwareMessage.ReadAppFirmwareVersionSector(ref updateVersion);
 						//****
 
 						productID = (ushort)(updateVersion.OverallVersion / 100);
@@ -854,7 +854,7 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 				// read data
 				//
 
-				int resultRead = ReadFirmware();
+				ReadFirmware();
 
 				{
 					{
@@ -967,7 +967,7 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 				// signal stopped
 				//
 
-				bool resultset = stoppedEvent.Set();
+				stoppedEvent.Set();
 
 				//
 				// so stop getting data

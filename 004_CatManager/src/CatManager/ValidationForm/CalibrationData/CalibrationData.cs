@@ -188,7 +188,7 @@ namespace CatManager.ValidationForm.CalibrationData
                 StreamWriter stmFile = new StreamWriter(szFile, false);
 
                 string szLogFolder = string.Empty;
-                bool bRet = CatRegistry.Instance.GetLogFolder(ref szLogFolder);
+                CatRegistry.Instance.GetLogFolder(ref szLogFolder);
 
                 ///
                 /// Write the head.

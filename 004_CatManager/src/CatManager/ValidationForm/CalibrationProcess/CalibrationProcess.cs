@@ -150,7 +150,7 @@ namespace CatManager.ValidationForm.CalibrationProcess
 				string mszReturnResult = String.Empty;
 
 				LorbeBex.CommonData.User userData = new LorbeBex.CommonData.User();
-				bool isSuccess = userData.ReadFromRegistry();
+				userData.ReadFromRegistry();
 
 				bool Success = false;
 
@@ -262,7 +262,7 @@ namespace CatManager.ValidationForm.CalibrationProcess
 			{
 				// Notify the main application that we
 				// have received a stop notification
-				bool v = _eventStopped.Set();
+				_eventStopped.Set();
 
 				// return true to notify the calling process
 				// that the thread has received a stop notification,

@@ -530,7 +530,7 @@ namespace CatManager.ValidationForm.ValidationData
                 objStreamWriter = new StreamWriter(szFile, false);
 
                 string szDataFolder = string.Empty;
-                bool bOk = CatRegistry.Instance.GetLogFolder(ref szDataFolder);
+                CatRegistry.Instance.GetLogFolder(ref szDataFolder);
 
                 objStreamWriter.WriteLine("<html>");
                 objStreamWriter.WriteLine("<head>");

@@ -114,7 +114,7 @@ namespace CatManager.ValidationForm.ValidationProcess
 
                 DateTime customOrigin = new DateTime();
 
-                int utcResult = TimeServiceInterface.Instance.UTC(ref customOrigin, ref responseMeridianUTC);
+                TimeServiceInterface.Instance.UTC(ref customOrigin, ref responseMeridianUTC);
 
                 // Only dates are compared, so a unit stays in calibration for the whole of its
                 // expiry day and fails from the next day on. customOrigin comes from the time
@@ -399,7 +399,7 @@ namespace CatManager.ValidationForm.ValidationProcess
                 bool result = false;
                 string error = string.Empty;
 
-                int onResult = GpsMessage.GpsMessage.On(ref result, ref error);
+                GpsMessage.GpsMessage.On(ref result, ref error);
 
                 if (result == true)
                 {
@@ -416,7 +416,7 @@ namespace CatManager.ValidationForm.ValidationProcess
 
                     // This is the same codec control call as the sounder step in Run, issued when
                     // the GPS cannot be switched on.
-                    int codecResult = codecMessage.Control(1);
+                    codecMessage.Control(1);
 
                     ValidationFormData.ValidationFormData.Instance.ValidationData.GpsTest.Status = false;
 
@@ -532,7 +532,7 @@ namespace CatManager.ValidationForm.ValidationProcess
                 message = LanguageData.Instance.GetTagFromName("VALIDATION_THREAD", "GPS_OFF");
                 SytemMessageData.Instance.Text(message, SytemMessageData.Message.Information);
 
-                int offResult = GpsMessage.GpsMessage.Off(ref result, ref error);
+                GpsMessage.GpsMessage.Off(ref result, ref error);
 
                 if (result == true)
                 {
@@ -902,7 +902,7 @@ namespace CatManager.ValidationForm.ValidationProcess
                         C6747FirmwareMessage old_firmwareMessage = new C6747FirmwareMessage();
                         C6747FirmwareVersion old_firmwareVersion = new C6747FirmwareVersion();
 
-                        int oldReadResult = old_firmwareMessage.ReadAppFirmwareVersionSector(ref old_firmwareVersion);
+                        old_firmwareMessage.ReadAppFirmwareVersionSector(ref old_firmwareVersion);
 
                         // OverallVersion holds major times 100 plus minor. For example, 207 gives
                         // major 2 and minor 7.
@@ -914,7 +914,7 @@ namespace CatManager.ValidationForm.ValidationProcess
                         C6748FirmwareMessage firmwareMessage = new C6748FirmwareMessage();
                         C6748FirmwareVersion firmwareVersion = new C6748FirmwareVersion();
 
-                        int readResult = firmwareMessage.ReadAppFirmwareVersionSector(ref firmwareVersion);
+                        firmwareMessage.ReadAppFirmwareVersionSector(ref firmwareVersion);
 
                         major = (UInt16)(firmwareVersion.OverallVersion / 100);
                         minor = (UInt16)(firmwareVersion.OverallVersion - (major * 100));
