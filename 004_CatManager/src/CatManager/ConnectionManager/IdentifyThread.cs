@@ -636,8 +636,7 @@ namespace CatManager.ConnectionManager
 
                             C6747FirmwareVersion firmware = new C6747FirmwareVersion();
 
-                            int resultApp = msg.ReadAppFirmwareVersionSector(ref firmware);
-                            result = resultApp;
+                            result = msg.ReadAppFirmwareVersionSector(ref firmware);
 
                             // The error is shown only when the bootloader and both USB versions
                             // all read as zero. The version split below runs either way.
@@ -668,8 +667,7 @@ namespace CatManager.ConnectionManager
 
                             C6748FirmwareVersion firmware = new C6748FirmwareVersion();
 
-                            int resultApp = msg.ReadAppFirmwareVersionSector(ref firmware);
-                            result = resultApp;
+                            result = msg.ReadAppFirmwareVersionSector(ref firmware);
 
                             major = (ushort)(firmware.OverallVersion / 100);
                             minor = (ushort)(firmware.OverallVersion - major * 100);

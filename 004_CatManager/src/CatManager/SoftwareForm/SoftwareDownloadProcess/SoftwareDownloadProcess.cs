@@ -635,11 +635,11 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 					//
 
 					FirmwareMessage.C6747FirmwareMessage firmwareMessage = new FirmwareMessage.C6747FirmwareMessage();
-					CatManager.FirmwareMessage.C6747FirmwareVersion immwareVersionUnit = new FirmwareMessage.C6747FirmwareVersion();
+					CatManager.FirmwareMessage.C6747FirmwareVersion firmwareVersionUnit = new FirmwareMessage.C6747FirmwareVersion();
 
 					// This read always uses the C6747 message, whatever the hardware. Its result
 					// must be zero before the version fields decide the switch below.
-					int resultUpdate = firmwareMessage.ReadAppFirmwareVersionSector(ref immwareVersionUnit);
+					int resultUpdate = firmwareMessage.ReadAppFirmwareVersionSector(ref firmwareVersionUnit);
 
 					// A CatDOne unit whose application sector reports bootloader, USB1 and USB2
 					// versions of 0 is treated as new and switched to CatDTwo. Otherwise it keeps
@@ -650,11 +650,11 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 						// if new unit, swap to B type, else it will load the firmare loader C type (default is C type)
 						//
 
-						if (immwareVersionUnit.BootloaderVersion == 0)
+						if (firmwareVersionUnit.BootloaderVersion == 0)
 						{
-							if (immwareVersionUnit.USB1Version == 0)
+							if (firmwareVersionUnit.USB1Version == 0)
 							{
-								if (immwareVersionUnit.USB2Version == 0)
+								if (firmwareVersionUnit.USB2Version == 0)
 								{
 									//
 									// set new configuration

@@ -75,10 +75,10 @@ namespace CatManager.ValidationForm.ValidationProcess
 
                 // Each operator field starts empty, so a registry lookup that leaves it untouched
                 // records an empty string.
-                string microchain = string.Empty;
-                bool result = CatRegistry.Instance.GetOperatorName(ref microchain);
+                string operatorName = string.Empty;
+                bool result = CatRegistry.Instance.GetOperatorName(ref operatorName);
 
-                ValidationFormData.ValidationFormData.Instance.ValidationData.OperatorName = microchain;
+                ValidationFormData.ValidationFormData.Instance.ValidationData.OperatorName = operatorName;
 
                 string description = string.Empty;
                 result = CatRegistry.Instance.GetOperatorTitle(ref description);
