@@ -77,11 +77,11 @@ namespace CatManager.FirmwareMessage {
                 uint rcvrWords = 0;
                 string dataFolder = string.Empty;
                 CatRegistry.Instance.GetDataFolder(ref dataFolder);
-                string ini_Filename_Prog = string.Format(StringTable.Get(125911), (object) dataFolder, (object) szProductType);
-                string ini_Filename_Usb1 = string.Format(StringTable.Get(125944), (object) dataFolder, (object) szProductType);
-                string ini_Filename_Rcvr = string.Format(StringTable.Get(125977), (object) dataFolder, (object) szProductType);
-                string ini_Filename_Ble = string.Format(StringTable.Get(126010), (object) dataFolder, (object) szProductType);
-                string ini_Filename_Peripheral = string.Format(StringTable.Get(126051), (object) dataFolder, (object) szProductType);
+                string ini_Filename_Prog = string.Format(StringTable.Get(125911), dataFolder, szProductType);
+                string ini_Filename_Usb1 = string.Format(StringTable.Get(125944), dataFolder, szProductType);
+                string ini_Filename_Rcvr = string.Format(StringTable.Get(125977), dataFolder, szProductType);
+                string ini_Filename_Ble = string.Format(StringTable.Get(126010), dataFolder, szProductType);
+                string ini_Filename_Peripheral = string.Format(StringTable.Get(126051), dataFolder, szProductType);
                 // 0x10000, 0x50000 and 0x30000 are the addresses passed for the program, USB1 and
                 // receiver images.
                 result = FlashWriteFile(ini_Filename_Prog, 0x10000, ref progCrc, ref progWords);
@@ -166,14 +166,14 @@ namespace CatManager.FirmwareMessage {
                 UsbInterface.SetCommandMessage(4, 0xC8000);
                 result = UsbInterface.SendCommand();
                 if (result != 0) {
-                    Console.WriteLine(StringTable.Get(126151), (int)0xc8000, result);
+                    Console.WriteLine(StringTable.Get(126151), 0xc8000, result);
                     return -4;
                 }
                 // Response word n matches command word n+3 of the sector write. For example, the
                 // checksum read at 3+0x10 = 19 is sent as command word 0x16 = 22.
                 int index = 3;
                 uint checksum = this.ChecksumResponse(index, 0x10);
-                Console.WriteLine(StringTable.Get(126260), (int)0xc8000);
+                Console.WriteLine(StringTable.Get(126260), 0xc8000);
                 Console.WriteLine(StringTable.Get(126377), UsbInterface.GetResponseMessage(index));
                 Console.WriteLine(StringTable.Get(126424), UsbInterface.GetResponseMessage(index + 1), UsbInterface.GetResponseMessage(index + 2), UsbInterface.GetResponseMessage(index + 3));
                 Console.WriteLine(StringTable.Get(126533), UsbInterface.GetResponseMessage(index + 4), UsbInterface.GetResponseMessage(index + 5), UsbInterface.GetResponseMessage(index + 6));
@@ -233,13 +233,13 @@ namespace CatManager.FirmwareMessage {
             try {
                 string dataFolder = string.Empty;
                 CatRegistry.Instance.GetDataFolder(ref dataFolder);
-                string ini_Filename_Prog = string.Format(StringTable.Get(125911), (object) dataFolder, (object) productType);
-                string ini_Filename_Usb1 = string.Format(StringTable.Get(125944), (object) dataFolder, (object) productType);
-                string ini_Filename_Rcvr = string.Format(StringTable.Get(125977), (object) dataFolder, (object) productType);
+                string ini_Filename_Prog = string.Format(StringTable.Get(125911), dataFolder, productType);
+                string ini_Filename_Usb1 = string.Format(StringTable.Get(125944), dataFolder, productType);
+                string ini_Filename_Rcvr = string.Format(StringTable.Get(125977), dataFolder, productType);
 
                 // Same string-table entry as the peripheral file flashed in UpdateSoftware, so the
                 // BLE CRC is taken from that file.
-                string ini_Filename_Ble = string.Format(StringTable.Get(126051), (object) dataFolder, (object) productType);
+                string ini_Filename_Ble = string.Format(StringTable.Get(126051), dataFolder, productType);
 
 
                 if (target == FirmwareTarget.Primary) {
@@ -259,7 +259,7 @@ namespace CatManager.FirmwareMessage {
                 // The erase runs before any field is sent. A status other than 1 counts as failure
                 // and nothing is written.
                 if (FlashSectorErase(0xc8000) != 1) {
-                    Console.WriteLine(StringTable.Get(127323), (int)0xc8000);
+                    Console.WriteLine(StringTable.Get(127323), 0xc8000);
                     return -3;
                 }
                 UsbInterface.ResetMessageBuffers();
@@ -300,7 +300,7 @@ namespace CatManager.FirmwareMessage {
 
                 UsbInterface.SetCommandMessage(0x1c, bleWordCount);
 
-                Console.WriteLine(StringTable.Get(127384), (int)0xc8000);
+                Console.WriteLine(StringTable.Get(127384), 0xc8000);
                 Console.WriteLine(StringTable.Get(126377), UsbInterface.GetCommandMessage(6));
                 Console.WriteLine(StringTable.Get(127505), UsbInterface.GetCommandMessage(7), UsbInterface.GetCommandMessage(8), UsbInterface.GetCommandMessage(9));
                 Console.WriteLine(StringTable.Get(127616), UsbInterface.GetCommandMessage(10), UsbInterface.GetCommandMessage(11), UsbInterface.GetCommandMessage(12));
@@ -313,7 +313,7 @@ namespace CatManager.FirmwareMessage {
 
                 result = UsbInterface.SendCommand();
                 if (result != 0) {
-                    Console.WriteLine(StringTable.Get(184), (int)0xc8000, result);
+                    Console.WriteLine(StringTable.Get(184), 0xc8000, result);
                     return -4;
                 }
                 // The read-back refreshes versionInformation and the cached fields from the
