@@ -122,12 +122,12 @@ namespace Cat.Tests
             Config.UnitConfiguration settings = Header.CurrentConfigurationSettings.Configuration;
 
             Assert.True(page.DownloadToolStripButton.Enabled);
-            Assert.Equal(settings.Bluetooth == Config.Bluetooth.Enabled, Manager.Field<RadioButton>(page, "downloadOptionTwoRadio").Checked);
-            Assert.Equal(settings.GPS == Config.GPS.Enabled, Manager.Field<RadioButton>(page, "errorOptionTwoRadio").Checked);
-            Assert.Equal(settings.SwingWarning == Config.SwingWarning.Enabled, Manager.Field<RadioButton>(page, "optionRadio6").Checked);
+            Assert.Equal(settings.Bluetooth == Config.Bluetooth.Enabled, Manager.Field<RadioButton>(page, "bluetoothOnRadio").Checked);
+            Assert.Equal(settings.GPS == Config.GPS.Enabled, Manager.Field<RadioButton>(page, "gpsOnRadio").Checked);
+            Assert.Equal(settings.SwingWarning == Config.SwingWarning.Enabled, Manager.Field<RadioButton>(page, "swingWarningOnRadio").Checked);
             Assert.Equal((int)settings.GPSLockSeekPeriod, Manager.Field<TrackBar>(page, "gpsLockSeekTrackBar").Value);
             Assert.Equal((CalSafe.CalibrationValidToDate.Date - CalSafe.DespatchDate.Date).Days, Manager.Field<TrackBar>(page, "calSafeTrackBar").Maximum);
-            Assert.Equal("PLANT-01", Manager.Field<RichTextBox>(page, "logTextBox").Text);
+            Assert.Equal("PLANT-01", Manager.Field<RichTextBox>(page, "plantNumberTextBox").Text);
         }
 
         [Fact]
@@ -139,8 +139,8 @@ namespace Cat.Tests
             TrackBar slider = Manager.Field<TrackBar>(page, "calSafeTrackBar");
             int before = slider.Value;
 
-            Manager.Field<RadioButton>(page, "downloadOptionTwoRadio").Checked = true;
-            Manager.Field<RadioButton>(page, "downloadOptionOneRadio").Checked = true;
+            Manager.Field<RadioButton>(page, "bluetoothOnRadio").Checked = true;
+            Manager.Field<RadioButton>(page, "bluetoothOffRadio").Checked = true;
             Assert.Equal(Config.Bluetooth.Disabled, Header.CurrentConfigurationSettings.Configuration.Bluetooth);
 
             Manager.Field<Button>(page, "calSafeDecreaseButton").PerformClick();
@@ -156,8 +156,8 @@ namespace Cat.Tests
         {
             Identify();
             var page = ConfigurationPage();
-            bool bluetooth = Manager.Field<RadioButton>(page, "downloadOptionTwoRadio").Checked;
-            Manager.Field<RadioButton>(page, bluetooth ? "downloadOptionOneRadio" : "downloadOptionTwoRadio").Checked = true;
+            bool bluetooth = Manager.Field<RadioButton>(page, "bluetoothOnRadio").Checked;
+            Manager.Field<RadioButton>(page, bluetooth ? "bluetoothOffRadio" : "bluetoothOnRadio").Checked = true;
             Manager.Field<Button>(page, "calSafeDecreaseButton").PerformClick();
             DateTime calSafe = CalSafe.CalSafeDate.Date;
 
@@ -189,7 +189,7 @@ namespace Cat.Tests
             Assert.Equal((int)lockSeek, Manager.Field<TrackBar>(page, "gpsLockSeekTrackBar").Value);
             Assert.Equal(calSafe, CalSafe.CalSafeDate);
             Assert.Equal(Config.RtcShutdown.Disabled, Header.CurrentConfiguration.RtcShutdown);
-            Assert.True(Manager.Field<RadioButton>(page, "optionRadio9").Checked);
+            Assert.True(Manager.Field<RadioButton>(page, "rtcShutdownOffRadio").Checked);
             Identify();
             Assert.Equal(release, Firmware);
             Assert.Equal(Config.RtcShutdown.Disabled, Header.CurrentConfiguration.RtcShutdown);

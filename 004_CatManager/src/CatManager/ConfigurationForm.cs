@@ -27,7 +27,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (gpsOptionTwoRadio.Checked)
+                    if (strikeAlertOnRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.StrikeAlert = ConfigurationData.StrikeAlert.Enabled;
                     }
@@ -43,7 +43,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (gpsOptionOneRadio.Checked)
+                    if (strikeAlertOffRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.StrikeAlert = ConfigurationData.StrikeAlert.Disabled;
                     }
@@ -71,7 +71,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (downloadDisabledRadio.Checked)
+                    if (calSafeOnRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.CalSafe = ConfigurationData.CalSafe.Enabled;
                         // The trackbar is usable only while CalSafe is enabled. The off handler
@@ -88,7 +88,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (downloadEnabledRadio.Checked)
+                    if (calSafeOffRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.CalSafe = ConfigurationData.CalSafe.Disabled;
                         calSafeTrackBar.Enabled = false;
@@ -103,7 +103,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (optionRadio6.Checked)
+                    if (swingWarningOnRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.SwingWarning = ConfigurationData.SwingWarning.Enabled;
                     }
@@ -117,7 +117,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (optionRadio5.Checked)
+                    if (swingWarningOffRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.SwingWarning = ConfigurationData.SwingWarning.Disabled;
                     }
@@ -131,7 +131,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (downloadOptionTwoRadio.Checked)
+                    if (bluetoothOnRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.Bluetooth = ConfigurationData.Bluetooth.Enabled;
                     }
@@ -145,7 +145,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (downloadOptionOneRadio.Checked)
+                    if (bluetoothOffRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.Bluetooth = ConfigurationData.Bluetooth.Disabled;
                     }
@@ -159,7 +159,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (errorOptionTwoRadio.Checked)
+                    if (gpsOnRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.GPS = ConfigurationData.GPS.Enabled;
 
@@ -169,9 +169,9 @@ namespace CatManager
                         gpsLockSeekTrackBar.Enabled = true;
                         dayLabel.Enabled = true;
                         gpsEnableLabel.Enabled = true;
-                        errorLevelTrackBar.Enabled = true;
+                        gpsRemainOnTrackBar.Enabled = true;
                         gpsRemainOnCaptionLabel.Enabled = true;
-                        gpsPanel.Enabled = true;
+                        diagnosticPanel.Enabled = true;
                     }
                 }
             	catch (Exception ex)
@@ -183,7 +183,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (errorOptionOneRadio.Checked)
+                    if (gpsOffRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.GPS = ConfigurationData.GPS.Disabled;
 
@@ -192,9 +192,9 @@ namespace CatManager
                         gpsLockSeekTrackBar.Enabled = false;
                         dayLabel.Enabled = false;
                         gpsEnableLabel.Enabled = true;
-                        errorLevelTrackBar.Enabled = false;
+                        gpsRemainOnTrackBar.Enabled = false;
                         gpsRemainOnCaptionLabel.Enabled = false;
-                        gpsPanel.Enabled = false;
+                        diagnosticPanel.Enabled = false;
                     }
                 }
             	catch (Exception ex)
@@ -206,7 +206,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (mapOptionTwoRadio.Checked)
+                    if (diagnosticOnRadio.Checked)
                     {
                         // This pair sets the session's IsReady flag, not a field of the
                         // configuration.
@@ -222,7 +222,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (mapOptionOneRadio.Checked)
+                    if (diagnosticOffRadio.Checked)
                     {
                         CalibrationSession.Instance.IsReady = false;
                     }
@@ -241,7 +241,7 @@ namespace CatManager
                     // mm:ss". Minutes are not padded, so 600 shows as "10:00".
                     int minutes = gpsLockSeekTrackBar.Value/60;
                     int seconds = gpsLockSeekTrackBar.Value-(minutes*60);
-                    errorLevelLabel.Text = String.Format("{0}:{1} mm:ss", minutes.ToString(), seconds.ToString("D2"));
+                    gpsLockSeekValueLabel.Text = String.Format("{0}:{1} mm:ss", minutes.ToString(), seconds.ToString("D2"));
                     // The same seconds value is stored unchanged, so label and setting always
                     // agree.
                     CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.GPSLockSeekPeriod = (uint)gpsLockSeekTrackBar.Value;
@@ -257,10 +257,10 @@ namespace CatManager
                 {
                     // Same seconds-to-mm:ss split as the lock-seek period. For example, 59 shows
                     // as "0:59".
-                    int minutes = errorLevelTrackBar.Value/60;
-                    int seconds = errorLevelTrackBar.Value-(minutes*60);
-                    errorTitleLabel.Text = String.Format("{0}:{1} mm:ss", minutes.ToString(), seconds.ToString("D2"));
-                    CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.GPSRemainOnPeriod = (uint)errorLevelTrackBar.Value;
+                    int minutes = gpsRemainOnTrackBar.Value/60;
+                    int seconds = gpsRemainOnTrackBar.Value-(minutes*60);
+                    gpsRemainOnValueLabel.Text = String.Format("{0}:{1} mm:ss", minutes.ToString(), seconds.ToString("D2"));
+                    CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.GPSRemainOnPeriod = (uint)gpsRemainOnTrackBar.Value;
                 }
             	catch (Exception ex)
             	{
@@ -271,7 +271,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (optionRadio10.Checked)
+                    if (rtcShutdownOnRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.RtcShutdown = ConfigurationData.RtcShutdown.Enabled;
                     }
@@ -285,7 +285,7 @@ namespace CatManager
             {
                 try
                 {
-                    if (optionRadio9.Checked)
+                    if (rtcShutdownOffRadio.Checked)
                     {
                         CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.RtcShutdown = ConfigurationData.RtcShutdown.Disabled;
                     }

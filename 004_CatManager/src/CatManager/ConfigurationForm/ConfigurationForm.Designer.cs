@@ -30,13 +30,13 @@ namespace CatManager.ConfigurationForm
             this.logLayoutPanel = new TableLayoutPanel();
             this.errorLayoutPanel = new TableLayoutPanel();
 
-            this.downloadPanel = new Panel();
+            this.calSafePanel = new Panel();
             this.upgradePanel = new Panel();
-            this.downloadOptionPanel = new Panel();
-            this.upgradeOptionPanel = new Panel();
-            this.gpsOptionPanel = new Panel();
-            this.timeZonePanel = new Panel();
-            this.errorPanel = new Panel();
+            this.bluetoothPanel = new Panel();
+            this.swingWarningPanel = new Panel();
+            this.strikeAlertPanel = new Panel();
+            this.rtcShutdownPanel = new Panel();
+            this.gpsOnOffPanel = new Panel();
             this.statusPanel = new Panel();
             this.sensorPanel = new Panel();
             this.sensorStatusPanel = new Panel();
@@ -44,31 +44,31 @@ namespace CatManager.ConfigurationForm
             this.networkStatusPanel = new Panel();
             this.vehiclePanel = new Panel();
             this.vehicleStatusPanel = new Panel();
-            this.gpsPanel = new Panel();
+            this.diagnosticPanel = new Panel();
 
-            this.downloadEnabledRadio = new RadioButton();
-            this.downloadDisabledRadio = new RadioButton();
-            this.downloadOptionOneRadio = new RadioButton();
-            this.downloadOptionTwoRadio = new RadioButton();
-            this.optionRadio5 = new RadioButton();
-            this.optionRadio6 = new RadioButton();
-            this.gpsOptionOneRadio = new RadioButton();
-            this.gpsOptionTwoRadio = new RadioButton();
-            this.optionRadio9 = new RadioButton();
-            this.optionRadio10 = new RadioButton();
-            this.errorOptionOneRadio = new RadioButton();
-            this.errorOptionTwoRadio = new RadioButton();
-            this.mapOptionOneRadio = new RadioButton();
-            this.mapOptionTwoRadio = new RadioButton();
+            this.calSafeOffRadio = new RadioButton();
+            this.calSafeOnRadio = new RadioButton();
+            this.bluetoothOffRadio = new RadioButton();
+            this.bluetoothOnRadio = new RadioButton();
+            this.swingWarningOffRadio = new RadioButton();
+            this.swingWarningOnRadio = new RadioButton();
+            this.strikeAlertOffRadio = new RadioButton();
+            this.strikeAlertOnRadio = new RadioButton();
+            this.rtcShutdownOffRadio = new RadioButton();
+            this.rtcShutdownOnRadio = new RadioButton();
+            this.gpsOffRadio = new RadioButton();
+            this.gpsOnRadio = new RadioButton();
+            this.diagnosticOffRadio = new RadioButton();
+            this.diagnosticOnRadio = new RadioButton();
 
             this.calSafeTrackBar = new TrackBar();
             this.gpsLockSeekTrackBar = new TrackBar();
-            this.errorLevelTrackBar = new TrackBar();
+            this.gpsRemainOnTrackBar = new TrackBar();
             this.calSafeDecreaseButton = new Button();
             this.calSafeIncreaseButton = new Button();
             this.comboDepthUnits = new ComboBox();
-            this.logTextBox = new RichTextBox();
-            this.errorTextBox = new RichTextBox();
+            this.plantNumberTextBox = new RichTextBox();
+            this.freeTextTextBox = new RichTextBox();
             this.confirmButton = new Button();
 
             this.generalLabel = NewLabel();
@@ -80,10 +80,10 @@ namespace CatManager.ConfigurationForm
             this.dateLabel = NewLabel();
             this.statusLabel = NewLabel();
             this.gpsTitleLabel = NewLabel();
-            this.captionLabelOne = NewLabel();
-            this.captionLabelTwo = NewLabel();
+            this.strikeAlertLabel = NewLabel();
+            this.swingWarningLabel = NewLabel();
             this.baudRateLabel = NewLabel();
-            this.captionLabelFour = NewLabel();
+            this.bluetoothLabel = NewLabel();
             this.captionLabelFive = NewLabel();
             this.saveHintLabel = NewLabel();
             this.dayLabel = NewLabel();
@@ -91,8 +91,8 @@ namespace CatManager.ConfigurationForm
             this.minuteLabel = NewLabel();
             this.logTitleLabel = NewLabel();
             this.logHintLabel = NewLabel();
-            this.errorTitleLabel = NewLabel();
-            this.errorLevelLabel = NewLabel();
+            this.gpsRemainOnValueLabel = NewLabel();
+            this.gpsLockSeekValueLabel = NewLabel();
             this.gpsEnableLabel = NewLabel();
             this.footnoteLabel = NewLabel();
             this.hintLabel = NewLabel();
@@ -125,33 +125,33 @@ namespace CatManager.ConfigurationForm
             //
             // Radio pairs, off then on, each pair in a container of its own
             //
-            LayoutRadioPair(this.gpsOptionPanel, this.gpsOptionOneRadio, this.gpsOptionTwoRadio);
-            this.gpsOptionTwoRadio.CheckedChanged += new System.EventHandler(this.StrikeAlertOnChanged);
-            this.gpsOptionOneRadio.CheckedChanged += new System.EventHandler(this.StrikeAlertOffChanged);
+            LayoutRadioPair(this.strikeAlertPanel, this.strikeAlertOffRadio, this.strikeAlertOnRadio);
+            this.strikeAlertOnRadio.CheckedChanged += new System.EventHandler(this.StrikeAlertOnChanged);
+            this.strikeAlertOffRadio.CheckedChanged += new System.EventHandler(this.StrikeAlertOffChanged);
 
-            LayoutRadioPair(this.downloadPanel, this.downloadEnabledRadio, this.downloadDisabledRadio);
-            this.downloadDisabledRadio.CheckedChanged += new System.EventHandler(this.CalSafeOnChanged);
-            this.downloadEnabledRadio.CheckedChanged += new System.EventHandler(this.CalSafeOffChanged);
+            LayoutRadioPair(this.calSafePanel, this.calSafeOffRadio, this.calSafeOnRadio);
+            this.calSafeOnRadio.CheckedChanged += new System.EventHandler(this.CalSafeOnChanged);
+            this.calSafeOffRadio.CheckedChanged += new System.EventHandler(this.CalSafeOffChanged);
 
-            LayoutRadioPair(this.upgradeOptionPanel, this.optionRadio5, this.optionRadio6);
-            this.optionRadio6.CheckedChanged += new System.EventHandler(this.SwingWarningOnChanged);
-            this.optionRadio5.CheckedChanged += new System.EventHandler(this.SwingWarningOffChanged);
+            LayoutRadioPair(this.swingWarningPanel, this.swingWarningOffRadio, this.swingWarningOnRadio);
+            this.swingWarningOnRadio.CheckedChanged += new System.EventHandler(this.SwingWarningOnChanged);
+            this.swingWarningOffRadio.CheckedChanged += new System.EventHandler(this.SwingWarningOffChanged);
 
-            LayoutRadioPair(this.downloadOptionPanel, this.downloadOptionOneRadio, this.downloadOptionTwoRadio);
-            this.downloadOptionTwoRadio.CheckedChanged += new System.EventHandler(this.BluetoothOnChanged);
-            this.downloadOptionOneRadio.CheckedChanged += new System.EventHandler(this.BluetoothOffChanged);
+            LayoutRadioPair(this.bluetoothPanel, this.bluetoothOffRadio, this.bluetoothOnRadio);
+            this.bluetoothOnRadio.CheckedChanged += new System.EventHandler(this.BluetoothOnChanged);
+            this.bluetoothOffRadio.CheckedChanged += new System.EventHandler(this.BluetoothOffChanged);
 
-            LayoutRadioPair(this.errorPanel, this.errorOptionOneRadio, this.errorOptionTwoRadio);
-            this.errorOptionTwoRadio.CheckedChanged += new System.EventHandler(this.GpsOnChanged);
-            this.errorOptionOneRadio.CheckedChanged += new System.EventHandler(this.GpsOffChanged);
+            LayoutRadioPair(this.gpsOnOffPanel, this.gpsOffRadio, this.gpsOnRadio);
+            this.gpsOnRadio.CheckedChanged += new System.EventHandler(this.GpsOnChanged);
+            this.gpsOffRadio.CheckedChanged += new System.EventHandler(this.GpsOffChanged);
 
-            LayoutRadioPair(this.gpsPanel, this.mapOptionOneRadio, this.mapOptionTwoRadio);
-            this.mapOptionTwoRadio.CheckedChanged += new System.EventHandler(this.DiagnosticOnChanged);
-            this.mapOptionOneRadio.CheckedChanged += new System.EventHandler(this.DiagnosticOffChanged);
+            LayoutRadioPair(this.diagnosticPanel, this.diagnosticOffRadio, this.diagnosticOnRadio);
+            this.diagnosticOnRadio.CheckedChanged += new System.EventHandler(this.DiagnosticOnChanged);
+            this.diagnosticOffRadio.CheckedChanged += new System.EventHandler(this.DiagnosticOffChanged);
 
-            LayoutRadioPair(this.timeZonePanel, this.optionRadio9, this.optionRadio10);
-            this.optionRadio10.CheckedChanged += new System.EventHandler(this.RtcShutdownOnChanged);
-            this.optionRadio9.CheckedChanged += new System.EventHandler(this.RtcShutdownOffChanged);
+            LayoutRadioPair(this.rtcShutdownPanel, this.rtcShutdownOffRadio, this.rtcShutdownOnRadio);
+            this.rtcShutdownOnRadio.CheckedChanged += new System.EventHandler(this.RtcShutdownOnChanged);
+            this.rtcShutdownOffRadio.CheckedChanged += new System.EventHandler(this.RtcShutdownOffChanged);
 
             //
             // Depth units
@@ -200,52 +200,52 @@ namespace CatManager.ConfigurationForm
             this.vehiclePanel.Controls.Add(this.calSafeIncreaseButton);
 
             //
-            // GPS periods in seconds: lock seek (shown in errorLevelLabel), remain on (errorTitleLabel).
+            // GPS periods in seconds: lock seek (shown in gpsLockSeekValueLabel), remain on (gpsRemainOnValueLabel).
             // The three sliders write the session on Scroll (the user's moves) only: ClearScreen
             // sets them to 0, and PopulateScreen and the step buttons call the handlers themselves.
             //
-            LayoutPeriod(this.statusPanel, this.gpsLockSeekTrackBar, this.errorLevelLabel);
+            LayoutPeriod(this.statusPanel, this.gpsLockSeekTrackBar, this.gpsLockSeekValueLabel);
             this.gpsLockSeekTrackBar.Scroll += new System.EventHandler(this.GpsLockSeekChanged);
-            LayoutPeriod(this.sensorPanel, this.errorLevelTrackBar, this.errorTitleLabel);
-            this.errorLevelTrackBar.Scroll += new System.EventHandler(this.GpsRemainOnChanged);
+            LayoutPeriod(this.sensorPanel, this.gpsRemainOnTrackBar, this.gpsRemainOnValueLabel);
+            this.gpsRemainOnTrackBar.Scroll += new System.EventHandler(this.GpsRemainOnChanged);
 
             //
             // Plant number and free text
             //
-            this.logTextBox.Multiline = false;
-            this.logTextBox.Size = new Size(300, 22);
-            this.logTextBox.MaxLength = LorbeBex.ConfigurationData.ConfigurationData.UnitUserInformation.PlantNumberLength;
-            this.logTextBox.KeyPress += new KeyPressEventHandler(this.OnAlphaNumericKeyPress);
-            this.errorTextBox.Size = new Size(300, 60);
-            this.errorTextBox.MaxLength = LorbeBex.ConfigurationData.ConfigurationData.UnitUserInformation.FreeTextLength;
-            this.errorTextBox.KeyPress += new KeyPressEventHandler(this.OnAlphaNumericKeyPressSecondary);
+            this.plantNumberTextBox.Multiline = false;
+            this.plantNumberTextBox.Size = new Size(300, 22);
+            this.plantNumberTextBox.MaxLength = LorbeBex.ConfigurationData.ConfigurationData.UnitUserInformation.PlantNumberLength;
+            this.plantNumberTextBox.KeyPress += new KeyPressEventHandler(this.OnAlphaNumericKeyPress);
+            this.freeTextTextBox.Size = new Size(300, 60);
+            this.freeTextTextBox.MaxLength = LorbeBex.ConfigurationData.ConfigurationData.UnitUserInformation.FreeTextLength;
+            this.freeTextTextBox.KeyPress += new KeyPressEventHandler(this.OnAlphaNumericKeyPressSecondary);
 
             //
             // The four groups the page enables once a unit is read
             //
             LayoutTable(this.downloadLayoutPanel,
-                this.captionLabelOne, this.gpsOptionPanel,
+                this.strikeAlertLabel, this.strikeAlertPanel,
                 this.baudRateLabel, this.comboDepthUnits,
-                this.captionLabelTwo, this.upgradeOptionPanel,
-                this.captionLabelFour, this.downloadOptionPanel,
-                this.captionLabelFive, this.timeZonePanel,
+                this.swingWarningLabel, this.swingWarningPanel,
+                this.bluetoothLabel, this.bluetoothPanel,
+                this.captionLabelFive, this.rtcShutdownPanel,
                 this.saveHintLabel, this.upgradePanel);
             LayoutTable(this.generalPanel,
-                this.generalLabel, this.downloadPanel,
+                this.generalLabel, this.calSafePanel,
                 this.gpsTitleLabel, this.dateLabelOne,
                 this.footerLabel, this.dateLabelTwo,
                 this.blankLabel, this.vehiclePanel,
                 this.statusLabel, this.dateLabel,
                 this.footnoteLabel, this.daysValueLabel);
             LayoutTable(this.errorLayoutPanel,
-                this.minuteLabel, this.errorPanel,
-                this.gpsEnableLabel, this.gpsPanel,
+                this.minuteLabel, this.gpsOnOffPanel,
+                this.gpsEnableLabel, this.diagnosticPanel,
                 this.descriptionLabel, this.statusPanel,
                 this.gpsRemainOnCaptionLabel, this.sensorPanel,
                 this.dayLabel, this.gpsRemainOnLabel);
             LayoutTable(this.logLayoutPanel,
-                this.logTitleLabel, this.logTextBox,
-                this.logHintLabel, this.errorTextBox,
+                this.logTitleLabel, this.plantNumberTextBox,
+                this.logHintLabel, this.freeTextTextBox,
                 this.hintLabel, this.statusUnitLabel);
 
             this.pagePanel.AutoScroll = true;

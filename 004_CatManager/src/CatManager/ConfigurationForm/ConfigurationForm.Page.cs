@@ -29,31 +29,31 @@ namespace CatManager.ConfigurationForm
 				downloadButton.ToolTipText = LanguageData.Instance.GetTagFromName("tsb_tooltip_ApplySetting", "設定を有効にして保存します。");
 				gpsResetButton.Text = LanguageData.Instance.GetTagFromName("tsb_name_ExportSetting", "Export");
 				gpsResetButton.ToolTipText = LanguageData.Instance.GetTagFromName("tsb_tooltip_ExportSettings", "Export the setting in a csv file.");
-				captionLabelOne.Text = LanguageData.Instance.GetTagFromName("grp_name_Resources", "リソース");
-				gpsOptionTwoRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_Disuse", "使用廃止");
-				gpsOptionOneRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_DestructionCombustion", "使用する");
+				strikeAlertLabel.Text = LanguageData.Instance.GetTagFromName("grp_name_Resources", "リソース");
+				strikeAlertOnRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_Disuse", "使用廃止");
+				strikeAlertOffRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_DestructionCombustion", "使用する");
 				baudRateLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_LicenseEndDate", "期限");
 				generalLabel.Text = LanguageData.Instance.GetTagFromName("grp_name_CatalogHubIDSetting", "カタログハブID設定");
-				downloadDisabledRadio.Text = LanguageData.Instance.GetTagFromName("rab_name_Caseless", "使用廃止");
-				downloadEnabledRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_Button", "使用する");
-				captionLabelTwo.Text = LanguageData.Instance.GetTagFromName("lbl_name_LicenseKey", "ライセンスキー");
-				optionRadio6.Text = LanguageData.Instance.GetTagFromName("rbt_name_Grinding", "使用廃止");
-				optionRadio5.Text = LanguageData.Instance.GetTagFromName("rbt_name_Burnning", "使用する");
-				captionLabelFour.Text = LanguageData.Instance.GetTagFromName("lbl_name_CatalogHubUser", "カタログハブユーザー");
-				downloadOptionTwoRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_DangerousWaste", "使用廃止");
-				downloadOptionOneRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_Use", "使用する");
+				calSafeOnRadio.Text = LanguageData.Instance.GetTagFromName("rab_name_Caseless", "使用廃止");
+				calSafeOffRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_Button", "使用する");
+				swingWarningLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_LicenseKey", "ライセンスキー");
+				swingWarningOnRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_Grinding", "使用廃止");
+				swingWarningOffRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_Burnning", "使用する");
+				bluetoothLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_CatalogHubUser", "カタログハブユーザー");
+				bluetoothOnRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_DangerousWaste", "使用廃止");
+				bluetoothOffRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_Use", "使用する");
 				statusUnitLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_DataSourceCompanyName", "企業名");
 				minuteLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_Packprice", "Packprice");
-				errorOptionTwoRadio.Text = LanguageData.Instance.GetTagFromName("rab_name_Packpiece", "使用廃止");
-				errorOptionOneRadio.Text = LanguageData.Instance.GetTagFromName("rab_name_Piece", "使用する");
+				gpsOnRadio.Text = LanguageData.Instance.GetTagFromName("rab_name_Packpiece", "使用廃止");
+				gpsOffRadio.Text = LanguageData.Instance.GetTagFromName("rab_name_Piece", "使用する");
 				descriptionLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_License", "ライセンス");
 				dayLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_GrossWeight", "重さ");
 				gpsRemainOnCaptionLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_1000Price", "1000 price");
-				mapOptionTwoRadio.Text = LanguageData.Instance.GetTagFromName("rab_name_Unit", "使用廃止");
-				mapOptionOneRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_SerialNumber", "使用する");
+				diagnosticOnRadio.Text = LanguageData.Instance.GetTagFromName("rab_name_Unit", "使用廃止");
+				diagnosticOffRadio.Text = LanguageData.Instance.GetTagFromName("rbt_name_SerialNumber", "使用する");
 				captionLabelFive.Text = LanguageData.Instance.GetTagFromName("lbl_name_UserId", "USERID");
-				optionRadio10.Text = LanguageData.Instance.GetTagFromName("rab_name_Fatal", "使用廃止");
-				optionRadio9.Text = LanguageData.Instance.GetTagFromName("rab_name_ErrorTemp", "使用する");
+				rtcShutdownOnRadio.Text = LanguageData.Instance.GetTagFromName("rab_name_Fatal", "使用廃止");
+				rtcShutdownOffRadio.Text = LanguageData.Instance.GetTagFromName("rab_name_ErrorTemp", "使用する");
 				saveHintLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_VatRate", "消費税率");
 				hintLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_LicenseExpireNotification2", "間隔");
 				logHintLabel.Text = LanguageData.Instance.GetTagFromName("lbl_name_Busylimit", "間隔リミット");
@@ -72,9 +72,9 @@ namespace CatManager.ConfigurationForm
 				dateLabel.Text = Date.GetFormatString(df);
 
 				string str = LanguageData.Instance.GetTagFromName("tt_tooltip_InquirySaveDiretry1", "カテゴリデータ、メーカーデータ、外部品名データを保存するディレクトリです。任意にディレクトリを選択することができます。言語基本情報等も含みます。");
-				toolTip.SetToolTip(logTextBox, str);
+				toolTip.SetToolTip(plantNumberTextBox, str);
 				string str2 = LanguageData.Instance.GetTagFromName("tt_tooltip_InquirySaveDiretry2", "通信記録参照フォルダや、ＳＥ所有器材情報ファイルを保存するフォルダを指定できます。");
-				toolTip.SetToolTip(errorTextBox, str2);
+				toolTip.SetToolTip(freeTextTextBox, str2);
 			}
 			catch (Exception ex)
 			{
@@ -153,16 +153,16 @@ namespace CatManager.ConfigurationForm
 				this.downloadLayoutPanel.Enabled = false;
 				this.errorLayoutPanel.Enabled = false;
 				this.generalPanel.Enabled = false;
-				this.logTextBox.Text = "";
-				this.errorTextBox.Text = "";
+				this.plantNumberTextBox.Text = "";
+				this.freeTextTextBox.Text = "";
 				// A TrackBar throws ArgumentOutOfRangeException when zero lies outside its Minimum
 				// to Maximum range. The exception is then logged, and the date labels and status
 				// below are not reset.
 				calSafeTrackBar.Value = 0;
 				this.gpsLockSeekTrackBar.Value = 0;
-				this.errorLevelTrackBar.Value = 0;
-				this.errorLevelLabel.Text = "";
-				this.errorTitleLabel.Text = "";
+				this.gpsRemainOnTrackBar.Value = 0;
+				this.gpsLockSeekValueLabel.Text = "";
+				this.gpsRemainOnValueLabel.Text = "";
 
 				// 日付形式
 				DateFormat df = CatRegistry.Instance.GetDateFormat();

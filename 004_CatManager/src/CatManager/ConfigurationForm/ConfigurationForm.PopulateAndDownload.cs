@@ -45,22 +45,22 @@ namespace CatManager.ConfigurationForm
                 // and force the "off" radio.
                 if (CalibrationSession.Instance.UnitHeader.CurrentConfiguration.StrikeAlert == ConfigurationData.StrikeAlert.Available)
                 {
-                    gpsOptionPanel.Enabled = true;
-                    captionLabelOne.Enabled = true;
+                    strikeAlertPanel.Enabled = true;
+                    strikeAlertLabel.Enabled = true;
                     if (CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.StrikeAlert == ConfigurationData.StrikeAlert.Available)
                     {
-                        gpsOptionTwoRadio.Checked = true;
+                        strikeAlertOnRadio.Checked = true;
                     }
                     else
                     {
-                        gpsOptionOneRadio.Checked = true;
+                        strikeAlertOffRadio.Checked = true;
                     }
                 }
                 else
                 {
-                    gpsOptionPanel.Enabled = false;
-                    captionLabelOne.Enabled = false;
-                    gpsOptionOneRadio.Checked = true;
+                    strikeAlertPanel.Enabled = false;
+                    strikeAlertLabel.Enabled = false;
+                    strikeAlertOffRadio.Checked = true;
                 }
 
                 // The stored depth unit is selected in both branches, so a unit without the option
@@ -95,74 +95,74 @@ namespace CatManager.ConfigurationForm
                 if (CalibrationSession.Instance.UnitHeader.CurrentConfiguration.CalSafe == ConfigurationData.CalSafe.Available)
                 {
                     generalPanel.Enabled = true;
-                    // A CalSafe setting of Enabled checks downloadDisabledRadio, and any other
-                    // value checks downloadEnabledRadio.
+                    // A CalSafe setting of Enabled checks calSafeOnRadio, and any other
+                    // value checks calSafeOffRadio.
                     if (CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.CalSafe == ConfigurationData.CalSafe.Enabled)
                     {
-                        downloadDisabledRadio.Checked = true;
+                        calSafeOnRadio.Checked = true;
                     }
                     else
                     {
-                        downloadEnabledRadio.Checked = true;
+                        calSafeOffRadio.Checked = true;
                     }
                 }
                 else
                 {
                     generalPanel.Enabled = false;
-                    downloadEnabledRadio.Checked = true;
+                    calSafeOffRadio.Checked = true;
                 }
 
                 if (CalibrationSession.Instance.UnitHeader.CurrentConfiguration.SwingWarning == ConfigurationData.SwingWarning.Enabled)
                 {
-                    upgradeOptionPanel.Enabled = true;
-                    captionLabelTwo.Enabled = true;
+                    swingWarningPanel.Enabled = true;
+                    swingWarningLabel.Enabled = true;
                     if (CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.SwingWarning == ConfigurationData.SwingWarning.Enabled)
                     {
-                        optionRadio6.Checked = true;
+                        swingWarningOnRadio.Checked = true;
                     }
                     else
                     {
-                        optionRadio5.Checked = true;
+                        swingWarningOffRadio.Checked = true;
                     }
                 }
                 else
                 {
-                    upgradeOptionPanel.Enabled = false;
-                    captionLabelTwo.Enabled = false;
-                    optionRadio5.Checked = true;
+                    swingWarningPanel.Enabled = false;
+                    swingWarningLabel.Enabled = false;
+                    swingWarningOffRadio.Checked = true;
                 }
 
                 if (CalibrationSession.Instance.UnitHeader.CurrentConfiguration.Bluetooth == ConfigurationData.Bluetooth.Available)
                 {
-                    downloadOptionPanel.Enabled = true;
-                    captionLabelFour.Enabled = true;
+                    bluetoothPanel.Enabled = true;
+                    bluetoothLabel.Enabled = true;
                     if (CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.Bluetooth == ConfigurationData.Bluetooth.Enabled)
                     {
-                        downloadOptionTwoRadio.Checked = true;
+                        bluetoothOnRadio.Checked = true;
                     }
                     else
                     {
-                        downloadOptionOneRadio.Checked = true;
+                        bluetoothOffRadio.Checked = true;
                     }
                 }
                 else
                 {
-                    downloadOptionPanel.Enabled = false;
-                    captionLabelFour.Enabled = false;
-                    downloadOptionOneRadio.Checked = true;
+                    bluetoothPanel.Enabled = false;
+                    bluetoothLabel.Enabled = false;
+                    bluetoothOffRadio.Checked = true;
                 }
 
                 if (CalibrationSession.Instance.UnitHeader.CurrentConfiguration.GPS == ConfigurationData.GPS.Available)
                 {
-                    errorPanel.Enabled = true;
+                    gpsOnOffPanel.Enabled = true;
                     minuteLabel.Enabled = true;
                     if (CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.GPS == ConfigurationData.GPS.Enabled)
                     {
-                        errorOptionTwoRadio.Checked = true;
+                        gpsOnRadio.Checked = true;
                     }
                     else
                     {
-                        errorOptionOneRadio.Checked = true;
+                        gpsOffRadio.Checked = true;
                     }
 
                     // TrackBar.Value throws ArgumentOutOfRangeException outside Minimum..Maximum,
@@ -173,14 +173,14 @@ namespace CatManager.ConfigurationForm
                     // position.
                     GpsLockSeekChanged(this, new EventArgs());
 
-                    errorLevelTrackBar.Value = (int)CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.GPSRemainOnPeriod;
+                    gpsRemainOnTrackBar.Value = (int)CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.GPSRemainOnPeriod;
                     GpsRemainOnChanged(this, new EventArgs());
                 }
                 else
                 {
-                    errorPanel.Enabled = false;
+                    gpsOnOffPanel.Enabled = false;
                     minuteLabel.Enabled = false;
-                    errorOptionOneRadio.Checked = true;
+                    gpsOffRadio.Checked = true;
                 }
 
                 bool isOptionRollback = false;
@@ -219,29 +219,29 @@ namespace CatManager.ConfigurationForm
                     CalibrationSession.Instance.UnitHeader.CurrentConfiguration.ProductType == ConfigurationData.ProductType.PAS ||
                     CalibrationSession.Instance.UnitHeader.CurrentConfiguration.ProductType == ConfigurationData.ProductType.Pulse)
                 {                    
-                    timeZonePanel.Enabled = true;
+                    rtcShutdownPanel.Enabled = true;
 
                     if (CalibrationSession.Instance.UnitHeader.CurrentConfiguration.RtcShutdown == ConfigurationData.RtcShutdown.Available)
                     {
                         captionLabelFive.Enabled = true;
-                        optionRadio10.Enabled = true;
-                        optionRadio9.Enabled = true;
+                        rtcShutdownOnRadio.Enabled = true;
+                        rtcShutdownOffRadio.Enabled = true;
 
                         if (CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.Configuration.RtcShutdown == ConfigurationData.RtcShutdown.Enabled)
                         {
-                            optionRadio10.Checked = true;
+                            rtcShutdownOnRadio.Checked = true;
                         }
                         else
                         {
-                            optionRadio9.Checked = true;
+                            rtcShutdownOffRadio.Checked = true;
                         }
                     }
                     else
                     {
                         captionLabelFive.Enabled = false;
-                        optionRadio10.Enabled = false;
-                        optionRadio9.Enabled = false;
-                        optionRadio9.Checked = true;
+                        rtcShutdownOnRadio.Enabled = false;
+                        rtcShutdownOffRadio.Enabled = false;
+                        rtcShutdownOffRadio.Checked = true;
 
                         // The confirm button and save hint appear only when RTC shutdown is not
                         // available.
@@ -251,8 +251,8 @@ namespace CatManager.ConfigurationForm
                 }
                 else
                 {
-                    optionRadio9.Checked = true;
-                    timeZonePanel.Enabled = false;
+                    rtcShutdownOffRadio.Checked = true;
+                    rtcShutdownPanel.Enabled = false;
                     captionLabelFive.Enabled = false;
                 }
                 //Populate the plant / free text data //
@@ -261,10 +261,10 @@ namespace CatManager.ConfigurationForm
                     byte[] array = Utilities.ConvertArrayU16toU8(CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.UserInformation.PlantNumber);
                     // Trim removes the zero padding that SaveUserInformation writes after the
                     // text.
-                    logTextBox.Text = System.Text.Encoding.Unicode.GetString(array).Trim('\0');
+                    plantNumberTextBox.Text = System.Text.Encoding.Unicode.GetString(array).Trim('\0');
 
                     byte[] freeTextArray = Utilities.ConvertArrayU16toU8(CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.UserInformation.FreeText);
-                    errorTextBox.Text = System.Text.Encoding.Unicode.GetString(freeTextArray).Trim('\0');
+                    freeTextTextBox.Text = System.Text.Encoding.Unicode.GetString(freeTextArray).Trim('\0');
                 }
                 else
                 {
@@ -306,8 +306,8 @@ namespace CatManager.ConfigurationForm
                         }
                     }
 
-                    logTextBox.Text = unicode;
-                    errorTextBox.Text = unicodeft;
+                    plantNumberTextBox.Text = unicode;
+                    freeTextTextBox.Text = unicodeft;
                 }
 
                 CalibrationSession ipsSettings = CalibrationSession.Instance;
@@ -316,13 +316,13 @@ namespace CatManager.ConfigurationForm
                 // greyed out.
                 if (!ipsSettings.IsCancelled && ipsSettings.IsSbasDisableable)
                 {
-                    mapOptionOneRadio.Checked = true;
+                    diagnosticOffRadio.Checked = true;
                 }
                 else
                 {
-                    mapOptionTwoRadio.Checked = true;
+                    diagnosticOnRadio.Checked = true;
                 }
-                mapOptionOneRadio.Enabled = ipsSettings.IsSbasDisableable;
+                diagnosticOffRadio.Enabled = ipsSettings.IsSbasDisableable;
 
                 // calculation for days remaining//
                 TimeSpan remainingDays = CalibrationSession.Instance.CalSafe.CalibrationValidToDate.Date - CalibrationSession.Instance.CalSafe.DespatchDate.Date;
@@ -394,7 +394,7 @@ namespace CatManager.ConfigurationForm
             {
                 // Text is stored as UTF-16 code units copied into the fixed PlantNumber array.
                 // Text longer than that array throws, is logged, and the download is not started.
-                byte[] array = System.Text.Encoding.Unicode.GetBytes(logTextBox.Text);
+                byte[] array = System.Text.Encoding.Unicode.GetBytes(plantNumberTextBox.Text);
                 ushort[] newtext = Utilities.ConvertArrayU8toU16(array);
                 for (int i = 0; i < newtext.Length; i++)
                 {
@@ -404,7 +404,7 @@ namespace CatManager.ConfigurationForm
                 // Zero-fills the rest so a shorter entry leaves no characters from the previous
                 // one, and so the loader's Trim('\0') recovers the exact text.
                 for (int i = newtext.Length; i < LorbeBex.ConfigurationData.ConfigurationData.UnitUserInformation.PlantNumberLength; ++i) { CalibrationSession.Instance.UnitHeader.CurrentConfigurationSettings.UserInformation.PlantNumber[i] = (ushort)(0x0); }
-                byte[] freeTextArray = System.Text.Encoding.Unicode.GetBytes(errorTextBox.Text);
+                byte[] freeTextArray = System.Text.Encoding.Unicode.GetBytes(freeTextTextBox.Text);
                 ushort[] freeText = Utilities.ConvertArrayU8toU16(freeTextArray);
 
                 for (int i = 0; i < freeText.Length; i++)
