@@ -886,8 +886,8 @@ namespace CatManager.SoftwareForm.SoftwareDownloadProcess
 								ConfigurationData.UnitConfiguration unitConfiguration = new ConfigurationData.UnitConfiguration();
 								ConfigurationData.UnitConfigurationSettings unitConfigurationSettings = new ConfigurationData.UnitConfigurationSettings();
 
-								// The unit is read back after the write, and on success its data
-								// replaces the session copies, so the session matches what the unit holds.
+								// The unit is read back after the write, and on success its data replaces
+								// the session copies, so the session matches what the unit holds.
 								result = CommonMessage.CommonMessage.ReadUnitInformation(ref unitConfiguration, ref unitConfigurationSettings);
 
 								//
