@@ -146,8 +146,8 @@ namespace CatManager.FirmwareMessage
       /// <param name="versionInformation"></param>
       public int ReadAppFirmwareVersionSector(ref C6747FirmwareVersion versionInformation)
       {
-         // Returns 0, or -4 when the send fails. A checksum mismatch still returns 0 but copies
-         // nothing, leaving versionInformation and the fields as they were.
+         // Returns 0, -4 when the send fails or -1 on an exception. A checksum mismatch still
+         // returns 0 but copies nothing, leaving versionInformation and the fields as they were.
          int result = 0;
 
          try
@@ -226,6 +226,7 @@ namespace CatManager.FirmwareMessage
          catch (System.Exception ex)
          {
             ExceptionLog.Instance.Write(CustomDictionary.Lookup(ExceptionsDocDictEnum.c27f01d8d8f2938994192ede2827ea0cb), ex);
+            result = -1;
          }
 
          return result;

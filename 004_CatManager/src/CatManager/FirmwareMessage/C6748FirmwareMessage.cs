@@ -147,7 +147,7 @@ namespace CatManager.FirmwareMessage {
 
         /// <summary>
         /// Reads the 0x19-word version sector at 0xc8000. Returns -4 if the command cannot be sent,
-        /// otherwise the send status.
+        /// -1 on an exception, otherwise the send status.
         /// </summary>
         public int ReadAppFirmwareVersionSector(ref C6748FirmwareVersion versionInformation) {
             int result = 0;
@@ -219,6 +219,7 @@ namespace CatManager.FirmwareMessage {
             }
             catch (Exception exception) {
                 ExceptionLog.Instance.Write(StringTable.Get(127224), exception);
+                result = -1;
             }
             return result;
         }
