@@ -27,41 +27,7 @@ namespace CatManager.SystemMessageData
             {
                 try
                 {
-                    string szRed = string.Empty;
-                    string szGreen = string.Empty;
-                    string szBlue = string.Empty;
-
-                    // There is no default case, so any value besides the three listed reads no
-                    // colour settings.
-                    switch (message)
-                    {
-                        case Message.Information:
-                            bool bResult1 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourRed(ref szRed);
-                            bool bResult2 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourGreen(ref szGreen);
-                            bool bResult3 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourBlue(ref szBlue);
-                            break;
-
-                        case Message.Warning:
-                            bool bResult4 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourRed(ref szRed);
-                            bool bResult5 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourGreen(ref szGreen);
-                            bool bResult6 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourBlue(ref szBlue);
-                            break;
-
-                        case Message.Error:
-                            bool bResult7 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourRed(ref szRed);
-                            bool bResult8 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourGreen(ref szGreen);
-                            bool bResult9 = LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourBlue(ref szBlue);
-                            break;
-                    }
-
-                    // A setting string that does not parse as an integer leaves the colour black,
-                    // so the text still reaches the system log and the observer.
-                    Color color = Color.Black;
-                    int iRed, iGreen, iBlue;
-                    // Each component must be 0 to 255 or FromArgb throws. Settings "255", "128",
-                    // "0" give R=255, G=128, B=0 with alpha 255.
-                    if (int.TryParse(szRed, out iRed) && int.TryParse(szGreen, out iGreen) && int.TryParse(szBlue, out iBlue))
-                        color = Color.FromArgb(iRed, iGreen, iBlue);
+                    Color color = MessageColour(message);
                     
                     SystemMessageLog.SystemMessageLog.Instance.Write(szText);
 
@@ -90,36 +56,7 @@ namespace CatManager.SystemMessageData
             {
                 try
                 {
-                    string szRed = string.Empty;
-                    string szGreen = string.Empty;
-                    string szBlue = string.Empty;
-
-                    switch (message)
-                    {
-                        case Message.Information:
-                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourRed(ref szRed);
-                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourGreen(ref szGreen);
-                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourBlue(ref szBlue);
-                            break;
-
-                        case Message.Warning:
-                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourRed(ref szRed);
-                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourGreen(ref szGreen);
-                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourBlue(ref szBlue);
-                            break;
-
-                        case Message.Error:
-                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourRed(ref szRed);
-                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourGreen(ref szGreen);
-                            LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourBlue(ref szBlue);
-                            break;
-                    }
-
-                    // As in Text, a setting that does not parse leaves the colour black.
-                    Color color = Color.Black;
-                    int iRed, iGreen, iBlue;
-                    if (int.TryParse(szRed, out iRed) && int.TryParse(szGreen, out iGreen) && int.TryParse(szBlue, out iBlue))
-                        color = Color.FromArgb(iRed, iGreen, iBlue);
+                    Color color = MessageColour(message);
 
                     // The log and the observer receive the same fixed dash line, coloured by the
                     // message type.
@@ -136,6 +73,49 @@ namespace CatManager.SystemMessageData
                 {
                     LorbeBex.ExceptionLog.ExceptionLog.Instance.Write("Surf Manager Exception", exception);
                 }
+            }
+
+            /******************************************************************************/
+            /* Colour of a message type, from the message pad colour settings             */
+            /******************************************************************************/
+            private static Color MessageColour(Message message)
+            {
+                string szRed = string.Empty;
+                string szGreen = string.Empty;
+                string szBlue = string.Empty;
+
+                // There is no default case, so any value besides the three listed reads no
+                // colour settings.
+                switch (message)
+                {
+                    case Message.Information:
+                        LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourRed(ref szRed);
+                        LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourGreen(ref szGreen);
+                        LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadInformationColourBlue(ref szBlue);
+                        break;
+
+                    case Message.Warning:
+                        LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourRed(ref szRed);
+                        LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourGreen(ref szGreen);
+                        LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadWarningColourBlue(ref szBlue);
+                        break;
+
+                    case Message.Error:
+                        LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourRed(ref szRed);
+                        LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourGreen(ref szGreen);
+                        LorbeBex.CatRegistry.CatRegistry.Instance.GetMessagePadErrorColourBlue(ref szBlue);
+                        break;
+                }
+
+                // A setting string that does not parse as an integer leaves the colour black,
+                // so the text still reaches the system log and the observer.
+                Color color = Color.Black;
+                int iRed, iGreen, iBlue;
+                // Each component must be 0 to 255 or FromArgb throws. Settings "255", "128",
+                // "0" give R=255, G=128, B=0 with alpha 255.
+                if (int.TryParse(szRed, out iRed) && int.TryParse(szGreen, out iGreen) && int.TryParse(szBlue, out iBlue))
+                    color = Color.FromArgb(iRed, iGreen, iBlue);
+                return color;
             }
 
             #endregion
