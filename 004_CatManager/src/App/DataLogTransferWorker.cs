@@ -95,11 +95,6 @@ namespace App
 
                     status = LoadDataLog();
 
-                    if (status != 0)
-                    {
-                        CatManager.DataLogForm.DataLogFormData.DataLogFormData.Instance.Status = false;
-                    }
-
                     if (status == 0)
                     {
                         string folderName = string.Empty;
@@ -134,6 +129,10 @@ namespace App
                         }
                         CatData.Instance.LoggingData.Write(logFileName);
                         CatData.Instance.LoggingIndexData.Write(indexFileName);
+                    }
+                    else
+                    {
+                        CatManager.DataLogForm.DataLogFormData.DataLogFormData.Instance.Status = false;
                     }
                 }
             }
