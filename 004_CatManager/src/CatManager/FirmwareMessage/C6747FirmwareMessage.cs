@@ -146,8 +146,8 @@ namespace CatManager.FirmwareMessage
       /// <param name="versionInformation"></param>
       public int ReadAppFirmwareVersionSector(ref C6747FirmwareVersion versionInformation)
       {
-         // Returns 0, -4 when the send fails or -1 on an exception. A checksum mismatch still
-         // returns 0 but copies nothing, leaving versionInformation and the fields as they were.
+         // Returns 0, -4 when the send fails, -5 on a checksum mismatch or -1 on an exception. A
+         // mismatch copies nothing, leaving versionInformation and the fields as they were.
          int result = 0;
 
          try
@@ -191,6 +191,7 @@ namespace CatManager.FirmwareMessage
             if (UsbInterface.GetResponseMessage(offset + 13) != ChecksumContent)
             {
                Console.WriteLine(CustomDictionary.Lookup(CATMessagesDictEnum.c5188690737ee2ddd91e8145ddea0fb0b));
+               result = -5;
             }
             else
             {
@@ -238,8 +239,8 @@ namespace CatManager.FirmwareMessage
       /// <param name="versionInformation"></param>
       private int WriteAppVersionSector(C6747FirmwareVersion versionInformation, string szProductType)
       {
-         // Returns -3 if the erase fails and -4 if the send fails; otherwise it returns the result
-         // of reading the sector back.
+         // Returns -3 if the erase fails, -4 if the send fails and -1 on an exception; otherwise it
+         // returns the result of reading the sector back.
          int result = 0;
 
          try
@@ -337,6 +338,7 @@ namespace CatManager.FirmwareMessage
          catch (System.Exception ex)
          {
             ExceptionLog.Instance.Write(CustomDictionary.Lookup(ExceptionsDocDictEnum.c6f1ce9958a19d180156b0b773faeeab6), ex);
+            result = -1;
          }
 
          return result;

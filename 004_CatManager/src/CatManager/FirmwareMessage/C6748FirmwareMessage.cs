@@ -64,7 +64,8 @@ namespace CatManager.FirmwareMessage {
         /// Flashes the program, USB1 and receiver images, then the peripheral image on BR_4_1
         /// units. After each image that flashes, the version sector is read, one version field is
         /// taken from pcVersion and the sector is written back. Fields for images not written keep
-        /// the device's values. Returns the status of the last call made.
+        /// the device's values. A step runs only when the ones before it returned 0, so the first
+        /// failure status is returned.
         /// </summary>
         public int UpdateSoftware(C6748FirmwareVersion pcVersion, string szProductType, ref bool b207WarningMessage) {
             int result = 0;
@@ -89,7 +90,9 @@ namespace CatManager.FirmwareMessage {
                 if (result == 0) {
                     result = ReadAppFirmwareVersionSector(ref firmwareVersion);
                     firmwareVersion.CatVersion = pcVersion.CatVersion;
-                    result = WriteAppFirmwareVersionSector(firmwareVersion, szProductType, FirmwareTarget.Primary);
+                    if (result == 0) {
+                        result = WriteAppFirmwareVersionSector(firmwareVersion, szProductType, FirmwareTarget.Primary);
+                    }
                 }
                 if (result == 0) {
                     // Skipped when the program image or its version write did not return 0.
@@ -97,7 +100,9 @@ namespace CatManager.FirmwareMessage {
                     if (result == 0) {
                         result = ReadAppFirmwareVersionSector(ref firmwareVersion);
                         firmwareVersion.USB1Version = pcVersion.USB1Version;
-                        result = WriteAppFirmwareVersionSector(firmwareVersion, szProductType, FirmwareTarget.Usb1Image);
+                        if (result == 0) {
+                            result = WriteAppFirmwareVersionSector(firmwareVersion, szProductType, FirmwareTarget.Usb1Image);
+                        }
                     }
                 }
                 if (result == 0) {
@@ -114,16 +119,20 @@ namespace CatManager.FirmwareMessage {
                     {
                         firmwareVersion.OverallVersion = pcVersion.OverallVersion;
                     }
-                    result = WriteAppFirmwareVersionSector(firmwareVersion, szProductType, FirmwareTarget.ReservedImage);
+                    if (result == 0) {
+                        result = WriteAppFirmwareVersionSector(firmwareVersion, szProductType, FirmwareTarget.ReservedImage);
+                    }
 
-                    if (unitConfiguration.BluetoothType == BluetoothType.BR_4_1) {
+                    if (result == 0 && unitConfiguration.BluetoothType == BluetoothType.BR_4_1) {
                         result = FirmwareMessage.Peripheral_Write_File(ini_Filename_Peripheral, ref bleCrc, ref bleWordCount);
 
                         if (result == 0) {
                             result = ReadAppFirmwareVersionSector(ref firmwareVersion);
                             firmwareVersion.BleVersion = pcVersion.BleVersion;
                             firmwareVersion.OverallVersion = pcVersion.OverallVersion;
-                            result = WriteAppFirmwareVersionSector(firmwareVersion, szProductType, FirmwareTarget.BleImage);
+                            if (result == 0) {
+                                result = WriteAppFirmwareVersionSector(firmwareVersion, szProductType, FirmwareTarget.BleImage);
+                            }
                         }
 
                         // When the peripheral write returns 103, the block above is skipped.
@@ -147,7 +156,7 @@ namespace CatManager.FirmwareMessage {
 
         /// <summary>
         /// Reads the 0x19-word version sector at 0xc8000. Returns -4 if the command cannot be sent,
-        /// -1 on an exception, otherwise the send status.
+        /// -5 on a checksum mismatch, -1 on an exception, otherwise the send status.
         /// </summary>
         public int ReadAppFirmwareVersionSector(ref C6748FirmwareVersion versionInformation) {
             int result = 0;
@@ -187,9 +196,10 @@ namespace CatManager.FirmwareMessage {
                 // The checksum is taken with start index and count 0x10 and compared with word
                 // index+0x10. The BLE fields at index+20 to index+22 come after that word.
                 if (UsbInterface.GetResponseMessage(index + 0x10) != checksum) {
-                    // A mismatch only logs. The result stays 0, and neither versionInformation nor
-                    // the cached CRC and word-count fields change.
+                    // On a mismatch neither versionInformation nor the cached CRC and word-count
+                    // fields change.
                     Console.WriteLine(StringTable.Get(80568));
+                    result = -5;
                 }
                 else {
                     Console.WriteLine(StringTable.Get(80613));
@@ -207,10 +217,10 @@ namespace CatManager.FirmwareMessage {
                     this.bootloaderCrc = UsbInterface.GetResponseMessage(index + 11);
                     this.bootloaderWordCount = UsbInterface.GetResponseMessage(index + 12);
                     // The sector write fills these three words from ReservedVersion, reservedCrc
-                    // and reservedWordCount. The values read back land in the Bluetooth fields.
-                    versionInformation.BluetoothVersion = UsbInterface.GetResponseMessage(index + 13);
-                    this.bluetoothCrc = UsbInterface.GetResponseMessage(index + 14);
-                    this.bluetoothWordCount = UsbInterface.GetResponseMessage(index + 15);
+                    // and reservedWordCount.
+                    versionInformation.ReservedVersion = UsbInterface.GetResponseMessage(index + 13);
+                    this.reservedCrc = UsbInterface.GetResponseMessage(index + 14);
+                    this.reservedWordCount = UsbInterface.GetResponseMessage(index + 15);
 
                     versionInformation.BleVersion = UsbInterface.GetResponseMessage(index + 20);
                     this.bleCrc = UsbInterface.GetResponseMessage(index + 21);
@@ -226,8 +236,8 @@ namespace CatManager.FirmwareMessage {
 
         /// <summary>
         /// Recomputes the CRC and word count of the target image from its file, erases the sector,
-        /// writes every field and reads the sector back. Returns -3 if the erase fails and -4 if
-        /// the write cannot be sent.
+        /// writes every field and reads the sector back. Returns -3 if the erase fails, -4 if the
+        /// write cannot be sent and -1 on an exception.
         /// </summary>
         private int WriteAppFirmwareVersionSector(C6748FirmwareVersion versionInformation, string productType, FirmwareTarget target) {
             int result = 0;
@@ -322,6 +332,7 @@ namespace CatManager.FirmwareMessage {
                 result = this.ReadAppFirmwareVersionSector(ref versionInformation);
             } catch (Exception exception) {
                 ExceptionLog.Instance.Write(StringTable.Get(128230), exception);
+                result = -1;
             }
             return result;
         }
