@@ -48,8 +48,8 @@ namespace CatManager.ConfigurationMessage
         /// <summary>
         /// Reads one block and decodes it into configurationData. userInformationData is only
         /// filled for UserSettings. Returns 111 for an unknown block, -4 when the command cannot be
-        /// sent, or any non-zero code from a record conversion. An exception is logged and -4 is
-        /// returned.
+        /// sent, -5 when a checksum does not match (nothing more is converted), or any non-zero
+        /// code from a record conversion. An exception is logged and -4 is returned.
         /// </summary>
         public int ReadSector(ConfigurationBlock configurationBlock, ref LorbeBex.ConfigurationData.ConfigurationData.UnitConfiguration configurationData, ref LorbeBex.ConfigurationData.ConfigurationData.UnitUserInformation userInformationData)
         {
@@ -116,11 +116,11 @@ namespace CatManager.ConfigurationMessage
                 // Test the checksum.
                 UInt32 u32ChecksumCalculation = Checksum(u32Data, 0, 23);
                 // The third argument of Checksum is a count, so words 0 to 22 are summed and
-                // compared with word 23. A mismatch is only logged, and the record is still
-                // converted.
+                // compared with word 23.
                 if (u32Data[23] != u32ChecksumCalculation)
                 {
                     Console.WriteLine("Checksum incorrect when Reading downloaded data. u32ChecksumCalculation = ");
+                    return (-5);
                 }
                 else
                 {
@@ -154,6 +154,7 @@ namespace CatManager.ConfigurationMessage
                     if (u32Data[44] != u32ChecksumCalculation)
                     {
                         Console.WriteLine("User data checksum incorrect when Reading downloaded data.");
+                        return (-5);
                     }
                     else
                     {

@@ -60,9 +60,9 @@ namespace CatManager.EcertMessage
 		#region Manifest Data Methods
 		
 		/// <summary>
-		/// Returns 0 on success, -4 if the send fails, or a code from SetMessageParameters or
-		/// ConvertToRecord. The record is converted even when the checksum fails, so callers must
-		/// check bChecksumStatus. Exceptions are logged, not rethrown.
+		/// Returns 0 on success, -4 if the send fails, -1 on an exception, or a code from
+		/// SetMessageParameters or ConvertToRecord. The record is converted even when the checksum
+		/// fails, so callers must check bChecksumStatus. Exceptions are logged, not rethrown.
 		/// </summary>
 		public int ReadSector (EcertBlock ecertBlock, ref CatManager.EcertData.EcertData ecertData, ref bool bChecksumStatus)
 		{
@@ -141,6 +141,8 @@ namespace CatManager.EcertMessage
 				
 			} catch (Exception ex) {
 				LorbeBex.ExceptionLog.ExceptionLog.Instance.Write (Messages.MessageIds.ServiceLineReadException, ex);
+				bChecksumStatus = false;
+				retVal = -1;
 			}
 			
 			return retVal;
@@ -148,8 +150,9 @@ namespace CatManager.EcertMessage
 		
 		
 		/// <summary>
-		/// Erases the sector, then writes 24 XORed data words plus their 24 pads. Returns 0 on
-		/// success, -3 if the erase fails, -4 if the send fails.
+		/// Converts the record, erases the sector, then writes 24 XORed data words plus their 24
+		/// pads. Returns 0 on success, -3 if the erase fails, -4 if the send fails, -1 on an
+		/// exception, or the conversion's code, in which case the sector is not erased.
 		/// </summary>
 		public int WriteSector (EcertBlock ecertBlock, CatManager.EcertData.EcertData ecertData)
 		{
@@ -184,6 +187,15 @@ namespace CatManager.EcertMessage
 				}
 				                
 				
+				uint[] u32Data = new uint[6 * sizeof(uint)];
+				
+				// Convert data to 32 bit array
+				retVal = CatManager.EcertData.EcertData.ConvertToArray (ecertData, ref u32Data);
+				
+				if (retVal != 0) {
+					return retVal;
+				}
+				
 				// Erase the flash ready for programming.
 				if (FlashSectorErase (flashFirstSectorAddress) <= 0) {
 					System.Console.WriteLine (Messages.MessageIds.EcertFlashEraseFailedString, flashFirstSectorAddress);
@@ -204,15 +216,6 @@ namespace CatManager.EcertMessage
 				LorbeBex.UsbInterface.UsbInterface.SetCommandMessage (2, 606);
 				LorbeBex.UsbInterface.UsbInterface.SetCommandMessage (3, (uint)ecertBlock);
 				
-				
-				uint[] u32Data = new uint[6 * sizeof(uint)];
-				
-				// Convert data to 32 bit array
-				retVal = CatManager.EcertData.EcertData.ConvertToArray (ecertData, ref u32Data);
-				
-				if (retVal != 0) {
-					return retVal;
-				}
 				
 				// The block holds 24 words (checksum in word 23); the additional information
 				// beyond them is not written.
@@ -278,6 +281,7 @@ namespace CatManager.EcertMessage
 				
 			} catch (Exception ex) {
 				LorbeBex.ExceptionLog.ExceptionLog.Instance.Write (Messages.MessageIds.ArchivedRepairsEcertWriteException, ex);
+				retVal = -1;
 			}
 			
 			return retVal;

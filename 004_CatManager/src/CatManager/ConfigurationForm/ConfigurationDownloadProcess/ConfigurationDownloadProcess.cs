@@ -109,10 +109,10 @@ namespace CatManager.ConfigurationForm.ConfigurationDownloadProcess
             {
                 // Debug.
                 LorbeBex.ExceptionLog.ExceptionLog.Instance.Write("Configuration data download process exception. Exception code E00038.", exception);
+                status = -1;
             }
 
-            // Exceptions are logged and not rethrown. The status last assigned is returned, and it
-            // stays 0 if the throw came before the first call returned.
+            // Exceptions are logged and not rethrown; they return -1.
             return status;
         }
 

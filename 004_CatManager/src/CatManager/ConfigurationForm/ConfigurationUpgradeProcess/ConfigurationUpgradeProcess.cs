@@ -62,7 +62,7 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 				SytemMessageData.Instance.Text(lMessage, SytemMessageData.Message.Information);
 
 				// Status stays true only if every step up to the final read-back succeeds; each
-				// early failure path sets it back to false.
+				// early failure path, and an exception, sets it back to false.
 				ConfigurationFormData.ConfigurationFormData.Instance.Status = true;
 
 				// Determine firmware files to apply
@@ -260,9 +260,6 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 				ConfigurationData.UnitConfigurationSettings lUpdatedConfigurationSettings = new ConfigurationData.UnitConfigurationSettings();
 
 				lRetry = CommonMessage.CommonMessage.ReadUnitInformation(ref lUpdatedConfiguration, ref lUpdatedConfigurationSettings);
-				// The session takes whatever the read produced before the result is checked.
-				lForm.UnitHeader.CurrentConfiguration = lUpdatedConfiguration;
-				lForm.UnitHeader.CurrentConfigurationSettings = lUpdatedConfigurationSettings;
 
 				if (lRetry != 0)
 				{
@@ -275,6 +272,10 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 					ConfigurationFormData.ConfigurationFormData.Instance.Status = false;
 					return;
 				}
+
+				// The session takes the read only once it succeeded.
+				lForm.UnitHeader.CurrentConfiguration = lUpdatedConfiguration;
+				lForm.UnitHeader.CurrentConfigurationSettings = lUpdatedConfigurationSettings;
 
 				// Reading Sbas Setting
 				uint lSbas = 0;
@@ -300,6 +301,7 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 			catch (System.Exception exception)
 			{
 				ExceptionLog.Instance.Write("Failed to complete Config Upgrade", exception);
+				ConfigurationFormData.ConfigurationFormData.Instance.Status = false;
 			}
 			finally
 			{
@@ -339,6 +341,7 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 			catch (System.Exception exception)
 			{
 				ExceptionLog.Instance.Write("Failed to establish Firmware Update", exception);
+				lResult = -1;
 			}
 
 			return lResult;
@@ -363,6 +366,7 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 			catch (System.Exception exception)
 			{
 				ExceptionLog.Instance.Write("Failed to establish Firmware Update", exception);
+				lResult = -1;
 			}
 
 			return lResult;
@@ -644,6 +648,7 @@ namespace CatManager.ConfigurationForm.ConfigurationUpgradeProcess
 			catch (System.Exception exception)
 			{
 				ExceptionLog.Instance.Write("Failed to read configuration ID", exception);
+				lResult = -1;
 			}
 
 			return lResult;
