@@ -67,7 +67,7 @@ namespace AccountService
 
         private void Seed()
         {
-            data.Tables["User"].Rows.Add("surveyor", "cat2024", "Sam Surveyor", "User", "Example Surveys Ltd", "1 High Street", "", "AB1 2CD", "Exampleshire", "United Kingdom", "01234 567890", "07700 900000", "", "10", LorbeBex.Common.BOOLSTR[1], "True", "False");
+            data.Tables["User"].Rows.Add("surveyor", "cat2024", "Sam Surveyor", "User", "Example Surveys Ltd", "1 High Street", "", "AB1 2CD", "Exampleshire", "United Kingdom", "01234 567890", "07700 900000", "sam@example.com", "10", LorbeBex.Common.BOOLSTR[1], "True", "False");
             DataTable system = data.Tables["SystemRecord"];
             system.Rows.Add("Echo", "http://localhost:3004/", "");
             system.Rows.Add(LorbeBex.WebService.SystemName.SurveyModeEnableRelease.ToString(), "1.0", "");

@@ -31,7 +31,7 @@ namespace Cat.Tests
         {
             Manager.Fresh();
             string message = string.Empty;
-            Assert.Equal(0, WebServiceInterface.Instance.AddUserRecord(name, Password, "Real Name", "User", "Firm", "1 Road", "", "PC1", "Shire", "Land", "0123", "0777", "smtp.example", "5", LorbeBex.Common.BOOLSTR[1], "True", "False", ref message));
+            Assert.Equal(0, WebServiceInterface.Instance.AddUserRecord(name, Password, "Real Name", "User", "Firm", "1 Road", "", "PC1", "Shire", "Land", "0123", "0777", "real.name@example.com", "5", LorbeBex.Common.BOOLSTR[1], "True", "False", ref message));
             CatRegistry.Instance.SetUsername(name);
             CatRegistry.Instance.SetPassword(Password);
             SignedIn = true;
@@ -107,6 +107,8 @@ namespace Cat.Tests
             Assert.Equal(name, Find<Label>(page, "userNameValueLabel").Text);
             Assert.Equal("Firm", Find<Label>(page, "companyValueLabel").Text);
             Assert.StartsWith("1 Road", Find<Label>(page, "addressValueLabel").Text);
+            Assert.Equal("real.name@example.com", Find<Label>(page, "emailValueLabel").Text);
+            Assert.Equal("Advanced user", Find<Label>(page, "userTypeValueLabel").Text);
         }
 
         [Fact]
@@ -130,7 +132,7 @@ namespace Cat.Tests
             Assert.Null(Record(name, Password));
             User edited = Record(name + "x", "new2025");
             Assert.Equal("New Firm", edited.Company);
-            Assert.Equal(new[] { "Real Name", "0123", "0777", "smtp.example", "5" }, new[] { edited.RealName, edited.Telephone, edited.Mobile, edited.SmtpMailServer, edited.EcertCount });
+            Assert.Equal(new[] { "Real Name", "0123", "0777", "real.name@example.com", "5" }, new[] { edited.RealName, edited.Telephone, edited.Mobile, edited.SmtpMailServer, edited.EcertCount });
             Assert.Equal("New Firm", Find<Label>(page, "companyValueLabel").Text);
             Assert.Equal(new[] { name + "x" }, labelNames);
             string stored = string.Empty;

@@ -603,20 +603,21 @@ namespace CatManager.UserAccountForm
                 // MouseDown and MouseUp on the password caption.
                 password = user.Password;
                 passwordValueLabel.Text = passwordMask;
-                emailValueLabel.Text = user.EcertCount;
+                emailValueLabel.Text = user.SmtpMailServer;
                 companyValueLabel.Text = user.Company;
                 // There are always five lines, so an empty part leaves a blank line. For example,
                 // with AddressLine2 empty, the second line is blank. The address row is 104 px
                 // high, against 32 px for the other rows, to fit these lines.
                 addressValueLabel.Text = user.AddressLine1 + System.Environment.NewLine + user.AddressLine2 + System.Environment.NewLine + user.County + System.Environment.NewLine + user.Country + System.Environment.NewLine + user.PostCode;
 
-                // The comparison ignores case, so "Y" and "y" both match here. A null value
-                // compares unequal and falls through to the last branch.
+                // The comparisons ignore case, so "Y" and "y" both match here. The advanced level is
+                // Common.BOOLSTR[1], as CatForm reads it. A null value falls through to the last
+                // branch.
                 if (String.Compare(user.Advanced, "Y", true) == 0)
                 {
                     userTypeValueLabel.Text = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName("T_UserAccountForm_16", "Developer user");
                 }
-                else if (String.Compare(user.Advanced, "y", true) == 0)
+                else if (String.Compare(user.Advanced, LorbeBex.Common.BOOLSTR[1], true) == 0)
                 {
                     userTypeValueLabel.Text = LorbeBex.LanguageData.LanguageData.Instance.GetTagFromName("T_UserAccountForm_17", "Advanced user");
                 }
