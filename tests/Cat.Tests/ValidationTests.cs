@@ -214,6 +214,8 @@ namespace Cat.Tests
             Assert.Contains("<font size=\"4\">PASSED</font>", report);
             Assert.Contains("CAT3111", report);
             Assert.Contains("Signal generator", report);
+            // Each reading's row: frequency, value, calibrated value, uncertainty, limits.
+            Assert.Contains("<th colspan=\"2\">32768</th><th colspan=\"2\">32768</th><th colspan=\"2\">0.5</th><th colspan=\"2\">33000</th>", report);
 
             // The list shows the record under its date in the user's format; view opens it again.
             string date = LorbeBex.CommonData.Date.ConvertStringDateFormat("15/01/2024", LorbeBex.CommonData.DateFormat.Database, CatRegistry.Instance.GetDateFormat());

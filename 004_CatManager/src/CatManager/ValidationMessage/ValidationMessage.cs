@@ -675,9 +675,9 @@ namespace CatManager.ValidationMessage
                 }
 
                 bool statusTopCheck = false;
-                // Both this check and the bottom check use bottomTolerance; topTolerance only
-                // bounds the top/bottom ratio above.
-                if ((topNewValue / topOldValue < (1f - bottomTolerance)) || (topNewValue / topOldValue > (1f + bottomTolerance)))
+                // The top value is judged against topTolerance, which also bounds the top/bottom
+                // ratio above, and the bottom value against bottomTolerance.
+                if ((topNewValue / topOldValue < (1f - topTolerance)) || (topNewValue / topOldValue > (1f + topTolerance)))
                 {
                     // Top and Bottom, OK and NG, all look up the tag VerificationResult; only the
                     // fallback text differs.

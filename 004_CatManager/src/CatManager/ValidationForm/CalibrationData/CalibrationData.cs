@@ -350,7 +350,7 @@ namespace CatManager.ValidationForm.CalibrationData
                 {
                     stmFile.Write(@"<tr><th colspan=""2"">{0}</th> ", FlashCalibrationData.FrequencyAt(i).Freq);
                     stmFile.Write(@"<th colspan=""2"">{0}</th>", FlashCalibrationData.FrequencyAt(i).Value);
-                    stmFile.Write(@"<th colspan=""2"">{0}</th>", FlashCalibrationData.FrequencyAt(i).Uncertainty);
+                    stmFile.Write(@"<th colspan=""2"">{0}</th>", FlashCalibrationData.FrequencyAt(i).Value);
                     stmFile.Write(@"<th colspan=""2"">{0}</th>", FlashCalibrationData.FrequencyAt(i).Uncertainty);
                     stmFile.Write(@"<th colspan=""2"">{0}</th>", FlashCalibrationData.FrequencyAt(i).HighLimit);
                     stmFile.Write(@"<th colspan=""2"">{0}</th>", FlashCalibrationData.FrequencyAt(i).LowLimit);
