@@ -170,6 +170,22 @@ namespace Cat.Tests
         }
 
         [Fact]
+        public void ConfigurationDownloadStopsAtAFactoryBlockThatFailsItsChecksumAndWritesNothingFromIt()
+        {
+            Identify();
+            var page = ConfigurationPage();
+            // The unit's updated block erased and its factory block damaged.
+            CatUnit.UnitState unit = StandIns.Unit.State;
+            unit.Blocks[1] = null;
+            unit.Blocks[0][0] ^= 1;
+
+            page.DownloadToolStripButton.PerformClick();
+
+            Assert.False(CatManager.ConfigurationForm.ConfigurationFormData.ConfigurationFormData.Instance.Status);
+            Assert.Null(unit.Blocks[1]);
+        }
+
+        [Fact]
         public void ConfigurationUpgradeFlashesTheReleaseRewritesTheConfigurationAndRefillsThePage()
         {
             Identify();
@@ -241,6 +257,39 @@ namespace Cat.Tests
             Identify();
             Assert.Equal(release, Firmware);
             Assert.Equal(Config.RtcShutdown.Enabled, Header.CurrentConfiguration.RtcShutdown);
+        }
+
+        [Fact]
+        public void SoftwareDownloadRewritesTheVersionSectorOnlyFromAGoodReadAndKeepsTheReceiverWords()
+        {
+            Identify();
+            uint release = Firmware + 1;
+            WriteRelease(release);
+            // Without the USB1 image the download stops after the program image.
+            File.Delete("125944");
+            Identify();
+            CatManager.SoftwareForm.SoftwareForm page = new CatManager.SoftwareForm.SoftwareForm();
+            host.Controls.Add(page);
+            host.Show();
+            page.PopulateScreen();
+            Dictionary<uint, uint> flash = StandIns.Unit.State.Flash;
+            Func<int, uint> word = i => flash[CatUnit.UnitState.VersionSector + 2 * (uint)i];
+            Action<int, uint> set = (i, value) => flash[CatUnit.UnitState.VersionSector + 2 * (uint)i] = value;
+
+            // A sector whose checksum does not match is left as it is.
+            set(16, word(16) + 1);
+            uint[] damaged = Enumerable.Range(0, 25).Select(word).ToArray();
+            page.DownloadToolStripButton.PerformClick();
+            Assert.Equal(damaged, Enumerable.Range(0, 25).Select(word).ToArray());
+
+            // From a good read the program's version goes in and the receiver's words stay.
+            set(13, 7);
+            set(14, 0x1234);
+            set(15, 300);
+            set(16, word(16) - 1 + 7 + 0x1234 + 300);
+            page.DownloadToolStripButton.PerformClick();
+            Assert.Equal(release, word(1));
+            Assert.Equal(new uint[] { 7, 0x1234, 300 }, new[] { word(13), word(14), word(15) });
         }
     }
 }
