@@ -101,6 +101,15 @@ namespace Cat.Tests
             return page;
         }
 
+        CatManager.SoftwareForm.SoftwareForm SoftwarePage()
+        {
+            CatManager.SoftwareForm.SoftwareForm page = new CatManager.SoftwareForm.SoftwareForm();
+            host.Controls.Add(page);
+            host.Show();
+            page.PopulateScreen();
+            return page;
+        }
+
         /// <summary>
         /// Whether the pad got a line holding the text in the information colour.
         /// </summary>
@@ -241,10 +250,7 @@ namespace Cat.Tests
             uint release = Firmware + 1;
             WriteRelease(release);
             Identify();
-            CatManager.SoftwareForm.SoftwareForm page = new CatManager.SoftwareForm.SoftwareForm();
-            host.Controls.Add(page);
-            host.Show();
-            page.PopulateScreen();
+            CatManager.SoftwareForm.SoftwareForm page = SoftwarePage();
             string available = string.Format("{0}.{1:00}", release / 100, release % 100);
             Assert.Equal(Hardware, Manager.Field<Label>(page, "hardwareValueLabel").Text);
             Assert.Equal(available, Manager.Field<Label>(page, "availableValueLabel").Text);
@@ -268,10 +274,7 @@ namespace Cat.Tests
             // Without the USB1 image the download stops after the program image.
             File.Delete("125944");
             Identify();
-            CatManager.SoftwareForm.SoftwareForm page = new CatManager.SoftwareForm.SoftwareForm();
-            host.Controls.Add(page);
-            host.Show();
-            page.PopulateScreen();
+            CatManager.SoftwareForm.SoftwareForm page = SoftwarePage();
             Dictionary<uint, uint> flash = StandIns.Unit.State.Flash;
             Func<int, uint> word = i => flash[CatUnit.UnitState.VersionSector + 2 * (uint)i];
             Action<int, uint> set = (i, value) => flash[CatUnit.UnitState.VersionSector + 2 * (uint)i] = value;
